@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+using System.IO;
+
+namespace eScaleApi.ProxyApp
+{
+    /// <summary>
+    /// 基础任务执行类
+    /// </summary>
+    public abstract class BaseSendData
+    {
+
+        private readonly string _taskDir;
+        private readonly string _devPath;
+        private readonly string _goodsPath;
+        private readonly string _configPath;
+
+        public BaseSendData(string taskDir)
+        {
+            _taskDir = taskDir;
+
+            _devPath = _taskDir + "\\dev.txt";
+            _goodsPath = _taskDir + "\\goods.txt";
+            _configPath = _taskDir + "\\config.txt";
+        }
+        /// <summary>
+        /// 读取电子秤参数
+        /// </summary>
+        /// <returns></returns>
+        public DevParConfig ReadConfig()
+        {
+            var lines = File.ReadAllLines(_configPath);
+
+            foreach (var item in lines)
+            {
+                var tlines = item.Split('\t');
+                string cwbm = tlines[0];
+                var IdentifierBit = tlines[1];
+                string barcodeFormatCode = tlines[2];
+
+                var DevParConfig = new DevParConfig
+                {
+                    barcodeFormatCode = barcodeFormatCode,
+                    cwbm = cwbm,
+                    IdentifierBit = IdentifierBit
+                };
+                return DevParConfig;
+            }
+            return null;
+        }
+
+
+        /// <summary>
+        /// 读取电子秤信息
+        /// </summary>
+        /// <returns></returns>
+        public List<SacleDevice> ReadDevs()
+        {
+            var list = new List<SacleDevice>() { };
+
+            var lines = File.ReadAllLines(_devPath);
+
+            foreach (var item in lines)
+            {
+                var Tlines = item.Split('\t');
+
+                var id = Tlines[0];
+                var name = Tlines[1];
+                var address = Tlines[2];
+                var port = Tlines[3];
+                var brand = Tlines[4];
+                var model = Tlines[5];
+
+                var device = new SacleDevice
+                {
+                    Id = id,
+                    Address = address,
+                    Brand = brand,
+                    Model = model,
+                    Name = name
+                };
+
+                if (!string.IsNullOrEmpty(port))
+                {
+                    device.Port = Convert.ToInt32(port);
+                }
+
+                list.Add(device);
+
+            }
+            return list;
+        }
+
+        public List<SendGoods> ReadGoods()
+        {
+            var list = new List<SendGoods>() { };
+
+            var lines = File.ReadAllLines(_goodsPath);
+
+            foreach (var item in lines)
+            {
+                var Tlines = item.Split('\t');
+
+                var plu = Tlines[0];
+                //商品名称
+                var spmc = Tlines[1];
+                //商品价格
+                var sale_price = Tlines[2];
+                //保质期天数
+                var bzqts = Tlines[3];
+                /// 包装规格
+                var bzgg = Tlines[4];
+                /// 商品描述
+                var describe_goods = Tlines[5];
+                ///保存条件
+                var bctj = Tlines[5];
+
+
+                var goods = new SendGoods
+                {
+                    plu = plu,
+                    bctj = bctj,
+                    bzgg = bzgg,
+                    describe_goods = describe_goods,
+                    PushPrice = Convert.ToDecimal(sale_price),
+                    spmc = spmc,
+                    
+                };
+                if (!string.IsNullOrEmpty(bzqts))
+                {
+                    goods.bzqts = Convert.ToInt32(bzqts);
+                }
+
+                list.Add(goods);
+            }
+            return list;
+        }
+
+
+        public void WriteResult(StringBuilder stringBuilder)
+        {
+            var bytes = Encoding.UTF8.GetBytes(stringBuilder.ToString());
+            using (Stream stream = new FileStream(_taskDir + "/ProxyReuslt.txt", System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite))
+            {
+                stream.Write(bytes, 0, bytes.Length);
+                stream.Close();
+            }
+        }
+
+        /// <summary>
+        /// 获取执行脚本路径
+        /// </summary>
+        /// <returns></returns>
+        public string GetExecutiveProgramPath()
+        {
+            return Application.StartupPath;
+        }
+
+        /// <summary>
+        /// 执行发送任务
+        /// </summary>
+        public virtual void ExecuteTask() { }
+
+    }
+
+    public class DevParConfig
+    {
+
+        public string cwbm { get; set; } = string.Empty;
+
+        public string IdentifierBit { get; set; } = string.Empty;
+
+        public string barcodeFormatCode { get; set; } = string.Empty;
+    }
+
+}

@@ -1,0 +1,609 @@
+namespace velrilia {
+    using System;
+    using System.Collections;
+    using System.Runtime.InteropServices;
+    using System.Runtime.InteropServices.ComTypes;
+        
+    
+    /// <summary>
+    ///Interface ITIAdMessageEvents 的包装类
+    ///</summary>
+    internal sealed partial class ITIAdMessageEvents_EventProvider : ITIAdMessageEvents_Event, IDisposable {
+        
+        // 连接点容器对象
+        private IConnectionPointContainer m_ConnectionPointContainer;
+        
+        // 用于建议和取消建议链接的事件数组。
+        private ArrayList m_aEventSinkHelpers;
+        
+        // 用于事件订阅者的连接点。
+        private IConnectionPoint m_ConnectionPoint;
+
+        // 查找连接点并初始化事件数组。
+        void Init() {
+            IConnectionPoint pCP = null;
+            // This identifies the outgoing event interface to find in the container. It must match
+            // the source interface the native component exposes.
+            System.Guid casGuid = new System.Guid(new byte[] { 39, 202, 48, 103, 172, 92, 99, 79, 170, 103, 104, 128, 69, 111, 252, 55 });
+            // A failed lookup throws before either field is assigned. m_ConnectionPoint stays
+            // null, so the next add retries the lookup.
+            m_ConnectionPointContainer.FindConnectionPoint(ref casGuid, out pCP);
+            m_ConnectionPoint = ((IConnectionPoint)(pCP));
+            // The list is created together with the connection point, so it is non-null whenever
+            // m_ConnectionPoint is non-null.
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        /// <summary>
+        ///在接口 ITIAdMessageEvents 上事件 OnProgress 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnProgress(ITIAdMessageEvents_OnProgressEventHandler value) {
+            ITIAdMessageEvents_SinkHelper ITIAdMessageEvents_SinkHelper;
+            int cookie;
+            // One lock on this instance guards the list and the connection point for all three
+            // events. Adds and removes on different events therefore cannot interleave.
+            lock (this) {
+                // The connection point is looked up on the first subscription. It is looked up
+                // again after the last handler was removed, because that removal nulls it.
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                ITIAdMessageEvents_SinkHelper = new ITIAdMessageEvents_SinkHelper();
+                cookie = 0;
+                // Advise runs before the helper is stored, so if it throws, the list is unchanged.
+                // The returned cookie is the only handle the remove methods have for Unadvise.
+                this.m_ConnectionPoint.Advise(((object)(ITIAdMessageEvents_SinkHelper)), out cookie);
+                ITIAdMessageEvents_SinkHelper.m_dwCookie = cookie;
+                ITIAdMessageEvents_SinkHelper.m_OnProgressDelegate = value;
+                this.m_aEventSinkHelpers.Add(ITIAdMessageEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITIAdMessageEvents 上事件 OnProgress 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnProgress(ITIAdMessageEvents_OnProgressEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                // Null means nothing is subscribed: either nothing was ever added or the last
+                // handler was removed. The remove is then a no-op. A handler that was never added
+                // finds no match and also changes nothing.
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        ITIAdMessageEvents_SinkHelper helper = ((ITIAdMessageEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        // Each helper carries exactly one delegate, so helpers made for the other
+                        // two events have null here and are skipped. Delegate equality compares
+                        // target and method, so a new delegate for the same method still matches.
+                        if ((((helper.m_OnProgressDelegate != null) 
+                                    && helper.m_OnProgressDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            // count was read before RemoveAt, so count > 1 means at least one
+                            // other helper is still advised and needs the connection point. For
+                            // example, with three subscribers count is 3, removing one leaves 2,
+                            // and the loop stops here.
+                            if ((count > 1)) {
+                                break;
+                            }
+                            // This is reached only when the removed helper was the last one. That
+                            // covers all three events, because OnProgress, OnComplete and OnError
+                            // share one list. Releasing the connection point and nulling both
+                            // fields makes the next add run Init again.
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            // Only the first match is detached. A handler added twice needs two
+                            // removes.
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITIAdMessageEvents 上事件 OnComplete 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnComplete(ITIAdMessageEvents_OnCompleteEventHandler value) {
+            ITIAdMessageEvents_SinkHelper ITIAdMessageEvents_SinkHelper;
+            int cookie;
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                ITIAdMessageEvents_SinkHelper = new ITIAdMessageEvents_SinkHelper();
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(((object)(ITIAdMessageEvents_SinkHelper)), out cookie);
+                ITIAdMessageEvents_SinkHelper.m_dwCookie = cookie;
+                ITIAdMessageEvents_SinkHelper.m_OnCompleteDelegate = value;
+                this.m_aEventSinkHelpers.Add(ITIAdMessageEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITIAdMessageEvents 上事件 OnComplete 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnComplete(ITIAdMessageEvents_OnCompleteEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        ITIAdMessageEvents_SinkHelper helper = ((ITIAdMessageEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if ((((helper.m_OnCompleteDelegate != null) 
+                                    && helper.m_OnCompleteDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if ((count > 1)) {
+                                break;
+                            }
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITIAdMessageEvents 上事件 OnError 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnError(ITIAdMessageEvents_OnErrorEventHandler value) {
+            ITIAdMessageEvents_SinkHelper ITIAdMessageEvents_SinkHelper;
+            int cookie;
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                ITIAdMessageEvents_SinkHelper = new ITIAdMessageEvents_SinkHelper();
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(((object)(ITIAdMessageEvents_SinkHelper)), out cookie);
+                ITIAdMessageEvents_SinkHelper.m_dwCookie = cookie;
+                ITIAdMessageEvents_SinkHelper.m_OnErrorDelegate = value;
+                this.m_aEventSinkHelpers.Add(ITIAdMessageEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITIAdMessageEvents 上事件 OnError 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnError(ITIAdMessageEvents_OnErrorEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        ITIAdMessageEvents_SinkHelper helper = ((ITIAdMessageEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if ((((helper.m_OnErrorDelegate != null) 
+                                    && helper.m_OnErrorDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if ((count > 1)) {
+                                break;
+                            }
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public ITIAdMessageEvents_EventProvider(object container) {
+            // The cast throws InvalidCastException if the object does not expose
+            // IConnectionPointContainer. No connection point is looked up until the first add.
+            this.m_ConnectionPointContainer = ((IConnectionPointContainer)(container));
+        }
+
+        /// <summary>
+        ///释放此类实例占用的资源。
+        ///</summary>
+        public void Dispose() {
+            this.Finalize();
+            // Cleanup has already run here directly, so the finalizer is suppressed to keep the
+            // collector from running it a second time.
+            System.GC.SuppressFinalize(this);
+        }
+    }
+
+    /// <summary>
+    ///Interface IZuReEvents 的包装类
+    ///</summary>
+    internal sealed partial class IZuReEvents_EventProvider : IZuReEvents_Event, IDisposable {
+        
+        // 连接点容器对象
+        private IConnectionPointContainer m_ConnectionPointContainer;
+        
+        // 用于建议和取消建议链接的事件数组。
+        private ArrayList m_aEventSinkHelpers;
+        
+        // 用于事件订阅者的连接点。
+        private IConnectionPoint m_ConnectionPoint;
+
+        // 查找连接点并初始化事件数组。
+        void Init() {
+            IConnectionPoint pCP = null;
+            // This is the event interface identifier for this provider's connection point. It must
+            // differ from the other providers' identifiers, since each looks up its own source
+            // interface.
+            System.Guid casGuid = new System.Guid(new byte[] { 241, 185, 43, 48, 28, 205, 170, 72, 159, 249, 21, 216, 163, 214, 161, 26 });
+            m_ConnectionPointContainer.FindConnectionPoint(ref casGuid, out pCP);
+            m_ConnectionPoint = ((IConnectionPoint)(pCP));
+            // Created alongside the connection point. Both are cleared together when the last
+            // handler is removed.
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        /// <summary>
+        ///在接口 IZuReEvents 上事件 OnProgress 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnProgress(IZuReEvents_OnProgressEventHandler value) {
+            IZuReEvents_SinkHelper IZuReEvents_SinkHelper;
+            int cookie;
+            // Shared lock for all three add and remove pairs of this provider.
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                IZuReEvents_SinkHelper = new IZuReEvents_SinkHelper();
+                cookie = 0;
+                // The cookie stored on the helper is what the matching remove passes to Unadvise.
+                this.m_ConnectionPoint.Advise(((object)(IZuReEvents_SinkHelper)), out cookie);
+                IZuReEvents_SinkHelper.m_dwCookie = cookie;
+                IZuReEvents_SinkHelper.m_OnProgressDelegate = value;
+                this.m_aEventSinkHelpers.Add(IZuReEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 IZuReEvents 上事件 OnProgress 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnProgress(IZuReEvents_OnProgressEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        IZuReEvents_SinkHelper helper = ((IZuReEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        // Helpers advised for other events hold null here and never match. Only
+                        // the first equal delegate is removed per call.
+                        if ((((helper.m_OnProgressDelegate != null) 
+                                    && helper.m_OnProgressDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            // count is taken before RemoveAt, so this keeps the connection point
+                            // while any helper for any of the three events remains.
+                            if ((count > 1)) {
+                                break;
+                            }
+                            // This runs only after the last helper in the shared list is gone. The
+                            // nulled fields send the next add back through Init.
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        ///在接口 IZuReEvents 上事件 OnComplete 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnComplete(IZuReEvents_OnCompleteEventHandler value) {
+            IZuReEvents_SinkHelper IZuReEvents_SinkHelper;
+            int cookie;
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                IZuReEvents_SinkHelper = new IZuReEvents_SinkHelper();
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(((object)(IZuReEvents_SinkHelper)), out cookie);
+                IZuReEvents_SinkHelper.m_dwCookie = cookie;
+                IZuReEvents_SinkHelper.m_OnCompleteDelegate = value;
+                this.m_aEventSinkHelpers.Add(IZuReEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 IZuReEvents 上事件 OnComplete 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnComplete(IZuReEvents_OnCompleteEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        IZuReEvents_SinkHelper helper = ((IZuReEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if ((((helper.m_OnCompleteDelegate != null) 
+                                    && helper.m_OnCompleteDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if ((count > 1)) {
+                                break;
+                            }
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        ///在接口 IZuReEvents 上事件 OnError 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnError(IZuReEvents_OnErrorEventHandler value) {
+            IZuReEvents_SinkHelper IZuReEvents_SinkHelper;
+            int cookie;
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                IZuReEvents_SinkHelper = new IZuReEvents_SinkHelper();
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(((object)(IZuReEvents_SinkHelper)), out cookie);
+                IZuReEvents_SinkHelper.m_dwCookie = cookie;
+                IZuReEvents_SinkHelper.m_OnErrorDelegate = value;
+                this.m_aEventSinkHelpers.Add(IZuReEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 IZuReEvents 上事件 OnError 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnError(IZuReEvents_OnErrorEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        IZuReEvents_SinkHelper helper = ((IZuReEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if ((((helper.m_OnErrorDelegate != null) 
+                                    && helper.m_OnErrorDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if ((count > 1)) {
+                                break;
+                            }
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public IZuReEvents_EventProvider(object container) {
+            // The container is only stored here. The lookup is deferred to the first subscription.
+            this.m_ConnectionPointContainer = ((IConnectionPointContainer)(container));
+        }
+
+        /// <summary>
+        ///释放此类实例占用的资源。
+        ///</summary>
+        public void Dispose() {
+            this.Finalize();
+            // The finalizer is suppressed because cleanup has already run in this call.
+            System.GC.SuppressFinalize(this);
+        }
+    }
+
+    /// <summary>
+    ///Interface ITOtherMsgEvents 的包装类
+    ///</summary>
+    internal sealed partial class ITOtherMsgEvents_EventProvider : ITOtherMsgEvents_Event, IDisposable {
+        
+        // 连接点容器对象
+        private IConnectionPointContainer m_ConnectionPointContainer;
+        
+        // 用于建议和取消建议链接的事件数组。
+        private ArrayList m_aEventSinkHelpers;
+        
+        // 用于事件订阅者的连接点。
+        private IConnectionPoint m_ConnectionPoint;
+
+        // 查找连接点并初始化事件数组。
+        void Init() {
+            IConnectionPoint pCP = null;
+            // This is the event interface identifier this provider asks the container for.
+            System.Guid casGuid = new System.Guid(new byte[] { 190, 3, 246, 220, 98, 18, 67, 73, 153, 120, 159, 140, 167, 36, 63, 120 });
+            m_ConnectionPointContainer.FindConnectionPoint(ref casGuid, out pCP);
+            m_ConnectionPoint = ((IConnectionPoint)(pCP));
+            // Created alongside the connection point. Both are cleared together when the last
+            // handler is removed.
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        /// <summary>
+        ///在接口 ITOtherMsgEvents 上事件 OnProgress 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnProgress(ITOtherMsgEvents_OnProgressEventHandler value) {
+            ITOtherMsgEvents_SinkHelper ITOtherMsgEvents_SinkHelper;
+            int cookie;
+            // Shared lock for all three add and remove pairs of this provider.
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                ITOtherMsgEvents_SinkHelper = new ITOtherMsgEvents_SinkHelper();
+                cookie = 0;
+                // If Advise throws, the helper is not added, so remove never tries to Unadvise a
+                // cookie that was never issued.
+                this.m_ConnectionPoint.Advise(((object)(ITOtherMsgEvents_SinkHelper)), out cookie);
+                ITOtherMsgEvents_SinkHelper.m_dwCookie = cookie;
+                ITOtherMsgEvents_SinkHelper.m_OnProgressDelegate = value;
+                this.m_aEventSinkHelpers.Add(ITOtherMsgEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITOtherMsgEvents 上事件 OnProgress 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnProgress(ITOtherMsgEvents_OnProgressEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        ITOtherMsgEvents_SinkHelper helper = ((ITOtherMsgEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        // One remove detaches at most one helper, so duplicate subscriptions need
+                        // matching duplicate removes.
+                        if ((((helper.m_OnProgressDelegate != null) 
+                                    && helper.m_OnProgressDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            // As in the other providers, count predates RemoveAt. A value above 1
+                            // means other subscribers still depend on this connection point.
+                            if ((count > 1)) {
+                                break;
+                            }
+                            // This is reached only when the list held a single helper. Releasing
+                            // here and clearing both fields lets a later add look the connection
+                            // point up again.
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITOtherMsgEvents 上事件 OnComplete 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnComplete(ITOtherMsgEvents_OnCompleteEventHandler value) {
+            ITOtherMsgEvents_SinkHelper ITOtherMsgEvents_SinkHelper;
+            int cookie;
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                ITOtherMsgEvents_SinkHelper = new ITOtherMsgEvents_SinkHelper();
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(((object)(ITOtherMsgEvents_SinkHelper)), out cookie);
+                ITOtherMsgEvents_SinkHelper.m_dwCookie = cookie;
+                ITOtherMsgEvents_SinkHelper.m_OnCompleteDelegate = value;
+                this.m_aEventSinkHelpers.Add(ITOtherMsgEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITOtherMsgEvents 上事件 OnComplete 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnComplete(ITOtherMsgEvents_OnCompleteEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        ITOtherMsgEvents_SinkHelper helper = ((ITOtherMsgEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if ((((helper.m_OnCompleteDelegate != null) 
+                                    && helper.m_OnCompleteDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if ((count > 1)) {
+                                break;
+                            }
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITOtherMsgEvents 上事件 OnError 的事件包装器。Add 版本
+        ///</summary>
+        public void add_OnError(ITOtherMsgEvents_OnErrorEventHandler value) {
+            ITOtherMsgEvents_SinkHelper ITOtherMsgEvents_SinkHelper;
+            int cookie;
+            lock (this) {
+                if ((this.m_ConnectionPoint == null)) {
+                    this.Init();
+                }
+                ITOtherMsgEvents_SinkHelper = new ITOtherMsgEvents_SinkHelper();
+                cookie = 0;
+                this.m_ConnectionPoint.Advise(((object)(ITOtherMsgEvents_SinkHelper)), out cookie);
+                ITOtherMsgEvents_SinkHelper.m_dwCookie = cookie;
+                ITOtherMsgEvents_SinkHelper.m_OnErrorDelegate = value;
+                this.m_aEventSinkHelpers.Add(ITOtherMsgEvents_SinkHelper);
+            }
+        }
+
+        /// <summary>
+        ///在接口 ITOtherMsgEvents 上事件 OnError 的事件包装器。Remove 版本
+        ///</summary>
+        public void remove_OnError(ITOtherMsgEvents_OnErrorEventHandler value) {
+            int i;
+            int count;
+            lock (this) {
+                if ((this.m_aEventSinkHelpers != null)) {
+                    count = this.m_aEventSinkHelpers.Count;
+                    for (i = 0; (i < count); i = (i + 1)) {
+                        ITOtherMsgEvents_SinkHelper helper = ((ITOtherMsgEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
+                        if ((((helper.m_OnErrorDelegate != null) 
+                                    && helper.m_OnErrorDelegate.Equals(value)) 
+                                    == true)) {
+                            this.m_aEventSinkHelpers.RemoveAt(i);
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if ((count > 1)) {
+                                break;
+                            }
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            this.m_ConnectionPoint = null;
+                            this.m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public ITOtherMsgEvents_EventProvider(object container) {
+            // The container is only stored here. The lookup is deferred to the first subscription.
+            this.m_ConnectionPointContainer = ((IConnectionPointContainer)(container));
+        }
+
+        /// <summary>
+        ///释放此类实例占用的资源。
+        ///</summary>
+        public void Dispose() {
+            this.Finalize();
+            // The finalizer is suppressed because cleanup has already run in this call.
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}
