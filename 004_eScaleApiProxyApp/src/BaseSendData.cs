@@ -115,7 +115,9 @@ namespace eScaleApi.ProxyApp
                 /// 商品描述
                 var describe_goods = Tlines[5];
                 ///保存条件
-                var bctj = Tlines[5];
+                var bctj = Tlines[6];
+                //称重计价方式
+                var sxjjfs = Tlines[7];
 
 
                 var goods = new SendGoods
@@ -126,7 +128,7 @@ namespace eScaleApi.ProxyApp
                     describe_goods = describe_goods,
                     PushPrice = Convert.ToDecimal(sale_price),
                     spmc = spmc,
-                    
+                    sxjjfs = sxjjfs,
                 };
                 if (!string.IsNullOrEmpty(bzqts))
                 {
@@ -142,7 +144,8 @@ namespace eScaleApi.ProxyApp
         public void WriteResult(StringBuilder stringBuilder)
         {
             var bytes = Encoding.UTF8.GetBytes(stringBuilder.ToString());
-            using (Stream stream = new FileStream(_taskDir + "/ProxyReuslt.txt", System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite))
+            //追加写入：大华按秤型分组多次查询，每台秤的结果都要保留
+            using (Stream stream = new FileStream(_taskDir + "/ProxyReuslt.txt", System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite))
             {
                 stream.Write(bytes, 0, bytes.Length);
                 stream.Close();

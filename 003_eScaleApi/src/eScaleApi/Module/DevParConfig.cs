@@ -1,5 +1,4 @@
 using eScaleApi.Module.Helper;
-using eScaleApi.SDK.Model;
 
 namespace eScaleApi.Module
 {

@@ -1,4 +1,3 @@
-using eScaleApi.SDK.Model;
 
 using System;
 

@@ -11,6 +11,10 @@ namespace eScaleApi.Module.Helper
 
         public static void ClearDirectory()
         {
+            if (!Directory.Exists(ProxyAppTaskPath))
+            {
+                Directory.CreateDirectory(ProxyAppTaskPath);
+            }
             string[] dirs = Directory.GetDirectories(ProxyAppTaskPath);
             foreach (string dir in dirs)
             {

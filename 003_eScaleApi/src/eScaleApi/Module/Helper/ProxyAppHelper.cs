@@ -88,7 +88,7 @@ namespace eScaleApi.Module.Helper
             {
                 // Fields are tab separated, one goods item per line; a tab or newline inside a
                 // value would shift the columns the helper reads.
-                stringBuilder.AppendLine($"{sendGood.plu}\t{sendGood.spmc}\t{sendGood.PushPrice}\t{sendGood.bzqts}\t{sendGood.bzgg}\t{sendGood.describe_goods}\t{sendGood.bctj}");
+                stringBuilder.AppendLine($"{sendGood.plu}\t{sendGood.spmc}\t{sendGood.PushPrice}\t{sendGood.bzqts}\t{sendGood.bzgg}\t{sendGood.describe_goods}\t{sendGood.bctj}\t{(int?)sendGood.sxjjfs}");
             }
 
             File.WriteAllText(_goodsTxt, stringBuilder.ToString());
@@ -100,8 +100,8 @@ namespace eScaleApi.Module.Helper
             var stringBuilder = new StringBuilder();
             foreach (var sacleDevice in _sacleDevice)
             {
-                // Port appears twice, in the fourth and sixth columns.
-                stringBuilder.AppendLine($"{sacleDevice.Id}\t{sacleDevice.Name}\t{sacleDevice.Address}\t{sacleDevice.Port}\t{sacleDevice.Brand}\t{sacleDevice.Port}");
+                // Columns: Id, Name, Address, Port, Brand, Model, as BaseSendData.ReadDevs reads them.
+                stringBuilder.AppendLine($"{sacleDevice.Id}\t{sacleDevice.Name}\t{sacleDevice.Address}\t{sacleDevice.Port}\t{sacleDevice.Brand}\t{sacleDevice.Model}");
             }
             File.WriteAllText(_goodsTxt, stringBuilder.ToString());
         }
@@ -127,9 +127,11 @@ namespace eScaleApi.Module.Helper
             {
 
                 var startInfo = new System.Diagnostics.ProcessStartInfo();
-                startInfo.FileName = _taskPath + @"\eScaleApi.ProxyApp.exe"; //设定需要执行的命令
+                //代理程序由自身路径得出 StartupPath，路径用本系统的分隔符（Windows 上不变）
+                var taskPath = _taskPath.Replace('\\', Path.DirectorySeparatorChar);
+                startInfo.FileName = Path.Combine(taskPath, "eScaleApi.ProxyApp.exe"); //设定需要执行的命令
                 startInfo.WorkingDirectory = _taskPath;
-                startInfo.Arguments = _sdType + " " + _taskPath;
+                startInfo.Arguments = _sdType + " " + taskPath;
                 startInfo.UseShellExecute = false; //不使用系统外壳程序启动
                 startInfo.RedirectStandardInput = false; //不重定向输入
                 startInfo.RedirectStandardOutput = true; //重定向输出
@@ -175,7 +177,7 @@ namespace eScaleApi.Module.Helper
                         sacleDevice.Status.Progress = string.IsNullOrWhiteSpace(items[1]) ? 0 : Convert.ToInt32(items[1]);
                         // Any state other than Progress or Success counts as a failure.
                         sacleDevice.Status.Status = items[2] == "Progress" ? SacleDevice.SendStatus.InProgress :
-                            items[2] == "Success" ? SacleDevice.SendStatus.Succeed : SacleDevice.SendStatus.Fail;
+                            items[2] == "Success" ? SacleDevice.SendStatus.Success : SacleDevice.SendStatus.Fail;
                     }
 
                     // Scales that never appear in the result file keep their previous status, and

@@ -186,7 +186,7 @@ namespace eScaleApi.Module.PluSendData
 
         }
 
-        // Sends the one PLU file to every scale in parallel and blocks until no scale is Pending
+        // Sends the one PLU file to every scale in parallel and blocks until no scale is InProgress
         // or DownData.
         public override void ExecuteTask()
         {
@@ -213,11 +213,11 @@ namespace eScaleApi.Module.PluSendData
                 threads.Add(thread);
             }
 
-            // Busy-waits on status, not on Join; if a scale's status never leaves Pending or
+            // Busy-waits on status, not on Join; if a scale's status never leaves InProgress or
             // DownData this loop never ends.
             while (true)
             {
-                if (SacleDevices.All(row => row.Status.Status != SacleDevice.SendStatus.Pending && row.Status.Status != SacleDevice.SendStatus.DownData))
+                if (SacleDevices.All(row => row.Status.Status != SacleDevice.SendStatus.InProgress && row.Status.Status != SacleDevice.SendStatus.DownData))
                     break;
                 Thread.Sleep(1);
             }

@@ -88,7 +88,7 @@ namespace eScaleApi.Module.PluSendData
                 </MTTask>";
             var tskPath = $"{InputPath}\\Task.xml";
             File.WriteAllText(tskPath, tskStr);
-            var b = ExecuteTaskInFile(_taskId, tskPath, $"OutFile", true);
+            var b = ExecuteTaskInFile(_taskId, tskPath, outPath, true);
             QueryStatus();
             IsExecutionCompleted = true;
         }
