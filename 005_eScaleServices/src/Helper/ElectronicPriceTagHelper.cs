@@ -1,6 +1,4 @@
-using DALRIRIA.Utils.NetUtil;
 using DALRIRIA.Utils.Utils;
-using eElectronicPriceTag.Event;
 using eElectronicPriceTag.Module;
 using eScaleServices.Configs;
 using eScaleServices.Models;
@@ -122,7 +120,7 @@ namespace eScaleServices.Helper
         {
             // Only a finished send, successful or failed, is reported; other statuses write no
             // server log.
-            if (result.Config.Status.Status == SendStatus.Success || result.Config.Status.Status == SendStatus.Error)
+            if (result.Config.Status.Status == SendStatus.Success || result.Config.Status.Status == SendStatus.Fail)
             {
                 // One new guid ties the device row and all its detail rows together in the server
                 // log.

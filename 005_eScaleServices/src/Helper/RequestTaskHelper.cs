@@ -1,4 +1,3 @@
-using DALRIRIA.Utils.NetUtil;
 using DALRIRIA.Utils.Utils;
 using eScaleApi.Module;
 using eScaleServices.Configs;

@@ -78,13 +78,13 @@ namespace eScaleServices.Helper
             //下发的数据
             var plu_goods = DataConvertHelper.ToScaleGoods(goodsInfoDtos, null, cwbm);
 
-            // When the store gets no convertible goods, every scale is marked Error and nothing is
+            // When the store gets no convertible goods, every scale is marked Fail and nothing is
             // sent or logged.
             if (plu_goods.Count == 0)
             {
                 foreach (var dev in devs)
                 {
-                    dev.Status.Status = SacleDevice.SendStatus.Error;
+                    dev.Status.Status = SacleDevice.SendStatus.Fail;
                     dev.Status.Message = "分店信息无商品";
                 }
             }
@@ -204,7 +204,7 @@ namespace eScaleServices.Helper
                 var dev_goods = dev.GetDevClassGoods(goodsInfoDtos);
                 if (dev_goods.Length == 0)
                 {
-                    dev.Status.Status = SacleDevice.SendStatus.Error;
+                    dev.Status.Status = SacleDevice.SendStatus.Fail;
                     dev.Status.Message = "根据类别筛选无商品下发";
                     continue;
                 }
@@ -242,7 +242,7 @@ namespace eScaleServices.Helper
                 var dev_goods = dev.GetDevClassGoods(goodsInfoDtos);
                 if (dev_goods.Length == 0)
                 {
-                    dev.Status.Status = SacleDevice.SendStatus.Error;
+                    dev.Status.Status = SacleDevice.SendStatus.Fail;
                     dev.Status.Message = "根据类别筛选无商品下发";
                     continue;
                 }
@@ -285,7 +285,7 @@ namespace eScaleServices.Helper
                     Port = node.ElectronicScale.port,
                     Status = new SacleDevice.DeviceStatus()
                     {
-                        Status = SacleDevice.SendStatus.Loading,
+                        Status = SacleDevice.SendStatus.DownData,
                         Message = "获取数据中...",
                         GoodsCount = "0"
                     },
@@ -307,7 +307,7 @@ namespace eScaleServices.Helper
         /// <param name="spbmList"></param>
         /// <param name="isPlu">PLU过滤,null全部</param>
         /// <returns></returns>
-        internal static GoodsInfoDto[] GetGoodsList(string[] spbmList, bool? isPlu)
+        internal static GoodsInfoDto[] GetGoodsList(string[] spbmList, bool? isPlu = null)
         {
             // One request for the first page of up to 1000 goods, matched by the given SPBM list.
             // isPlu null asks for all goods.

@@ -60,7 +60,7 @@ namespace eScaleServices.Helper
         public static void AddLocalLog(PluLogMainDto pluLogMainDto)
         {
             //本地日志记录
-            var exceptionRows = pluLogMainDto.devList.Where(row => row.status == Status.fail).ToArray();
+            var exceptionRows = pluLogMainDto.devList.Where(row => row.status == Status.Fail).ToArray();
             if (exceptionRows.Length == 0)
                 return;
             try

@@ -80,13 +80,13 @@ namespace eScaleServices.NetworkServices
                     {
                         try
                         {
-                            SendScaleHelper.AutoSendScale(item.Key,item.ToList(), goodsInfo, electronicScaleDto.source, hostSend: false, normalData: true, isLogin: false);
+                            SendScaleHelper.AutoSendScale(item.Key,item.ToList(), goodsInfo, electronicScaleDto.source, isSynchcLocal: false, isSynchcServer: true, successfulSynch: false);
                         }
                         catch (System.Net.WebException ex)
                         {
                             foreach (SacleDevice dev in item)
                             {
-                                dev.Status.Status = SacleDevice.SendStatus.ERROR;
+                                dev.Status.Status = SacleDevice.SendStatus.Fail;
                                 dev.Status.Message = "网络请求失败：" + ex.Message;
                             }
                         }
@@ -94,7 +94,7 @@ namespace eScaleServices.NetworkServices
                         {
                             foreach (SacleDevice dev in item)
                             {
-                                dev.Status.Status = SacleDevice.SendStatus.ERROR;
+                                dev.Status.Status = SacleDevice.SendStatus.Fail;
                                 dev.Status.Message = "系统异常:" + ex.Message;
                             }
                         }
@@ -179,7 +179,7 @@ namespace eScaleServices.NetworkServices
                         {
                             foreach (Store dev in item)
                             {
-                                dev.Status.Status = Store.SendStatus.ERROR;
+                                dev.Status.Status = Store.SendStatus.Fail;
                                 dev.Status.Message = "网络请求失败：" + ex.Message;
                             }
                         }
@@ -187,7 +187,7 @@ namespace eScaleServices.NetworkServices
                         {
                             foreach (Store dev in item)
                             {
-                                dev.Status.Status = Store.SendStatus.ERROR;
+                                dev.Status.Status = Store.SendStatus.Fail;
                                 dev.Status.Message = "系统异常:" + ex.Message;
                             }
                         }

@@ -4,7 +4,6 @@ using eScaleApi.Module;
 using eScaleServices.Configs;
 using eScaleServices.Helper;
 using eScaleServices.Models;
-using eScaleServices.Models.ElectronicPriceTag;
 using eScaleServices.Models.ViewModels;
 using Newtonsoft.Json;
 using System;
