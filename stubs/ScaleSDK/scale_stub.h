@@ -47,7 +47,7 @@ static char *read_all(const char *path, long *len)
     return buf;
 }
 
-/* The scale at addr receives data: it is written to received/<addr>/<name>. Returns 0, or -1
+/* The scale at addr receives data: it is added to received/<addr>/<name>. Returns 0, or -1
  * when the data is missing or empty (the scale got nothing). */
 static int scale_receive(const char *addr, const char *name, const char *data, long len)
 {
@@ -59,7 +59,7 @@ static int scale_receive(const char *addr, const char *name, const char *data, l
     snprintf(path, sizeof path, "%s/../../ScaleModule/received/%s", dir, addr);
     mkdir(path, 0755);
     snprintf(path, sizeof path, "%s/../../ScaleModule/received/%s/%s", dir, addr, name);
-    FILE *f = fopen(path, "wb");
+    FILE *f = fopen(path, "ab");
     if (!f) return -1;
     fwrite(data, 1, len, f);
     fclose(f);

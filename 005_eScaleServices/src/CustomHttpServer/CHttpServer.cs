@@ -67,7 +67,7 @@ namespace Service.CustomHttpServer
             }
             catch (Exception ex)
             {
-                reply = new { success = false, msg = (ex is TargetInvocationException ? ex.InnerException : ex).Message, data = (object)null };
+                reply = new { success = false, msg = (ex is TargetInvocationException ? ex.InnerException : ex).Message };
             }
             var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
             context.Response.ContentType = "application/json; charset=utf-8";

@@ -31,15 +31,16 @@ namespace eScaleServices.Helper
                     {
                         using (Mutex mutex = new Mutex(false, IsServiceDownLoadKey))
                         {
+                            // 能取得互斥量说明没有正在进行的下载
                             bool isExist = mutex.WaitOne(1);
                             if (isExist)
                             {
                                 mutex.ReleaseMutex();
-                                return true;
+                                return false;
                             }
                             else
                             {
-                                return false;
+                                return true;
                             }
 
                         }
@@ -82,7 +83,8 @@ namespace eScaleServices.Helper
                    lbbm = string.Empty,
                    unifyCode = string.Empty
                });
-                                    if (resApi1.IsSuccess(false))
+                                    //请求失败时抛出，整个下载重试
+                                    if (resApi1.IsSuccess())
                                     {
                                         string sql_spb = "";
                                         foreach (var item in resApi1.data.rows)
@@ -94,7 +96,7 @@ namespace eScaleServices.Helper
                                                 sql_spb += DbToolHelper.GenerateInsertSql(items, "BMZX_DTMB");
                                             }
                                         }
-                                        if (resApi1.data.currentPage == resApi1.data.PageCount)
+                                        if (resApi1.data.currentPage >= resApi1.data.PageCount)
                                         {
                                             string sql1 = DbToolHelper.GenerateInsertOrUpdateSql<DownLoadResource>(
                                                 new DownLoadResource { IsDowning = "0", ResourceName = "ALL", EndDate = DateTime.Now, BeginDate = dt }, "DownLoadResource");

@@ -127,9 +127,8 @@ namespace eScaleServices.Helper
                             var taskId = row.Field<string>("TASK_ID");
                             var source = row.Field<string>("SOURCE");
                             var curDate = Convert.ToDateTime(row.Field<string>("DATE"));
-                            // This query has no task filter, so it counts pending device rows
-                            // across all tasks, not just this one.
-                            var taskRow = SQLiteHelper.GetDataTable("SELECT TASK_ID,DEV_ID,STATUS FROM REQUEST_DEVS WHERE STATUS='0'", new SQLiteParameter[0]);
+                            // Pending device rows of this task.
+                            var taskRow = SQLiteHelper.GetDataTable("SELECT TASK_ID,DEV_ID,STATUS FROM REQUEST_DEVS WHERE TASK_ID=@TASK_ID AND STATUS='0'", new SQLiteParameter("@TASK_ID", taskId));
                             if (taskRow.Rows.Count == 0)
                             {
                                 DeleteTask(taskId);

@@ -125,9 +125,7 @@ namespace eScaleServices.Helper
                             //下发数据没有成功的记录，不需要上传任何信息
                             if (sendStatus_b.Length == 0)
                             {
-                                // This leaves the whole method, not just the current group, so
-                                // groups after this one are neither sent nor logged.
-                                return;
+                                continue;
                             }
                         }
 

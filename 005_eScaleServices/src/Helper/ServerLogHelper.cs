@@ -69,7 +69,7 @@ namespace eScaleServices.Helper
                 List<SQLiteParameter> parameters = new List<SQLiteParameter>();
                 int index = 0;
                 //插入日志主表
-                foreach (var item in pluLogMainDto.devList)
+                foreach (var item in exceptionRows)
                 {
                     sql.Append($@"INSERT INTO PLU_LOG (MESSAGE,MDTIME,GUID,CWBM,XH,DEV_ID) VALUES(");
                     sql.Append($"@message{index},");

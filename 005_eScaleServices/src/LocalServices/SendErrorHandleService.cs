@@ -151,6 +151,7 @@ namespace eScaleServices.LocalServices
             // No goods left after the category filter counts as done: a warning log is sent to the
             // server and the retry row is removed.
             var mainLog = new PluLogMainDto();
+            mainLog.details = new PluLogDetailsDto[0];
             mainLog.devList = new PluLogDto[]
             {
                 new PluLogDto

@@ -34,12 +34,12 @@ namespace eScaleServices.Models
         /// <summary>
         /// 用户信息
         /// </summary>
-        public string app_id { get; } = Session.App_Id;
+        public string app_id { get; set; } = Session.App_Id;
 
         /// <summary>
         /// 用户编号
         /// </summary>
-        public string user_id { get; } = Session.UserInfo.user_id;
+        public string user_id { get; set; } = Session.UserInfo.user_id;
 
         /// <summary>
         /// 日志类型 0:下发 1:追加 2:运维

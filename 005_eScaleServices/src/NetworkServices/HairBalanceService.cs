@@ -105,9 +105,7 @@ namespace eScaleServices.NetworkServices
                 // or not they have finished.
                 System.Threading.Thread.Sleep(180000);
 
-                // The entry is removed using the task_id held by the first device of the first
-                // group.
-                RequestTaskHelper.TASK_DEVS.Remove(storeGroup[0].First().task_id);
+                RequestTaskHelper.TASK_DEVS.Remove(electronicScaleDto.taskId);
 
                 System.Threading.Tasks.Task.WaitAll(tasks);
             });
@@ -173,7 +171,11 @@ namespace eScaleServices.NetworkServices
                     {
                         try
                         {
-                            
+                            var factorys = ElectronicPriceTagHelper.Send(electronicPriceDto.source, item.Select(row => row.cwbm).ToArray(), goodsInfo);
+                            while (!factorys.All(row => row.IsTaskComplete))
+                            {
+                                System.Threading.Thread.Sleep(100);
+                            }
                         }
                         catch (System.Net.WebException ex)
                         {
@@ -197,7 +199,7 @@ namespace eScaleServices.NetworkServices
                 // As with scales, progress is kept for 180 seconds and then dropped.
                 System.Threading.Thread.Sleep(180000);
 
-                RequestTaskHelper.TASK_Md.Remove(storeGroup[0].First().task_id);
+                RequestTaskHelper.TASK_Md.Remove(electronicPriceDto.taskId);
 
                 System.Threading.Tasks.Task.WaitAll(tasks);
             });
