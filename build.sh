@@ -4,8 +4,11 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build eScale.sln -nologo -v q -clp:ErrorsOnly
 sdk=build/ScaleModule
-mkdir -p $sdk/SDDaHua $sdk/SDHuiHong $sdk/SDDigicon build/stubs
+mkdir -p $sdk/SDAclas $sdk/SDYiJiaYi $sdk/SDMettlerToledo $sdk/SDDaHua $sdk/SDHuiHong $sdk/SDDigicon build/stubs
 cc="gcc -shared -fPIC -O1 -Istubs/ScaleSDK"
+$cc -o $sdk/SDAclas/AclasSDK.dll stubs/ScaleSDK/AclasSDK.c -ldl
+$cc -o $sdk/SDYiJiaYi/SyncSDK.dll stubs/ScaleSDK/SyncSDK.c -ldl
+$cc -o $sdk/SDMettlerToledo/MTScaleAPI.dll stubs/ScaleSDK/MTScaleAPI.c -ldl
 $cc -o $sdk/SDDaHua/DhScalePluNet.dll stubs/ScaleSDK/DhScalePluNet.c -ldl
 $cc -o $sdk/SDHuiHong/TransferScale.dll stubs/ScaleSDK/TransferScale.c -ldl
 # 大华驱动随带的参数文件与动态库：替身只需存在，由 DhScalePluNet.dll 替身完成发送

@@ -65,3 +65,45 @@ static int scale_receive(const char *addr, const char *name, const char *data, l
     fclose(f);
     return 0;
 }
+
+/* The dotted address of an IP value (192.168.0.1 is (192 << 24) | (168 << 16) | 1). */
+static void ip_text(char *out, size_t n, unsigned int addr)
+{
+    snprintf(out, n, "%u.%u.%u.%u", addr >> 24, (addr >> 16) & 255, (addr >> 8) & 255, addr & 255);
+}
+
+/* Data lines in a tab-separated task file after its header line. */
+static unsigned int data_rows(const char *data)
+{
+    unsigned int rows = 0;
+    const char *line = strchr(data, '\n');
+    while (line && line[1]) {
+        rows++;
+        line = strchr(line + 1, '\n');
+    }
+    return rows;
+}
+
+typedef void (*progress_event)(unsigned int nErrorCode, unsigned int Index, unsigned int Total, void *lpUserData);
+
+/* Sends a tab-separated PLU file to one scale the way the SDK tasks report it: a progress call
+ * (code 1) per row and then 0 with the row count, or 258 (cannot open the input file) when the
+ * file is missing or has no rows. */
+static void *exec_task(unsigned int addr, const char *fileName, const char *received, progress_event onProgress, void *userData)
+{
+    char ip[32], path[4200];
+    long len = 0;
+    ip_text(ip, sizeof ip, addr);
+    unix_path(path, sizeof path, fileName);
+    char *data = read_all(path, &len);
+    unsigned int rows = data ? data_rows(data) : 0;
+    if (rows == 0 || scale_receive(ip, received, data, len) != 0) {
+        if (onProgress) onProgress(258, 0, 0, userData);
+    } else {
+        for (unsigned int i = 1; i <= rows; i++)
+            if (onProgress) onProgress(1, i, rows, userData);
+        if (onProgress) onProgress(0, rows, rows, userData);
+    }
+    free(data);
+    return (void *)1;
+}

@@ -93,6 +93,49 @@ namespace eScale.Tests
         }
 
         [Fact]
+        public void Aclas_SendsTaskFileToScale()
+        {
+            var scale = Scale("ac1", "127.0.0.21", "0010");
+            Send(Goods(), scale);
+            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.Equal(2m, scale.Status.Progress);
+            var rows = Received("127.0.0.21", "AclasSDK.txt", Encoding.Default).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.StartsWith("ID\tItemCode\t", rows[0]);
+            Assert.StartsWith("1001\t1001\t01\t1\t苹果\t\t\t12.50\t4\t", rows[1]);
+            Assert.StartsWith("1002\t1002\t01\t1\t面包\t\t\t6.00\t10\t", rows[2]);
+        }
+
+        [Fact]
+        public void YiJiaYi_SendsTaskFile_AndFailsOnNonNumericPlu()
+        {
+            var scale = Scale("yj1", "127.0.0.22", "0013");
+            Send(Goods(), scale);
+            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.StartsWith("1001\t1001\t1\t苹果\t", Received("127.0.0.22", "SyncSDK.txt", Encoding.Default).Split('\n')[1]);
+
+            var bad = Scale("yj2", "127.0.0.24", "壹佳一");
+            var goods = Goods();
+            goods[0].plu = "A1";
+            Send(goods, bad);
+            Assert.Equal(SacleDevice.SendStatus.Fail, bad.Status.Status);
+            Assert.Null(Received("127.0.0.24", "SyncSDK.txt"));
+        }
+
+        [Fact]
+        public void MettlerToledo_SendsDescriptionsThenGoods()
+        {
+            var scale = Scale("mt1", "127.0.0.23", "0001", "bPlus");
+            Send(Goods(), scale);
+            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.Equal("成功", scale.Status.Message);
+            Assert.Contains("<ETText Index=\"0\" FontSize=\"14\">红富士</ETText>", Received("127.0.0.23", "ExtraText.xml"));
+            Assert.Contains("<PLU>1002</PLU>", Received("127.0.0.23", "Item.xml"));
+            // 任务结果写到该任务的 Output 目录
+            var data = new DirectoryInfo(Path.Combine(Application.StartupPath, "ScaleModule", "SDMettlerToledo", "Data"));
+            Assert.All(data.GetDirectories().OrderByDescending(d => d.CreationTime).Take(2), d => Assert.Single(d.GetFiles("Output/*.xml")));
+        }
+
+        [Fact]
         public void ProxyAppTaskFiles_KeepEveryColumn()
         {
             var taskId = Guid.NewGuid().ToString("N");
