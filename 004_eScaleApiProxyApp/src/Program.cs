@@ -35,7 +35,9 @@ namespace eScaleApi.ProxyApp
             {
                 try
                 {
-                    File.WriteAllText(AppDomain + "\\error.txt", e.Message);
+                    //先写临时文件再改名，查询方看到 error.txt 时内容已完整
+                    File.WriteAllText(AppDomain + "\\error.tmp", e.Message);
+                    File.Move(AppDomain + "\\error.tmp", AppDomain + "\\error.txt");
                 }
                 catch
                 {

@@ -413,7 +413,8 @@ namespace eScaleApi.Module.PluSendData
         {
             //创建文件，写入文件头
 
-            GoodsInputPath = GetInputFilePath() + "\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt";
+            //任务ID使同一秒内的多个发送（如多个门店同时下发）各用各的文件
+            GoodsInputPath = GetInputFilePath() + "\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + _taskId + ".txt";
 
             // list[0] throws when there are no goods, so an empty list fails here before any file
             // is written.
@@ -449,8 +450,7 @@ namespace eScaleApi.Module.PluSendData
 
             //写文件
             byte[] data = Encoding.Default.GetBytes(createFile);
-            // OpenOrCreate does not truncate; the timestamped name makes an existing file
-            // unlikely, but a shorter rewrite would leave old bytes after it.
+            // OpenOrCreate does not truncate; the name is new for every task.
             Stream stream = new FileStream(GoodsInputPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
             stream.Write(data, 0, data.Length);
             stream.Close();

@@ -257,7 +257,7 @@ namespace eScaleApi.Module.PluSendData
         {
             // The file name has one-second resolution, so two calls within the same second produce
             // the same path.
-            GoodsInputPath = $"{GetInputFilePath()}\\{DateTime.Now.ToString("yyyyMMddHHmmss")}.txt";
+            GoodsInputPath = $"{GetInputFilePath()}\\{DateTime.Now.ToString("yyyyMMddHHmmss")}_{_taskId}.txt";
             // Reads list[0], so the list must not be empty.
             Type t = list[0].GetType();
             System.Reflection.PropertyInfo[] tPropertys = t.GetProperties();
