@@ -3,6 +3,10 @@
 // is computed from the data file named on the command line (users, stores, goods, store prices,
 // scales, store scale configs, ESL configs, increments) and from what was posted to it (logs with
 // their details, online status), which it keeps in memory. Replies are {success, msg, data}.
+// It also stands in for the price-tag vendors' APIs under /esl/ (HangShuo, BaoZi, YiTaiLe,
+// YiJieTong, as the classes of eElectronicPriceTag.Module call them): each checks what it is sent
+// against the ESL configs in the data and keeps the pushed items in PriceTags; "{self}" in the
+// data file stands for this server's address.
 // Start: mono BackOffice.exe <port> <data.json>
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -24,10 +28,14 @@ namespace BackOffice
         private readonly JObject _data;
         /// <summary>Posted send logs (rows of devList) and their details, and posted online states.</summary>
         public readonly JArray Logs = new JArray(), LogDetails = new JArray(), OnlineStatus = new JArray();
+        /// <summary>Items pushed to the vendor stand-ins: {vendor, store, item}.</summary>
+        public readonly JArray PriceTags = new JArray();
+        private readonly string _dataDir;
 
         public Server(int port, string dataFile)
         {
-            _data = JObject.Parse(File.ReadAllText(dataFile));
+            _data = JObject.Parse(File.ReadAllText(dataFile).Replace("{self}", $"http://127.0.0.1:{port}"));
+            _dataDir = Path.GetDirectoryName(Path.GetFullPath(dataFile));
             _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         }
 
@@ -64,6 +72,11 @@ namespace BackOffice
             try
             {
                 var body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
+                if (request.Url.AbsolutePath.StartsWith("/esl/"))
+                {
+                    lock (_data) Write(context.Response, Vendor(request, body));
+                    return;
+                }
                 JToken data;
                 lock (_data)
                 {
@@ -75,11 +88,68 @@ namespace BackOffice
             {
                 reply = new JObject { ["success"] = false, ["msg"] = ex.Message, ["data"] = null };
             }
-            var bytes = Encoding.UTF8.GetBytes(reply.ToString(Formatting.None));
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            Write(context.Response, Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
+        }
+
+        private static void Write(HttpListenerResponse response, byte[] bytes)
+        {
+            response.ContentType = "application/json; charset=utf-8";
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
+        }
+
+        /// <summary>
+        /// The vendor APIs: a GET is the HangShuo certificate download; each POST is checked against
+        /// the vendor's ESL config (app_id, secrets, sign) before its items are kept.
+        /// </summary>
+        private byte[] Vendor(HttpListenerRequest request, string body)
+        {
+            var path = request.Url.AbsolutePath.Split('/');
+            if (request.HttpMethod == "GET")
+                return File.ReadAllBytes(Path.Combine(_dataDir, Path.GetFileName(request.Url.AbsolutePath)));
+            var json = JToken.Parse(body);
+            Func<int, Func<JToken, bool>, JToken> config = (esl_pp, match) => List("eslConfigs").FirstOrDefault(c => (int)c["esl_pp"] == esl_pp && match(c));
+            JObject reply;
+            switch (path[2])
+            {
+                case "hangshuo":
+                    reply = (request.ContentType ?? "").StartsWith("application/json") && config(0, c => (string)c["userid"] == (string)json["customerStoreCode"]) != null
+                        ? Keep("HangShuo", path[3], json["items"], new JObject { ["resultCode"] = 1001, ["message"] = "成功" })
+                        : new JObject { ["resultCode"] = 4001, ["message"] = "请求格式或客户代码错误" };
+                    break;
+                case "baozi":
+                    reply = config(2, c => (string)c["app_id"] == (string)json["scenarioKey"] && (string)c["app_secret"] == (string)json["secret"]) != null
+                        ? Keep("BaoZi", (string)json["storeCodes"], json["data"], new JObject { ["state"] = true, ["message"] = "成功" })
+                        : new JObject { ["state"] = false, ["message"] = "scenarioKey 或 secret 错误" };
+                    break;
+                case "yitaile" when path[3] == "manage_hello":
+                    var account = config(3, c => (string)c["app_id"] == (string)json["tokenid"] && (string)c["app_secret"] == (string)json["ticket"] && (string)c["userid"] == (string)json["id"]);
+                    reply = account != null
+                        ? new JObject { ["RspCode"] = "0", ["RspDesc"] = "成功", ["RspBody"] = new JObject { ["Token"] = Md5((string)account["app_id"] + (string)account["app_secret"]) } }
+                        : new JObject { ["RspCode"] = "1", ["RspDesc"] = "账号或密钥错误" };
+                    break;
+                case "yitaile":
+                    reply = config(3, c => (string)c["app_id"] == (string)json["ClientID"] && Md5((string)c["app_id"] + (string)c["app_secret"]) == (string)json["Token"]) != null
+                        ? Keep("YiTaiLe", (string)json["EntityList"]?.First?["SHOP_CODE"], json["EntityList"], new JObject { ["RspCode"] = "0", ["RspDesc"] = "成功" })
+                        : new JObject { ["RspCode"] = "2", ["RspDesc"] = "Token 无效" };
+                    break;
+                case "yijietong":
+                    var app = config(4, c => (string)c["app_id"] == request.Headers["app-id"]);
+                    reply = app != null && Md5((string)app["app_secret"] + body) == request.Headers["sign"]
+                        ? Keep("YiJieTong", (string)app["cwbm"], json, new JObject { ["success"] = true, ["msg"] = "成功" })
+                        : new JObject { ["success"] = false, ["msg"] = "签名错误" };
+                    break;
+                default:
+                    throw new Exception("接口不存在：" + request.Url.AbsolutePath);
+            }
+            return Encoding.UTF8.GetBytes(reply.ToString(Formatting.None));
+        }
+
+        private JObject Keep(string vendor, string store, JToken items, JObject reply)
+        {
+            foreach (var item in items) PriceTags.Add(new JObject { ["vendor"] = vendor, ["store"] = store, ["item"] = item });
+            return reply;
         }
 
         private JArray List(string name) => (JArray)_data[name] ?? new JArray();

@@ -1,72 +1,72 @@
 using eElectronicPriceTag.Module;
-using Newtonsoft.Json.Linq;
+using eScaleServices.Helper;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace eScale.Tests
 {
     /// <summary>
-    /// 电子价签：ElectronicPriceTagFactory 按 esl_pp 选择品牌并推送
+    /// 电子价签：ElectronicPriceTagFactory 按 esl_pp 选择厂商，推送到厂商接口的替身（stubs/BackOffice 的 /esl/）
     /// </summary>
     public class PriceTagTests
     {
-        /// <summary>
-        /// 测试自带的本机 HTTP 服务：记下收到的请求体，按 reply 回答
-        /// </summary>
-        internal static List<string> Serve(string prefix, Func<string, string> reply, int requests)
+        static PriceTagTests()
         {
-            var bodies = new List<string>();
-            var listener = new HttpListener();
-            listener.Prefixes.Add(prefix);
-            listener.Start();
-            Task.Run(() =>
-            {
-                for (int i = 0; i < requests; i++)
-                {
-                    var context = listener.GetContext();
-                    var body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    lock (bodies) bodies.Add(body);
-                    var bytes = Encoding.UTF8.GetBytes(reply(body));
-                    context.Response.ContentType = "application/json";
-                    context.Response.ContentLength64 = bytes.Length;
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
-                }
-                listener.Stop();
-            });
-            return bodies;
+            Office.Login();
         }
 
-        internal static List<ElectronicPriceTagCommodity> Goods() => new List<ElectronicPriceTagCommodity>
+        private static List<ElectronicPriceTagFactory> Wait(List<ElectronicPriceTagFactory> factories)
         {
-            new ElectronicPriceTagCommodity { spbm = "200001", spmc = "苹果", sj = 12.5m, hyj = 11m, jldw = "kg", multiple_barCodes = new List<string> { "690001" } },
-            new ElectronicPriceTagCommodity { spbm = "200002", spmc = "面包", sj = 6m, hyj = 6m, jldw = "个" },
-        };
-
-        internal static ESLConfig Push(ESLConfig config)
-        {
-            var factory = new ElectronicPriceTagFactory("测试", config, progress => Goods());
-            Assert.True(factory.SendDataAsync().Wait(TimeSpan.FromMinutes(1)));
-            return config;
+            Assert.True(Office.WaitFor(() => factories.All(f => f.IsTaskComplete)));
+            return factories;
         }
 
         [Fact]
-        public void BaoZi_PushesEveryBarcode()
+        public void EachVendorGetsTheStoreGoodsAndPrices()
         {
-            var bodies = Serve("http://127.0.0.1:18931/baozi/", body => "{\"state\":true}", 1);
-            var config = Push(new ESLConfig { esl_pp = 2, cwbm = "0001", hs_host = "http://127.0.0.1:18931/baozi/", app_id = "scene", app_secret = "secret" });
+            var start = Office.Server.PriceTags.Count;
+            var goods = SendScaleHelper.GetGoodsList(new[] { "100002", "400001" });
+            var configs = ElectronicPriceTagHelper.GetStoreConfigs("0001", "0002");
+            var factories = Wait(ElectronicPriceTagHelper.Send("价签测试", configs, goods));
 
-            Assert.True(config.Status.Status == SendStatus.Success, config.Status.Message);
-            var request = JObject.Parse(bodies[0]);
-            Assert.Equal("0001", (string)request["storeCodes"]);
-            Assert.Equal(new[] { "690001", "200001", "200002" }, request["data"].Select(row => (string)row["item_code"]));
-            Assert.Equal("1.50", (string)request["data"][0]["Remarkone"]);
+            Assert.Equal(new[] { 0, 3, 2, 4, 1 }, configs.Select(c => c.esl_pp));
+            Assert.All(configs.Where(c => c.esl_pp != 1), c => Assert.True(c.Status.Status == SendStatus.Success, c.esl_pp + ":" + c.Status.Message));
+            var xiaofei = configs.Single(c => c.esl_pp == 1);
+            Assert.Equal(SendStatus.Fail, xiaofei.Status.Status);
+            Assert.Equal("暂不支持客户端推送电子价签", xiaofei.Status.Message);
+
+            var pushed = Office.Server.PriceTags.Skip(start).ToList();
+            Func<string, IEnumerable<Newtonsoft.Json.Linq.JToken>> items = vendor => pushed.Where(p => (string)p["vendor"] == vendor).Select(p => p["item"]);
+            // 中心店 0001：香蕉售价 7.5，电子秤优惠价为促销价
+            Assert.Equal(new[] { 7.5m, 22.5m }, items("HangShuo").Select(i => (decimal)i["price1"]));
+            Assert.Equal(new[] { "100002", "400001" }, items("HangShuo").Select(i => (string)i["sku"]));
+            Assert.Equal(new[] { "SAL", "SAL" }, items("YiTaiLe").Select(i => (string)i["TEMP_TYPE"]));
+            // 东门店 0002：保资每个条码一条并加商品编码；易捷通有多条码时只用多条码
+            Assert.Equal(new[] { "100002", "6900000400013", "6900000400020", "400001" }, items("BaoZi").Select(i => (string)i["item_code"]));
+            Assert.Equal(new[] { "8.25", "24.75", "24.75", "24.75" }, items("BaoZi").Select(i => (string)i["normal_price"]));
+            Assert.Equal(new[] { "100002", "6900000400013", "6900000400020" }, items("YiJieTong").Select(i => (string)i["Sku"]));
+            // 推送结果作为电子价签日志（log_type 1）上传
+            Assert.True(Office.WaitFor(() => Office.Server.Logs.Count(l => (string)l["oper_source"] == "价签测试" && (string)l["log_type"] == "1") == 5));
+        }
+
+        [Fact]
+        public void VendorRefusalsReachStatusMessage()
+        {
+            var configs = ElectronicPriceTagHelper.GetStoreConfigs("0001", "0002");
+            var yiJieTong = configs.Single(c => c.esl_pp == 4);
+            yiJieTong.app_secret = "wrong";
+            var baoZi = configs.Single(c => c.esl_pp == 2);
+            baoZi.app_secret = "wrong";
+            var yiTaiLe = configs.Single(c => c.esl_pp == 3);
+            yiTaiLe.app_secret = "wrong";
+            Wait(ElectronicPriceTagHelper.Send("价签测试", new[] { yiJieTong, baoZi, yiTaiLe }, SendScaleHelper.GetGoodsList(new[] { "100002" })));
+
+            Assert.All(new[] { yiJieTong, baoZi, yiTaiLe }, c => Assert.Equal(SendStatus.Fail, c.Status.Status));
+            Assert.Equal("推送失败：签名错误", yiJieTong.Status.Message);
+            Assert.Equal("推送失败：scenarioKey 或 secret 错误", baoZi.Status.Message);
+            Assert.Equal("易泰勒获取token返回：账号或密钥错误", yiTaiLe.Status.Message);
         }
     }
 }

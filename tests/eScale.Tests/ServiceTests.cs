@@ -94,6 +94,18 @@ namespace eScale.Tests
         }
 
         [Fact]
+        public void SendElectronicPrice_PushesStoreTagVendors()
+        {
+            var start = Office.Server.PriceTags.Count;
+            var request = new NSSendElectronicPriceDto { taskId = "t-price", source = "测试价签", lsdhList = new List<string> { "0002" }, goodsCodeList = new List<string> { "500002" } };
+            Assert.True(HttpClientUtil.PostJson<ResultApiData<bool>>(Host + "SendElectronicPrice", request).data);
+
+            Assert.True(Office.WaitFor(() => Office.Server.Logs.Count(l => (string)l["oper_source"] == "测试价签") == 3));
+            var pushed = Office.Server.PriceTags.Skip(start).Select(p => (string)p["vendor"] + ":" + (string)p["store"]).Distinct();
+            Assert.Equal(new[] { "BaoZi:0002", "YiJieTong:0002" }, pushed.OrderBy(p => p));
+        }
+
+        [Fact]
         public void AutoSendScale_GroupWithoutSuccessDoesNotStopLaterGroups()
         {
             ClearScale("127.0.0.15");

@@ -108,7 +108,7 @@ namespace eElectronicPriceTag.Module.Brands
             X509Certificate2 collection = new X509Certificate2(certFile, pwd, X509KeyStorageFlags.MachineKeySet);
             using (var wb = new CertificateWebClient(collection))
             {
-                wb.Headers.Add("ContentType", "application/json;charset=utf-8");
+                wb.Headers.Add("Content-Type", "application/json;charset=utf-8");
                 // The store code is appended directly to the host, so hs_host must end where the
                 // code belongs in the path.
                 Byte[] inArray = wb.UploadData(Config.hs_host+(string.IsNullOrEmpty(Config.dsfcwbm) ? Config.cwbm : Config.dsfcwbm), "POST", Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(rquest)));

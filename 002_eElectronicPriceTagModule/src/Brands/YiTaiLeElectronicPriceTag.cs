@@ -90,14 +90,13 @@ namespace eElectronicPriceTag.Module.Brands
 
         public override ESLResponseResult SendHttpRequest(YTLRequestCommodity rquest)
         {
-            // The token call must succeed, or it throws and the push is skipped. The returned
-            // token is not placed on the request, whose Token stays empty.
-            var token = GetRequestToken();
+            // The token call must succeed, or it throws and the push is skipped.
+            rquest.Token = GetRequestToken();
             var rp = HttpClientHelper.PostJson<JObject>(Config.hs_host + "/manage_goods", rquest);
             return new ESLResponseResult()
             {
                 IsSuccess = rp.Value<string>("RspCode") == "0",
-                Message = rp.Value<string>("RspCode") == "0" ? "推送成功" : "推送失败：" + rp.Value<string>("message"),
+                Message = rp.Value<string>("RspCode") == "0" ? "推送成功" : "推送失败：" + rp.Value<string>("RspDesc"),
                 ResponseString = rp.ToString()
             };
         }

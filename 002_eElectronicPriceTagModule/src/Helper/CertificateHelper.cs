@@ -12,7 +12,7 @@ namespace eElectronicPriceTag.Module.Helper
         /// Application.StartupPath has no trailing separator, so this joins "Resources" directly
         /// onto the folder name.
         /// </summary>
-        static string _urlCertificate = $"{Application.StartupPath}Resources\\Certificate";
+        static string _urlCertificate = $"{Application.StartupPath}\\Resources\\Certificate";
         /// <summary>
         /// Every branch returns the same path, and the folder is never created here.
         /// </summary>
@@ -20,7 +20,7 @@ namespace eElectronicPriceTag.Module.Helper
         {
             get
             {
-                if (!Directory.Exists(_urlCertificate))
+                if (Directory.Exists(_urlCertificate))
                 {
                     return _urlCertificate;
                 }
@@ -28,7 +28,7 @@ namespace eElectronicPriceTag.Module.Helper
                 {
                     if (!Directory.Exists(_urlCertificate))
                     {
-                        return _urlCertificate;
+                        Directory.CreateDirectory(_urlCertificate);
                     }
                 }
                 return _urlCertificate;

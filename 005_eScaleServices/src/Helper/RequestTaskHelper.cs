@@ -48,13 +48,8 @@ namespace eScaleServices.Helper
         public static void AddTask(NSSendElectronicScaleDto electronicScaleDto)
         {
             // The task, device and goods rows go in as separate statements with no shared
-            // transaction, so a failure part way leaves a partial task.
-            SQLiteHelper.ExecuteNonQuery("INSERT INTO REQUEST_TASK(TASK_ID,SOURCE,DATE) VALUES(@TASK_ID,@SOURCE,@DATE)", new SQLiteParameter[]
-            {
-                new SQLiteParameter("@TASK_ID", electronicScaleDto.taskId ?? ""),
-                new SQLiteParameter("@SOURCE", electronicScaleDto.source ?? ""),
-                new SQLiteParameter("@DATE", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))
-            });
+            // transaction, so a failure part way leaves a partial task. The task row goes in last,
+            // so the cleaner never finds a task whose devices are not written yet.
             foreach (var item in electronicScaleDto.devIdList)
             {
                 // Every device starts with STATUS '0', which the sweep treats as still pending.
@@ -72,6 +67,12 @@ namespace eScaleServices.Helper
                     new SQLiteParameter("@SPBM", item ?? "")
                 });
             }
+            SQLiteHelper.ExecuteNonQuery("INSERT INTO REQUEST_TASK(TASK_ID,SOURCE,DATE) VALUES(@TASK_ID,@SOURCE,@DATE)", new SQLiteParameter[]
+            {
+                new SQLiteParameter("@TASK_ID", electronicScaleDto.taskId ?? ""),
+                new SQLiteParameter("@SOURCE", electronicScaleDto.source ?? ""),
+                new SQLiteParameter("@DATE", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))
+            });
 
         }
 
@@ -81,12 +82,6 @@ namespace eScaleServices.Helper
         /// <param name="electronicScaleDto"></param>
         public static void AddTask(NSSendElectronicPriceDto electronicScaleDto)
         {
-            SQLiteHelper.ExecuteNonQuery("INSERT INTO REQUEST_TASK(TASK_ID,SOURCE,DATE) VALUES(@TASK_ID,@SOURCE,@DATE)", new SQLiteParameter[]
-            {
-                new SQLiteParameter("@TASK_ID", electronicScaleDto.taskId ?? ""),
-                new SQLiteParameter("@SOURCE", electronicScaleDto.source ?? ""),
-                new SQLiteParameter("@DATE", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))
-            });
             foreach (var item in electronicScaleDto.lsdhList)
             {
                 // For price tags the store codes in lsdhList are stored in the DEV_ID column.
@@ -104,6 +99,12 @@ namespace eScaleServices.Helper
                     new SQLiteParameter("@SPBM", item ?? "")
                 });
             }
+            SQLiteHelper.ExecuteNonQuery("INSERT INTO REQUEST_TASK(TASK_ID,SOURCE,DATE) VALUES(@TASK_ID,@SOURCE,@DATE)", new SQLiteParameter[]
+            {
+                new SQLiteParameter("@TASK_ID", electronicScaleDto.taskId ?? ""),
+                new SQLiteParameter("@SOURCE", electronicScaleDto.source ?? ""),
+                new SQLiteParameter("@DATE", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"))
+            });
         }
 
         /// <summary>
