@@ -165,6 +165,8 @@ namespace BackOffice
                 result.Remove("password");
                 return result;
             }
+            if (path == "/SoftwareVersion/Get")
+                return List("softwareVersions").FirstOrDefault(v => (string)v["project_id"] == query["project_id"]);
             if (string.IsNullOrEmpty(token) || !List("users").Any(u => (string)u["token"] == token))
                 throw new Exception("未登录或登录已过期");
 
@@ -203,6 +205,10 @@ namespace BackOffice
                         foreach (var scale in List("scales").Where(s => (string)s["id"] == (string)row["id"])) scale["online_status"] = row["onlineStatus"];
                     }
                     return true;
+                case "/PluSpecialOffer/List":
+                    return Page(body, GoodsOf(List("specialOffers").Where(o => Equal(o["plan_id"], body["plan_id"]) && Equal(o["lsdh"], body["lsdh"]) && Overlaps(o, body))));
+                case "/PriceAdjustment/List":
+                    return Page(body, GoodsOf(List("priceAdjustments").Where(a => Equal(a["tjdh"], body["tjdh"]) && Equal(a["lsdh"], body["lsdh"]) && Equal(a["r_state"], body["r_state"]) && Overlaps(a, body))));
                 case "/Commodity/Incremental":
                     return Increment(body, List("commodityIncrements").Select(row => Merge(List("goods").FirstOrDefault(g => (string)g["spbm"] == (string)row["spbm"]), row)));
                 case "/Commodity/MultiBarCode/Incremental":
@@ -219,6 +225,21 @@ namespace BackOffice
             var maxId = (long)body["maxId"];
             var list = rows.Where(r => (long)r["maxId"] > maxId).OrderBy(r => (long)r["maxId"]).Take((int)body["limit"]).ToList();
             return new JObject { ["maxId"] = list.Count == 0 ? maxId : (long)list.Last()["maxId"], ["incrementData"] = new JArray(list) };
+        }
+
+        /// <summary>The goods of promotion or price adjustment rows, each once.</summary>
+        private IEnumerable<JToken> GoodsOf(IEnumerable<JToken> rows)
+        {
+            var spbms = rows.Select(r => (string)r["spbm"]).Distinct().ToList();
+            return List("goods").Where(g => spbms.Contains((string)g["spbm"]));
+        }
+
+        /// <summary>The row's sdate..edate overlaps the asked one; isPlu true also asks that it is in force now.</summary>
+        private static bool Overlaps(JToken row, JToken body)
+        {
+            DateTime start = (DateTime)row["sdate"], end = (DateTime)row["edate"];
+            return start <= (DateTime)body["edate"] && end >= (DateTime)body["sdate"]
+                && ((bool?)body["isPlu"] != true || (start <= DateTime.Now && DateTime.Now <= end));
         }
 
         private static JObject Page(JToken body, IEnumerable<JToken> rows)

@@ -64,7 +64,7 @@ namespace eScaleServices.Views
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (_devsList.Any(row => row.Status.Status == eElectronicPriceTag.Module.SendStatus.WaitingSend || row.Status.Status == eElectronicPriceTag.Module.SendStatus.Sending))
+            if (_devsList.Any(row => row.Status.Status == eElectronicPriceTag.Module.SendStatus.DownData || row.Status.Status == eElectronicPriceTag.Module.SendStatus.InProgress))
             {
                 if (MessageBox.Show("任务正在进行中,确定退出？", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 {

@@ -1,5 +1,5 @@
 using DALRIRIA.Utils;
-using DALRIRIA.Utils.Encrypts;
+using eElectronicPriceTag.Module.Helper;
 using DALRIRIA.Utils.Utils;
 using eScaleServices.Configs;
 using eScaleServices.Helper;
@@ -66,7 +66,7 @@ namespace eScaleServices.Views
             {
                 try
                 {
-                    string md5Pwd = Md5Encrypt.GetMD5("2023qqw" + pwd).ToLower();
+                    string md5Pwd = Md5Helper.GetMD5("2023qqw" + pwd).ToLower();
                     var res = HttpClientUtil.PostJson<ResultApiData<UserInfoDto>>($"{WebApiConfig.SERVER_HOST}/Token/Login", new
                     {
                         user_id = account,

@@ -37,14 +37,14 @@ namespace eScaleServices.Views
         {
             AppConfig appConfig = AppConfigSettings.GetAppConfig();
             _serverPing.OnConnectResult += connectStatus => {
-                this.Dispatcher.Invoke(new Action(() => ( this.lable_connState.Content = "服务器状态：" + (connectStatus ? "连接成功" : "连接失败"))));
+                this.Dispatcher.Invoke(new Action(() => this.lable_connState.Content = "服务器状态：" + (connectStatus ? "连接成功" : "连接失败")));
             };
 
             // This subscribes to a static event and never unsubscribes. Each MainWindow built, for
             // example after switching accounts, adds another handler.
             WinServiceHelper.OnStatusChange += connectStatus =>
             {
-                this.Dispatcher.Invoke(new Action(() => (this.lable_webconnState.Content = "本地服务状态：" + (connectStatus == System.ServiceProcess.ServiceControllerStatus.Running ? "运作中" : "未启动"))));
+                this.Dispatcher.Invoke(new Action(() => this.lable_webconnState.Content = "本地服务状态：" + (connectStatus == System.ServiceProcess.ServiceControllerStatus.Running ? "运作中" : "未启动")));
             };
             WinServiceHelper.MonitorChanges();
             _serverPing.Start();

@@ -61,7 +61,8 @@ namespace eScaleServices.Views
                             {
                                 Task.Factory.StartNew(() =>
                                 {
-                                    _deviceFactory.Add(SendScaleHelper.SendScaleAsync(cwbm, devGoods.Value, devGoods.Key, $"用户操作:{Session.UserInfo.user_id}"));
+                                    var factory = SendScaleHelper.SendScaleAsync(cwbm, devGoods.Value, devGoods.Key, $"用户操作:{Session.UserInfo.user_id}");
+                                    lock (_deviceFactory) _deviceFactory.Add(factory);
                                 });
                             }
                         }
@@ -74,7 +75,8 @@ namespace eScaleServices.Views
                             var cwdevs = _devsList.Where(dev => dev.CWBM == cwbm).ToList();//仓位下的秤
                             Task.Factory.StartNew(() =>
                             {
-                                _deviceFactory.Add(SendScaleHelper.SendScaleAsync(cwbm, cwdevs, _sendGoods, $"用户操作:{Session.UserInfo.user_id}"));
+                                var factory = SendScaleHelper.SendScaleAsync(cwbm, cwdevs, _sendGoods, $"用户操作:{Session.UserInfo.user_id}");
+                                lock (_deviceFactory) _deviceFactory.Add(factory);
                             });
                         }
                     }
@@ -93,7 +95,7 @@ namespace eScaleServices.Views
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (_devsList.Any(row => row.Status.Status == SacleDevice.SendStatus.WaitingSend || row.Status.Status == SacleDevice.SendStatus.Sending))
+            if (_devsList.Any(row => row.Status.Status == SacleDevice.SendStatus.DownData || row.Status.Status == SacleDevice.SendStatus.InProgress))
             {
                 if (MessageBox.Show("任务正在进行中,确定退出？", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 {
@@ -101,9 +103,12 @@ namespace eScaleServices.Views
                 }
                 else
                 {
-                    foreach (var row in _deviceFactory)
+                    lock (_deviceFactory)
                     {
-                        row.Stop();
+                        foreach (var row in _deviceFactory)
+                        {
+                            row.Stop();
+                        }
                     }
                 }
             }
@@ -121,7 +126,7 @@ namespace eScaleServices.Views
                     {
                         try
                         {
-                            if (!_devsList.Any(row => row.Status.Status == SacleDevice.SendStatus.WaitingSend || row.Status.Status == SacleDevice.SendStatus.Sending))
+                            if (!_devsList.Any(row => row.Status.Status == SacleDevice.SendStatus.DownData || row.Status.Status == SacleDevice.SendStatus.InProgress))
                             {
                                 watch.Stop();
                                 break;
@@ -130,6 +135,7 @@ namespace eScaleServices.Views
                             {
                                 Title = "下发结果:" + (watch.ElapsedMilliseconds / 1000).ToString() + "/s";
                             });
+                            System.Threading.Thread.Sleep(1000);
                         }
                         catch { watch.Stop(); }
                     }

@@ -1,6 +1,5 @@
 using eScaleServices.Helper;
 using eScaleServices.Models;
-using eScaleServices.Models.Application;
 using eScaleServices.Models.ViewModels;
 using HandyControl.Data;
 using System;

@@ -1,7 +1,6 @@
 using eScaleServices.Configs;
 using eScaleServices.Helper;
 using eScaleServices.Models;
-using eScaleServices.Models.Application;
 using eScaleServices.Models.ViewModels;
 using eScaleServices.Views.SelectGoods;
 using HandyControl.Data;

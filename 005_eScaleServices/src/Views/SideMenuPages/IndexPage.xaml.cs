@@ -1,4 +1,3 @@
-using DALRIRIA.Utils.Path;
 using eScaleServices.Helper;
 using eScaleServices.Models;
 using Newtonsoft.Json;

@@ -15,7 +15,6 @@ using System.Collections.ObjectModel;
 using eScaleServices.Configs;
 using System.Threading.Tasks;
 using Ql.WinService;
-using eScaleApi.Module.UdpModel;
 
 namespace eScaleServices.Views.SideMenuPages
 {
