@@ -249,7 +249,7 @@ namespace velrilia {
         ///  释放资源
         /// </summary>
         public void Dispose() {
-            this.Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -458,7 +458,7 @@ namespace velrilia {
         ///  释放资源
         /// </summary>
         public void Dispose() {
-            this.Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -667,7 +667,7 @@ namespace velrilia {
         ///  释放资源
         /// </summary>
         public void Dispose() {
-            this.Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -329,9 +329,7 @@ internal sealed partial class IFontEvents_EventProvider : IFontEvents_Event, IDi
 
     public void Dispose()
     {
-        // Finalize is called directly, and SuppressFinalize then keeps the GC from finalizing this
-        // object again.
-        Finalize();
+        EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
         System.GC.SuppressFinalize(this);
     }
 }

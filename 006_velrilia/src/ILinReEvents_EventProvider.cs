@@ -209,12 +209,11 @@ namespace velrilia
         }
 
         /// <summary>
-        /// Finalize is called directly, and SuppressFinalize then keeps the garbage collector from
-        /// running it a second time.
+        /// Disconnects every sink and releases the connection point.
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -207,12 +207,11 @@ namespace velrilia
         }
 
         /// <summary>
-        /// Finalize runs now, and SuppressFinalize prevents the garbage collector from running it
-        /// again.
+        /// Disconnects every sink and releases the connection point.
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }

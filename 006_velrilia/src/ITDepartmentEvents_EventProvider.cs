@@ -207,12 +207,11 @@ namespace velrilia
         }
 
         /// <summary>
-        /// Runs Finalize immediately; SuppressFinalize stops the garbage collector from invoking it
-        /// again later.
+        /// Disconnects every sink and releases the connection point.
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }

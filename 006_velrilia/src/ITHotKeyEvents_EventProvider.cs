@@ -248,13 +248,11 @@ namespace velrilia
 		#region IDisposable Members
 
 		/// <summary>
-		/// Finalizes this instance.
+		/// Disconnects every sink and releases the connection point.
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
-			// Finalize was just called directly, so suppressing it keeps it from running again at
-			// collection.
+			EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 		#endregion

@@ -330,9 +330,7 @@ internal sealed partial class ITIngredientEvents_EventProvider : ITIngredientEve
 
     public void Dispose()
     {
-        // Finalize is called directly; SuppressFinalize then keeps the GC from finalizing this
-        // object again later.
-        Finalize();
+        EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
         System.GC.SuppressFinalize(this);
     }
 }

@@ -330,9 +330,7 @@ internal sealed partial class ITProgramEvents_EventProvider : ITProgramEvents_Ev
 
     public void Dispose()
     {
-        // Finalize is invoked directly, then SuppressFinalize stops the GC from finalizing this
-        // object afterwards.
-        Finalize();
+        EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
         System.GC.SuppressFinalize(this);
     }
 }

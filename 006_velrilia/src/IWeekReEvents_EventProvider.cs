@@ -248,12 +248,11 @@ namespace velrilia
 		#region IDisposable Members
 
 		/// <summary>
-		/// Finalizes this instance.
+		/// Disconnects every sink and releases the connection point.
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
-			// Finalize has just run, so the garbage collector must not run it a second time.
+			EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			GC.SuppressFinalize(this);
 		}
 		#endregion

@@ -210,9 +210,7 @@ namespace velrilia {
         ///释放此类实例占用的资源。
         ///</summary>
         public void Dispose() {
-            this.Finalize();
-            // Cleanup has already run here directly, so the finalizer is suppressed to keep the
-            // collector from running it a second time.
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -406,8 +404,7 @@ namespace velrilia {
         ///释放此类实例占用的资源。
         ///</summary>
         public void Dispose() {
-            this.Finalize();
-            // The finalizer is suppressed because cleanup has already run in this call.
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }
@@ -601,8 +598,7 @@ namespace velrilia {
         ///释放此类实例占用的资源。
         ///</summary>
         public void Dispose() {
-            this.Finalize();
-            // The finalizer is suppressed because cleanup has already run in this call.
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             System.GC.SuppressFinalize(this);
         }
     }

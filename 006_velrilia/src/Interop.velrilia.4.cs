@@ -156,6 +156,19 @@ namespace velrilia {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(IDayReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(IDayReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(IDayReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(IDayReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(IDayReEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(IDayReEvents_OnErrorEventHandler d);
     }
     
     /// <summary>
@@ -221,6 +234,10 @@ namespace velrilia {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(920030)]
         public virtual extern bool ClearPLU();
+
+        public virtual extern event IFontEvents_OnProgressEventHandler OnProgress;
+        public virtual extern event IFontEvents_OnCompleteEventHandler OnComplete;
+        public virtual extern event IFontEvents_OnErrorEventHandler OnError;
     }
     
     /// <summary>
@@ -284,6 +301,19 @@ namespace velrilia {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(IHourReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(IHourReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(IHourReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(IHourReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(IHourReEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(IHourReEvents_OnErrorEventHandler d);
     }
     
     /// <summary>
@@ -348,5 +378,18 @@ namespace velrilia {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(IIBuReClassEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(IIBuReClassEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(IIBuReClassEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(IIBuReClassEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(IIBuReClassEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(IIBuReClassEvents_OnErrorEventHandler d);
     }
 }

@@ -63,6 +63,19 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(IReceiptEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(IReceiptEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(IReceiptEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(IReceiptEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(IReceiptEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(IReceiptEvents_OnErrorEventHandler d);
     }
 
     /// <summary>
@@ -115,6 +128,19 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(ITDefBarCodeEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(ITDefBarCodeEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(ITDefBarCodeEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(ITDefBarCodeEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(ITDefBarCodeEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(ITDefBarCodeEvents_OnErrorEventHandler d);
     }
 
     /// <summary>
@@ -167,6 +193,19 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(ITDepartmentEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(ITDepartmentEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(ITDepartmentEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(ITDepartmentEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(ITDepartmentEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(ITDepartmentEvents_OnErrorEventHandler d);
     }
 
     /// <summary>
@@ -219,6 +258,19 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(ITDiscountEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(ITDiscountEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(ITDiscountEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(ITDiscountEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(ITDiscountEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(ITDiscountEvents_OnErrorEventHandler d);
     }
 
     /// <summary>
@@ -271,6 +323,10 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        public virtual extern event ITGroupEvents_OnProgressEventHandler OnProgress;
+        public virtual extern event ITGroupEvents_OnCompleteEventHandler OnComplete;
+        public virtual extern event ITGroupEvents_OnErrorEventHandler OnError;
     }
 
     /// <summary>
@@ -323,6 +379,19 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(ITHotKeyEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(ITHotKeyEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(ITHotKeyEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(ITHotKeyEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(ITHotKeyEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(ITHotKeyEvents_OnErrorEventHandler d);
     }
 
     /// <summary>
@@ -375,6 +444,19 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(ITIAdMessageEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(ITIAdMessageEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(ITIAdMessageEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(ITIAdMessageEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(ITIAdMessageEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(ITIAdMessageEvents_OnErrorEventHandler d);
     }
 
     /// <summary>
@@ -427,6 +509,10 @@ namespace velrilia
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(920030)]
         public virtual extern bool ClearPLU();
+
+        public virtual extern event ITIngredientEvents_OnProgressEventHandler OnProgress;
+        public virtual extern event ITIngredientEvents_OnCompleteEventHandler OnComplete;
+        public virtual extern event ITIngredientEvents_OnErrorEventHandler OnError;
     }
 }
 #pragma warning restore 1591

@@ -72,6 +72,19 @@ namespace velrilia
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(0xe09de)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(IWeekReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(IWeekReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(IWeekReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(IWeekReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(IWeekReEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(IWeekReEvents_OnErrorEventHandler d);
     }
 
     /// <summary>
@@ -136,5 +149,18 @@ namespace velrilia
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(0xe09de)]
         public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(IZuReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(IZuReEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(IZuReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(IZuReEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(IZuReEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(IZuReEvents_OnErrorEventHandler d);
     }
 }

@@ -270,7 +270,7 @@ namespace velrilia
 		/// <summary />
 		public void Dispose()
 		{
-			Finalize();
+			EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -524,7 +524,7 @@ namespace velrilia
 		/// <summary />
 		public void Dispose()
 		{
-			Finalize();
+			EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -778,7 +778,7 @@ namespace velrilia
 		/// <summary />
 		public void Dispose()
 		{
-			Finalize();
+			EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
 			System.GC.SuppressFinalize(this);
 		}
 	}

@@ -287,9 +287,7 @@ namespace velrilia
 
         public void Dispose()
         {
-            this.Finalize();
-            // Keeps the finalizer from running a second time after Finalize has already been
-            // called explicitly.
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }
@@ -544,7 +542,7 @@ namespace velrilia
 
         public void Dispose()
         {
-            this.Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }
@@ -799,7 +797,7 @@ namespace velrilia
 
         public void Dispose()
         {
-            this.Finalize();
+            EventProviderHelper.Release(ref m_ConnectionPoint, ref m_aEventSinkHelpers);
             GC.SuppressFinalize(this);
         }
     }

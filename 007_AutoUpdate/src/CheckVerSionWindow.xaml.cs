@@ -3,6 +3,7 @@ using System.Windows;
 using System.Diagnostics;
 using System.Windows.Input;
 using DALRIRIA.Utils.Utils;
+using eScaleServices.Models;
 
 namespace AutoUpdate
 {

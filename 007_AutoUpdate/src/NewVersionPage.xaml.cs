@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace AutoUpdate
+{
+    /// <summary>
+    /// 有新版本；按钮的 Click 由 CheckVerSionWindow.Button_Click 处理
+    /// </summary>
+    public partial class NewVersionPage : Page
+    {
+        public NewVersionPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace AutoUpdate
+{
+    /// <summary>
+    /// 已是最新版本；按钮的 Click 由 CheckVerSionWindow.Button_Click 处理
+    /// </summary>
+    public partial class NoneVersionPage : Page
+    {
+        public NoneVersionPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
