@@ -152,17 +152,21 @@ namespace eScale.Tests
         }
 
         [Fact]
-        public void SendErrorHandleService_ResendsFailedScale()
+        public void SendErrorHandleService_ResendsFailedScale_AndWarnsWhenClassHasNoGoods()
         {
             ClearScale("127.0.0.15");
             var guid = Guid.NewGuid().ToString();
-            SQLiteHelper.ExecuteNonQuery("INSERT INTO PLU_LOG(MESSAGE,MDTIME,GUID,CWBM,XH,DEV_ID) VALUES('失败',@MDTIME,@GUID,'0002',1,5);INSERT INTO PLU_LOG_MX(GUID,SPBM,XH) VALUES(@GUID,'100001',1)",
-                new SQLiteParameter("@MDTIME", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")), new SQLiteParameter("@GUID", guid));
+            var noGoods = Guid.NewGuid().ToString();
+            // 汇宏秤5 补传苹果；大华秤2 只收 01|02 类别，卤牛肉(0301)筛选后无商品，只上传警告日志
+            SQLiteHelper.ExecuteNonQuery("INSERT INTO PLU_LOG(MESSAGE,MDTIME,GUID,CWBM,XH,DEV_ID) VALUES('失败',@MDTIME,@GUID,'0002',1,5);INSERT INTO PLU_LOG_MX(GUID,SPBM,XH) VALUES(@GUID,'100001',1);"
+                + "INSERT INTO PLU_LOG(MESSAGE,MDTIME,GUID,CWBM,XH,DEV_ID) VALUES('失败',@MDTIME,@NOGOODS,'0001',1,2);INSERT INTO PLU_LOG_MX(GUID,SPBM,XH) VALUES(@NOGOODS,'300001',1)",
+                new SQLiteParameter("@MDTIME", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")), new SQLiteParameter("@GUID", guid), new SQLiteParameter("@NOGOODS", noGoods));
             var service = new SendErrorHandleService();
             service.Start();
             try
             {
-                Assert.True(Office.WaitFor(() => SQLiteHelper.GetDataTable("SELECT GUID FROM PLU_LOG_MX WHERE GUID=@GUID", new SQLiteParameter("@GUID", guid)).Rows.Count == 0));
+                Assert.True(Office.WaitFor(() => SQLiteHelper.GetDataTable("SELECT GUID FROM PLU_LOG_MX WHERE GUID IN (@GUID,@NOGOODS)", new SQLiteParameter("@GUID", guid), new SQLiteParameter("@NOGOODS", noGoods)).Rows.Count == 0));
+                Assert.True(Office.WaitFor(() => Office.Server.Logs.Any(l => (string)l["message"] == "设备绑定的类别无商品下发" && (int)l["dev_id"] == 2)));
             }
             finally
             {
