@@ -192,11 +192,12 @@ namespace eScale.Tests
         }
 
         [Fact]
-        public void ChangePollers_PushIncrementsAndKeepMaxId()
+        public void ChangePollers_PushIncrementsToScalesAndTags_AndKeepMaxId()
         {
             File.Delete(Path.Combine(Application.StartupPath, "Session", "DataChange.ini"));
             ClearScale("127.0.0.12");
             ClearScale("127.0.0.17");
+            var tags = Office.Server.PriceTags.Count;
             ServiceChangeFactory.Start();
             var ini = Path.Combine(Application.StartupPath, "Session", "DataChange.ini");
             try
@@ -211,6 +212,9 @@ namespace eScale.Tests
             // 商品主档变动：苹果(0101)到类别 01|02 的大华秤；门店变动：烤鸭(0302)只到 0002 店类别 03|04 的大华秤
             Assert.Contains("红富士苹果", Received("127.0.0.12", "dhsend.txt"));
             Assert.Contains("烤鸭", Received("127.0.0.17", "dhsend.txt"));
+            // 同样推送到两个门店的电子价签
+            var pushed = Office.Server.PriceTags.Skip(tags).Select(p => (string)p["vendor"]).Distinct();
+            Assert.Equal(new[] { "BaoZi", "HangShuo", "YiJieTong", "YiTaiLe" }, pushed.OrderBy(v => v));
         }
 
         [Fact]
