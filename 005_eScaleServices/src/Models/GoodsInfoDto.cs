@@ -92,14 +92,6 @@ namespace eScaleServices.Models
         public string pic_2 { get; set; }
         public string pic_3 { get; set; }
         /// <summary>
-        /// 售价
-        /// </summary>
-        public decimal sj { get; set; }
-        /// <summary>
-        /// 会员价
-        /// </summary>
-        public decimal? hyj { get; set; }
-        /// <summary>
         /// 多条码
         /// </summary>
         public string[] multiple_barCodes { get; set; } = new string[0];

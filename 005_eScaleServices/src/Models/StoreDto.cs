@@ -14,10 +14,6 @@ namespace eScaleServices.Models
         /// </summary>
         public string cwmc { get; set; }
         /// <summary>
-        /// 门店号
-        /// </summary>
-        public string lsdh { get; set; }
-        /// <summary>
         /// 地址
         /// </summary>
         public string cwdd { get; set; }
@@ -30,9 +26,5 @@ namespace eScaleServices.Models
         /// 电子价签品牌
         /// </summary>
         public string esl_pp { get; set; }
-        /// <summary>
-        /// 状态 1启用
-        /// </summary>
-        public string state { get; set; }
     }
 }
