@@ -35,7 +35,7 @@ namespace AutoUpdate
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var temp = (System.Windows.Controls.Button)sender;
+            var temp = (System.Windows.Controls.Button)e.OriginalSource;
             if (temp.Content.ToString() == "立即更新")
             {
                 UpdateWindow ud = new UpdateWindow();

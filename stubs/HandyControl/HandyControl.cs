@@ -1,5 +1,5 @@
 // Compile-only stand-in for the HandyControl WPF library, which no registry here serves: just the
-// types and members that the client's and AutoUpdate's XAML and code use, so both build.
+// types and members that the client's XAML and code use, so it builds.
 using System;
 using System.Windows;
 using System.Windows.Controls;

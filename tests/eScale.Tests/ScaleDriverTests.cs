@@ -66,7 +66,7 @@ namespace eScale.Tests
         [Fact]
         public void HuiHong_SendsPluFileToScale()
         {
-            var scale = Scale("hh1", "127.0.0.4", "HuiHong");
+            var scale = Scale("hh1", "127.0.0.4", "汇宏");
             Send(Goods(), scale);
 
             Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);

@@ -110,7 +110,7 @@ namespace eScale.Tests
         {
             ClearScale("127.0.0.15");
             var noDriver = new SacleDevice { Id = "90", Name = "无驱动", Address = "127.0.0.90", Brand = "无驱动", CWBM = "0002" };
-            var huiHong = new SacleDevice { Id = "5", Name = "汇宏秤1", Address = "127.0.0.15", Brand = "HuiHong", CWBM = "0002", ClassCode = "01" };
+            var huiHong = new SacleDevice { Id = "5", Name = "汇宏秤1", Address = "127.0.0.15", Brand = "汇宏", CWBM = "0002", ClassCode = "01" };
             SendScaleHelper.AutoSendScale("0002", new List<SacleDevice> { noDriver, huiHong }, SendScaleHelper.GetGoodsList(new[] { "100001", "300002" }, true), "测试补传", false, true, true);
 
             Assert.Equal(SacleDevice.SendStatus.Success, huiHong.Status.Status);

@@ -9,12 +9,11 @@ namespace eElectronicPriceTag.Module.Helper
     public static class CertificateHelper
     {
         /// <summary>
-        /// Application.StartupPath has no trailing separator, so this joins "Resources" directly
-        /// onto the folder name.
+        /// Application.StartupPath has no trailing separator, so one is put before "Resources".
         /// </summary>
         static string _urlCertificate = $"{Application.StartupPath}\\Resources\\Certificate";
         /// <summary>
-        /// Every branch returns the same path, and the folder is never created here.
+        /// Every branch returns the same path; the folder is created the first time it is missing.
         /// </summary>
         internal static string CertificateDirectory
         {

@@ -3,7 +3,7 @@ using System;
 namespace eScaleServices.Models
 {
     /// <summary>
-    /// Log upload body: device log lines plus the goods lines they refer to; either may be null.
+    /// Log upload body: device log lines plus the goods lines they refer to; details may be empty.
     /// </summary>
     public class PluLogMainDto
     {

@@ -15,8 +15,8 @@ namespace eScaleServices.Models
         public string log_type { get; set; }
         public string user_id { get; set; }
         public string spbm { get; set; }
-        public DateTime sdate { get; set; }
-        public DateTime edate { get; set; }
+        public DateTime? sdate { get; set; }
+        public DateTime? edate { get; set; }
         public string lsdh { get; set; }
         public string dev_id { get; set; }
     }

@@ -11,7 +11,7 @@ namespace eScaleServices.Views.SelectGoods
     {
         private readonly bool _isPriceTag;
 
-        public GoodsWindow(bool isPriceTag) : base(isPriceTag, "选择商品", "商品编码/名称/条码")
+        public GoodsWindow(bool isPriceTag) : base(isPriceTag, "选择商品", "商品编码/名称/条码", true)
         {
             _isPriceTag = isPriceTag;
         }

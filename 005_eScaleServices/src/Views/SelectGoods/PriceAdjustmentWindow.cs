@@ -19,7 +19,7 @@ namespace eScaleServices.Views.SelectGoods
             var result = HttpClientUtil.PostJson<ResultApiData<PageDataDto<GoodsInfoDto>>>(WebApiConfig.SERVER_HOST + "/PriceAdjustment/List", Session.UserInfo.GetHeaderAuthorization(), new PriceAdjustmentQueryDto
             {
                 currentPage = currentPage,
-                pageSize = pageSize,
+                pageSize = Math.Min(pageSize, 99),
                 tjdh = keyword,
                 sdate = DateTime.Today.AddMonths(-1),
                 edate = DateTime.Today.AddMonths(1),

@@ -19,7 +19,7 @@ namespace eScaleServices.Views.SelectGoods
             var result = HttpClientUtil.PostJson<ResultApiData<PageDataDto<GoodsInfoDto>>>(WebApiConfig.SERVER_HOST + "/PluSpecialOffer/List", Session.UserInfo.GetHeaderAuthorization(), new PluSpecialOfferDto
             {
                 currentPage = currentPage,
-                pageSize = pageSize,
+                pageSize = Math.Min(pageSize, 99),
                 plan_id = keyword,
                 sdate = DateTime.Today.AddMonths(-1),
                 edate = DateTime.Today.AddMonths(1),

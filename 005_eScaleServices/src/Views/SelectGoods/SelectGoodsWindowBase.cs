@@ -12,7 +12,7 @@ using Window = System.Windows.Window;
 namespace eScaleServices.Views.SelectGoods
 {
     /// <summary>
-    /// 选择商品的窗口：按关键字分页查询；"确定"返回勾选的商品（ShowDialog 为 true），
+    /// 选择商品的窗口：按关键字分页查询；有"确定"的窗口返回勾选的商品（ShowDialog 为 true），
     /// "全部添加"把查到的每一页交给 SelectAllBatchGoods。电子秤只取有 PLU 的商品。
     /// </summary>
     public abstract class SelectGoodsWindowBase : Window
@@ -35,7 +35,8 @@ namespace eScaleServices.Views.SelectGoods
         public GoodsInfoDto[] SelectGoods { get; private set; } = new GoodsInfoDto[0];
 
         /// <param name="isPriceTag">电子价签选择全部商品，电子秤只选 PLU 商品</param>
-        protected SelectGoodsWindowBase(bool isPriceTag, string title, string keyword)
+        /// <param name="canPick">显示"确定"：只有读取 SelectGoods 的调用方需要</param>
+        protected SelectGoodsWindowBase(bool isPriceTag, string title, string keyword, bool canPick = false)
         {
             _isPriceTag = isPriceTag;
             Title = title;
@@ -64,7 +65,7 @@ namespace eScaleServices.Views.SelectGoods
             top.Children.Add(query);
             var bottom = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             bottom.Children.Add(all);
-            bottom.Children.Add(ok);
+            if (canPick) bottom.Children.Add(ok);
             var panel = new DockPanel { Margin = new Thickness(5) };
             DockPanel.SetDock(top, Dock.Top);
             DockPanel.SetDock(bottom, Dock.Bottom);

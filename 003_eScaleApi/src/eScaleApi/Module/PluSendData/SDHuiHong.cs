@@ -6,7 +6,7 @@ namespace eScaleApi.Module.PluSendData
     /// <summary>
     /// HuiHong电子秤PLU发送，由代理程序 eScaleApi.ProxyApp 执行
     /// </summary>
-    [ScaleType("HuiHong", new[] { "HuiHong" })]
+    [ScaleType("汇宏", new[] { "汇宏" })]
     public class SDHuiHong : BaseScale
     {
         readonly ProxyAppHelper<SDHuiHong> _proxyAppHelper;

@@ -255,8 +255,7 @@ namespace eScaleApi.Module.PluSendData
         // Writes a tab-separated file: a header row of property names, then one row per item.
         private void CreateTaskFile(List<MYiJiaYiSendData> list)
         {
-            // The file name has one-second resolution, so two calls within the same second produce
-            // the same path.
+            // The task id in the file name keeps two calls within the same second apart.
             GoodsInputPath = $"{GetInputFilePath()}\\{DateTime.Now.ToString("yyyyMMddHHmmss")}_{_taskId}.txt";
             // Reads list[0], so the list must not be empty.
             Type t = list[0].GetType();
