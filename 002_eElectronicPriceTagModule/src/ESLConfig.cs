@@ -10,6 +10,12 @@ namespace eElectronicPriceTag.Module
     /// </summary>
     public class ESLConfig : INotifyPropertyChanged
     {
+        public ESLConfig()
+        {
+            // Attaches the forwarding handler to the default status below.
+            Status = _status;
+        }
+
         #region 属性
         private int _lineNumber;
         public int LineNumber
@@ -110,18 +116,24 @@ namespace eElectronicPriceTag.Module
             get => _status;
             set
             {
+                if (_status != null)
+                {
+                    _status.StateChanged -= Status_StateChanged;
+                }
                 _status = value;
                 if (_status != null)
                 {
                     // Re-raises the status object's StateChanged as a "Status" change of this
                     // config, so listeners on the config hear about send-state changes.
-                    _status.StateChanged += (s, e) =>
-                    {
-                        StateChanged?.Invoke(this, new PropertyChangedEventArgs("Status"));
-                    };
+                    _status.StateChanged += Status_StateChanged;
                 }
                 NotifyPropertyChanged("Status");
             }
+        }
+
+        private void Status_StateChanged(object sender, PropertyChangedEventArgs e)
+        {
+            StateChanged?.Invoke(this, new PropertyChangedEventArgs("Status"));
         }
         #endregion
 
@@ -138,8 +150,8 @@ namespace eElectronicPriceTag.Module
         }
 
         /// <summary>
-        /// Set by the field initializer rather than the Status setter, so no handler is attached
-        /// here. This default's StateChanged is not forwarded until Status is assigned.
+        /// Set by the field initializer; the constructor passes it through the Status setter, so
+        /// its StateChanged is forwarded too.
         /// </summary>
         private DeviceStatus _status = new DeviceStatus()
         {

@@ -108,12 +108,21 @@ namespace eElectronicPriceTag.Module
                     return;
                 }
                 //获取数据 
-                _sendGoods = this._getGoodsFunc(new Action<int, int>((total, page) =>
+                try
                 {
-                    // Example: page 3 of total 8 shows "37.50%". A total of 0 here would make the
-                    // decimal division throw.
-                    this._eSLConfig.Status.Message = "获取门店价格:" + ((decimal)page / total * 100).ToString("f2") + "%";
-                }));
+                    _sendGoods = this._getGoodsFunc(new Action<int, int>((total, page) =>
+                    {
+                        // Example: page 3 of total 8 shows "37.50%"; a total of 0 shows "100.00%".
+                        this._eSLConfig.Status.Message = "获取门店价格:" + (total == 0 ? 100m : (decimal)page / total * 100).ToString("f2") + "%";
+                    }));
+                }
+                catch (Exception ex)
+                {
+                    this._eSLConfig.Status.Message = ex.Message;
+                    this._eSLConfig.Status.Status = SendStatus.Fail;
+                    this.IsTaskComplete = true;
+                    return;
+                }
                 // Reported before the empty check so the UI shows 0 when the store has no goods.
                 this._eSLConfig.Status.GoodsCount = _sendGoods.Count.ToString();
                 if (_sendGoods.Count == 0)
@@ -212,10 +221,12 @@ namespace eElectronicPriceTag.Module
             try
             {
                 // _thread is null until a send reaches the push stage; the resulting exception is
-                // swallowed by the empty catch.
-                if (this._thread.ThreadState == ThreadState.Running)
+                // swallowed by the empty catch. A push waiting on HTTP or sleeping between pages is
+                // alive but not Running, and is aborted too.
+                if (this._thread.IsAlive)
                 {
                     this._thread.Abort();
+                    this._thread.Join();
                 }
             }
             catch

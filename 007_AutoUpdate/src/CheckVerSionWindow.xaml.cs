@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Windows;
 using System.Diagnostics;
 using System.Windows.Input;
@@ -76,8 +76,9 @@ namespace AutoUpdate
                             // the current version, so the new instance repeats this check with
                             // administrator rights. If the elevation prompt is declined,
                             // Process.Start throws and the general handler below shows the error
-                            // and shuts down.
+                            // and shuts down. Once it has started, this unelevated instance exits.
                             Process.Start(info1);
+                            App.Current.Shutdown();
                         }
                         #endregion
                     }

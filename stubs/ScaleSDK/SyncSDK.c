@@ -1,5 +1,5 @@
 /* Stand-in for the YiJiaYi scale SDK SyncSDK.dll (Windows only), with the calls SDYiJiaYi makes.
- * GetDevicesInfo answers for any address; ExecTaskA hands the PLU task file to the scale and
+ * GetDevicesInfo answers for any address; ExecTaskA (PC to scale) hands the PLU task file to the scale and
  * reports through the progress callback, synchronously, so WaitForTask has nothing to wait for. */
 #include "scale_stub.h"
 
@@ -24,6 +24,12 @@ int SDK_GetDevicesInfo(unsigned int Addr, TASSDKDeviceInfo *DeviceInfo)
 void *SDK_ExecTaskA(unsigned int Addr, unsigned int ProcType, unsigned int DataType, const char *FileName,
                     progress_event OnProgress, void *lpUserData)
 {
+    /* Only ProcType 1 (PC to scale) sends the file; the stand-in scale holds no records to send
+     * back, so any other direction ends at once with nothing received. */
+    if (ProcType != 1) {
+        if (OnProgress) OnProgress(0, 0, 0, lpUserData);
+        return (void *)1;
+    }
     return exec_task(Addr, FileName, "SyncSDK.txt", OnProgress, lpUserData);
 }
 

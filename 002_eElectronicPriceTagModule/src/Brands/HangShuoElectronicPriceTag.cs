@@ -105,7 +105,7 @@ namespace eElectronicPriceTag.Module.Brands
             // password.
             var certFile = this.certPath;
             var pwd = this.Config.app_secret;
-            X509Certificate2 collection = new X509Certificate2(certFile, pwd, X509KeyStorageFlags.MachineKeySet);
+            using (X509Certificate2 collection = new X509Certificate2(certFile, pwd, X509KeyStorageFlags.MachineKeySet))
             using (var wb = new CertificateWebClient(collection))
             {
                 wb.Headers.Add("Content-Type", "application/json;charset=utf-8");

@@ -44,14 +44,13 @@ namespace eElectronicPriceTag.Module.Helper
         }
 
         /// <summary>
-        /// Keys and values are joined without URL encoding, so '&amp;', '=' or spaces in a value
-        /// change the query.
+        /// Values are URL-encoded, so '&amp;', '=' or spaces in a value stay inside it.
         /// </summary>
         public static T Get<T>(string url, Dictionary<string, string> pars)
         {
             string par = string.Empty;
             foreach (KeyValuePair<string, string> kv in pars)
-                par += kv.Key + "=" + kv.Value + "&";
+                par += kv.Key + "=" + Uri.EscapeDataString(kv.Value) + "&";
 
             // Drops the trailing '&': {a=1,b=2} gives "a=1&b=2". Empty pars still adds a bare "?".
             if (pars.Count > 0)
@@ -70,7 +69,7 @@ namespace eElectronicPriceTag.Module.Helper
         {
             string par = string.Empty;
             foreach (KeyValuePair<string, string> kv in pars)
-                par += kv.Key + "=" + kv.Value + "&";
+                par += kv.Key + "=" + Uri.EscapeDataString(kv.Value) + "&";
 
             if (pars.Count > 0)
                 par = par.Remove(par.Length - 1, 1);
@@ -89,7 +88,7 @@ namespace eElectronicPriceTag.Module.Helper
         {
             string par = string.Empty;
             foreach (KeyValuePair<string, string> kv in pars)
-                par += kv.Key + "=" + kv.Value + "&";
+                par += kv.Key + "=" + Uri.EscapeDataString(kv.Value) + "&";
 
             if (pars.Count > 0)
                 par = par.Remove(par.Length - 1, 1);
@@ -154,9 +153,8 @@ namespace eElectronicPriceTag.Module.Helper
         {
             MemoryStream stream = new MemoryStream();
             DownloadFile(url, stream, action);
-            // GetBuffer returns the whole backing array, which can be longer than the bytes
-            // written, so the result may carry trailing zeros.
-            return stream.GetBuffer();
+            // ToArray copies just the bytes written, not the unused capacity of the buffer.
+            return stream.ToArray();
         }
 
         public static void DownloadFile(string url, Stream fstream, Action<double> action)
@@ -166,7 +164,7 @@ namespace eElectronicPriceTag.Module.Helper
                 using(Stream input = client.OpenRead(url))
                 {
                     // A missing content-length header gives total 0, and the reported percentage
-                    // then becomes infinity.
+                    // then stays 0.
                     double total = Convert.ToDouble(client.ResponseHeaders["content-length"]);
                     double current = 0.00d;
                     double num2 = 0.00d;
@@ -181,7 +179,7 @@ namespace eElectronicPriceTag.Module.Helper
                         //获取下次下载的长度
                         num = input.Read(buffer, 0, buffer.Length);
                         //当前进度
-                        num2 = ((current / total) * 100);
+                        num2 = total > 0 ? ((current / total) * 100) : 0;
                         // Called once per chunk after a read; the final call has the count for the
                         // last chunk.
                         action(num2);

@@ -11,8 +11,11 @@ namespace eElectronicPriceTag.Module.Helper
     {
         public static string GetMD5(string src)
         {
-            MD5 md5Hash = MD5.Create();
-            byte[] data = md5Hash.ComputeHash(Encoding.UTF8.GetBytes(src));
+            byte[] data;
+            using (MD5 md5Hash = MD5.Create())
+            {
+                data = md5Hash.ComputeHash(Encoding.UTF8.GetBytes(src));
+            }
             StringBuilder sBuilder = new StringBuilder();
             for (int i = 0; i < data.Length; i++)
             {

@@ -155,7 +155,7 @@ namespace eScaleApi.ProxyApp.PluSendData
                 /* 数据类型 取值:1P */
                 builder.Append("1P");
                 /* 4位 PLU商品的编号(5) 取值:PLU的商品编号 后4位(如PLU 商品编号是01234567地址为0123)*/
-                builder.Append(e.plu.Substring(e.plu.Length - 4, 4));
+                builder.Append(barcode.Substring(barcode.Length - 4, 4));
                 /* 1位 数据分隔符(10) 取值  A*/
                 builder.Append("A");
                 /* 7位 PLU商品条码(11) 取值:PLU的商品条码 */

@@ -201,11 +201,18 @@ namespace eScaleApi.ProxyApp.PluSendData
             var succeeded = GetExecutiveProgramPath() + "\\digicon_succeeded_scale.log";
 
 
+            // The tool has exited by now; if it wrote neither log soon after, it failed to start or
+            // crashed, and every scale fails with this message.
+            var waited = Stopwatch.StartNew();
             while (true)
             {
                 if (File.Exists(failed) || File.Exists(succeeded))
                 {
                     break;
+                }
+                if (waited.Elapsed.TotalSeconds > 10)
+                {
+                    throw new Exception("Digicon程序未返回发送结果");
                 }
                 Thread.Sleep(10);
             }
@@ -256,13 +263,16 @@ namespace eScaleApi.ProxyApp.PluSendData
                         startInfo.WorkingDirectory = workingDirectory;
                         startInfo.Arguments = "/C " + command;
                         startInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                        startInfo.UseShellExecute = false;
+                        startInfo.RedirectStandardOutput = true;
                         process.StartInfo = startInfo;
 
 
                         if (process.Start())
                         {
-                            process.WaitForExit();
+                            // Read before the wait, so output larger than the pipe cannot stall it.
                             output = process.StandardOutput.ReadToEnd();
+                            process.WaitForExit();
                         }
                     }
                     catch

@@ -123,10 +123,10 @@ namespace eScaleApi.ProxyApp.PluSendData
 
             }
 
-            //写入配置文件
+            //写入配置文件（系统 ANSI 编码，无 BOM，与商品文件相同，供厂商库读取）
             var filePath = GetExecutiveProgramPath() + "\\ScaleAddress.ini";
 
-            File.WriteAllText(filePath, buffer.ToString(), Encoding.UTF8);
+            File.WriteAllText(filePath, buffer.ToString(), Encoding.Default);
         }
 
         protected void WriteGoods()

@@ -67,50 +67,57 @@ namespace eScaleServices.Helper
                             bool isExist = mutex.WaitOne(1000);
                             if (isExist)
                             {
-                                var dt = DateTime.Now;
-                                string sql = DbToolHelper.GenerateInsertOrUpdateSql<DownLoadResource>(
-                                   new DownLoadResource { IsDowning = "1", ResourceName = "ALL", BeginDate = dt, EndDate = null }, "DownLoadResource");
-                                SQLiteHelper.ExecuteNonQuery(@"DELETE FROM BMZX_SPB;DELETE FROM BMZX_DTMB;" + sql);
-                                int pageIndex = 0;
-                                while (true)
+                                // Released in finally, so a failed page does not leave the mutex abandoned.
+                                try
                                 {
-                                    var resApi1 = HttpClientUtil.PostJson<ResultApiData<PageDataDto<GoodsInfoDto>>>(WebApiConfig.SERVER_HOST + "/Commodity/List", Session.UserInfo.GetHeaderAuthorization(),
-               new QrCommodityPageDto
-               {
-                   currentPage = pageIndex + 1,
-                   pageSize = 1000,
-                   isPlu = null,
-                   lbbm = string.Empty,
-                   unifyCode = string.Empty
-               });
-                                    //请求失败时抛出，整个下载重试
-                                    if (resApi1.IsSuccess())
+                                    var dt = DateTime.Now;
+                                    string sql = DbToolHelper.GenerateInsertOrUpdateSql<DownLoadResource>(
+                                       new DownLoadResource { IsDowning = "1", ResourceName = "ALL", BeginDate = dt, EndDate = null }, "DownLoadResource");
+                                    SQLiteHelper.ExecuteNonQuery(@"DELETE FROM BMZX_SPB;DELETE FROM BMZX_DTMB;" + sql);
+                                    int pageIndex = 0;
+                                    while (true)
                                     {
-                                        string sql_spb = "";
-                                        foreach (var item in resApi1.data.rows)
+                                        var resApi1 = HttpClientUtil.PostJson<ResultApiData<PageDataDto<GoodsInfoDto>>>(WebApiConfig.SERVER_HOST + "/Commodity/List", Session.UserInfo.GetHeaderAuthorization(),
+                   new QrCommodityPageDto
+                   {
+                       currentPage = pageIndex + 1,
+                       pageSize = 1000,
+                       isPlu = null,
+                       lbbm = string.Empty,
+                       unifyCode = string.Empty
+                   });
+                                        //请求失败时抛出，整个下载重试
+                                        if (resApi1.IsSuccess())
                                         {
-                                            sql_spb += DbToolHelper.GenerateInsertSql(item, "BMZX_SPB");
-                                            var temList = item.multiple_barCodes.Select(tm => new BMZX_DTMB { SPBM = item.spbm, TM = tm}).ToArray();
-                                            foreach (var items in temList)
+                                            string sql_spb = "";
+                                            foreach (var item in resApi1.data.rows)
                                             {
-                                                sql_spb += DbToolHelper.GenerateInsertSql(items, "BMZX_DTMB");
+                                                sql_spb += DbToolHelper.GenerateInsertSql(item, "BMZX_SPB");
+                                                var temList = item.multiple_barCodes.Select(tm => new BMZX_DTMB { SPBM = item.spbm, TM = tm}).ToArray();
+                                                foreach (var items in temList)
+                                                {
+                                                    sql_spb += DbToolHelper.GenerateInsertSql(items, "BMZX_DTMB");
+                                                }
+                                            }
+                                            if (resApi1.data.currentPage >= resApi1.data.PageCount)
+                                            {
+                                                string sql1 = DbToolHelper.GenerateInsertOrUpdateSql<DownLoadResource>(
+                                                    new DownLoadResource { IsDowning = "0", ResourceName = "ALL", EndDate = DateTime.Now, BeginDate = dt }, "DownLoadResource");
+                                                SQLiteHelper.ExecuteNonQuery(sql_spb + sql1);
+                                                break;
+                                            }
+                                            else
+                                            {
+                                                SQLiteHelper.ExecuteNonQuery(sql_spb);
                                             }
                                         }
-                                        if (resApi1.data.currentPage >= resApi1.data.PageCount)
-                                        {
-                                            string sql1 = DbToolHelper.GenerateInsertOrUpdateSql<DownLoadResource>(
-                                                new DownLoadResource { IsDowning = "0", ResourceName = "ALL", EndDate = DateTime.Now, BeginDate = dt }, "DownLoadResource");
-                                            SQLiteHelper.ExecuteNonQuery(sql_spb + sql1);
-                                            break;
-                                        }
-                                        else
-                                        {
-                                            SQLiteHelper.ExecuteNonQuery(sql_spb);
-                                        }
+                                        pageIndex++;
                                     }
-                                    pageIndex++;
                                 }
-                                mutex.ReleaseMutex();
+                                finally
+                                {
+                                    mutex.ReleaseMutex();
+                                }
                                 return;
                             }
                         }
@@ -118,6 +125,8 @@ namespace eScaleServices.Helper
                     catch (Exception ex)
                     {
                         ExceptionHelper.HandleMessage(ex, false);
+                        // A failed download is retried a minute later.
+                        Thread.Sleep(1000 * 60);
                     }
                 }
             });

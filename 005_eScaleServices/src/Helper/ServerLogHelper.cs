@@ -27,8 +27,8 @@ namespace eScaleServices.Helper
            {
                try
                {
-                   //没有明细的日志（如补传的警告）也上传一次
-                   var page = Math.Max(1, Math.Ceiling((decimal)pluLogMainDto.details.Length / PAGESIZE_COUNT));
+                   //没有明细的日志（如补传的警告）也上传一次；页数取明细与设备中较多的一方
+                   var page = Math.Max(1, Math.Ceiling((decimal)Math.Max(pluLogMainDto.details.Length, pluLogMainDto.devList.Length) / PAGESIZE_COUNT));
                    for (int i = 0; i < page; i++)
                    {
                        var saveData = new PluLogMainDto()

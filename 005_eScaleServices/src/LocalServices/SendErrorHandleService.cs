@@ -58,11 +58,12 @@ namespace eScaleServices.LocalServices
                             //获取设备信息
                             var model = GetDevInfo(cwbm, Convert.ToInt64(dev_id));
                             // The scale is no longer listed by the web API, so the retry row is
-                            // removed; its PLU_LOG_MX goods list is left for the age check or
-                            // another row to remove.
+                            // removed, and its PLU_LOG_MX goods list too once no other row shares
+                            // the GUID.
                             if (model == null)
                             {
                                 SQLiteHelper.ExecuteNonQuery("DELETE FROM PLU_LOG WHERE GUID=@GUID AND XH=@XH ", new[] { new SQLiteParameter("@GUID", guid), new SQLiteParameter("@XH", xh) });
+                                SQLiteHelper.ExecuteNonQuery("DELETE FROM PLU_LOG_MX WHERE GUID=@GUID AND NOT EXISTS (SELECT 1 FROM PLU_LOG WHERE GUID=@GUID)", new[] { new SQLiteParameter("@GUID", guid) });
                                 continue;
                             }
                             // An unreachable scale keeps its row and is tried again on the next

@@ -61,9 +61,11 @@ namespace eScaleServices.Models
         {
             try//捕捉异常
             {
-                Ping ping = new Ping();
-                PingReply reply = ping.Send(address);
-                return reply.Status;
+                using (Ping ping = new Ping())
+                {
+                    PingReply reply = ping.Send(address);
+                    return reply.Status;
+                }
             }
             catch
             {

@@ -5,6 +5,7 @@ using eScaleServices.Models;
 using eScaleServices.Models.ViewModels;
 using Newtonsoft.Json;
 using QClientLog;
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -39,25 +40,37 @@ namespace eScaleServices.Views
             loadingOverlay.Visibility = Visibility.Visible;
             Task.Factory.StartNew(() =>
             {
-                string[] cwbms = _treeNodes.Select(row => row.CWBM).ToArray();
-                var storeConfigs = ElectronicPriceTagHelper.GetStoreConfigs(cwbms);
-                for (int i = 0; i < storeConfigs.Length; i++)
+                try
                 {
-                    var item = storeConfigs[i];
-                    item.LineNumber = i + 1;
-                    _devsList.Add(item);
+                    string[] cwbms = _treeNodes.Select(row => row.CWBM).ToArray();
+                    var storeConfigs = ElectronicPriceTagHelper.GetStoreConfigs(cwbms);
+                    for (int i = 0; i < storeConfigs.Length; i++)
+                    {
+                        var item = storeConfigs[i];
+                        item.LineNumber = i + 1;
+                        _devsList.Add(item);
+                    }
+
+                    this.Dispatcher.Invoke(() =>
+                    {
+                        dg_data.ItemsSource = _devsList;
+                        loadingOverlay.Visibility = Visibility.Collapsed;
+                    });
+
+                    var res = ElectronicPriceTagHelper.Send($"用户操作:{Session.UserInfo.user_id}", storeConfigs, _sendGoods);
+                    foreach (var row in res)
+                    {
+                        lock (_deviceFactory) _deviceFactory.Add(row);
+                    }
                 }
-
-                this.Dispatcher.Invoke(() =>
+                catch (Exception ex)
                 {
-                    dg_data.ItemsSource = _devsList;
-                    loadingOverlay.Visibility = Visibility.Collapsed;
-                });
-
-                var res = ElectronicPriceTagHelper.Send($"用户操作:{Session.UserInfo.user_id}", storeConfigs, _sendGoods);
-                foreach (var row in res)
-                {
-                    _deviceFactory.Add(row);
+                    ExceptionHelper.HandleMessage(ex, false);
+                    this.Dispatcher.Invoke(() =>
+                    {
+                        loadingOverlay.Visibility = Visibility.Collapsed;
+                        MessageBox.Show("加载失败：" + ex.Message);
+                    });
                 }
             });
         }
@@ -72,9 +85,12 @@ namespace eScaleServices.Views
                 }
                 else
                 {
-                    foreach (var row in _deviceFactory)
+                    lock (_deviceFactory)
                     {
-                        row.Stop();
+                        foreach (var row in _deviceFactory)
+                        {
+                            row.Stop();
+                        }
                     }
                 }
             }

@@ -20,6 +20,7 @@ namespace eScaleServices.Views
     public partial class MainWindow : Window
     {
         private readonly ServerPingHelper _serverPing = new ServerPingHelper();
+        private Action<System.ServiceProcess.ServiceControllerStatus> _onStatusChange;
         public MainWindow()
         {
             InitializeComponent();
@@ -40,14 +41,20 @@ namespace eScaleServices.Views
                 this.Dispatcher.Invoke(new Action(() => this.lable_connState.Content = "服务器状态：" + (connectStatus ? "连接成功" : "连接失败")));
             };
 
-            // This subscribes to a static event and never unsubscribes. Each MainWindow built, for
-            // example after switching accounts, adds another handler.
-            WinServiceHelper.OnStatusChange += connectStatus =>
+            // This subscribes to a static event; OnClosed unsubscribes, so a window closed after
+            // switching accounts is no longer updated.
+            WinServiceHelper.OnStatusChange += _onStatusChange = connectStatus =>
             {
                 this.Dispatcher.Invoke(new Action(() => this.lable_webconnState.Content = "本地服务状态：" + (connectStatus == System.ServiceProcess.ServiceControllerStatus.Running ? "运作中" : "未启动")));
             };
             WinServiceHelper.MonitorChanges();
             _serverPing.Start();
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            WinServiceHelper.OnStatusChange -= _onStatusChange;
+            base.OnClosed(e);
         }
 
         //在通知栏区域双击鼠标左键

@@ -126,33 +126,40 @@ namespace eScaleApi.Module
             {
                 while (true)
                 {
-                    // Only files one level down, inside each driver's own folder under TaskTemp,
-                    // are removed; files directly in TaskTemp are left.
-                    var curdir = Application.StartupPath + "\\TaskTemp";
-                    if (System.IO.Directory.Exists(curdir) == false)
+                    try
                     {
-                        System.IO.Directory.CreateDirectory(curdir);
-                    }
-                    var dirList = System.IO.Directory.GetDirectories(curdir);
-                    foreach (var dir in dirList)
-                    {
-                        var fileList = System.IO.Directory.GetFiles(dir);
-                        foreach (var file in fileList)
+                        // Only files one level down, inside each driver's own folder under TaskTemp,
+                        // are removed; files directly in TaskTemp are left.
+                        var curdir = Application.StartupPath + "\\TaskTemp";
+                        if (System.IO.Directory.Exists(curdir) == false)
                         {
-                            var info = new System.IO.FileInfo(file);
-                            // Abs makes a creation time in the future count as old once it is more
-                            // than 3 minutes away, for example after a clock change.
-                            if (System.Math.Abs((DateTime.Now - info.CreationTime).TotalMinutes) > 3)
-                            {
-                                info.Delete();
-                                // Pausing after each delete and each folder keeps the sweep from
-                                // loading the disk; 20 old files take at least 20 seconds.
-                                Thread.Sleep(1000);
-                            }
+                            System.IO.Directory.CreateDirectory(curdir);
                         }
-                        Thread.Sleep(1000);
+                        var dirList = System.IO.Directory.GetDirectories(curdir);
+                        foreach (var dir in dirList)
+                        {
+                            var fileList = System.IO.Directory.GetFiles(dir);
+                            foreach (var file in fileList)
+                            {
+                                var info = new System.IO.FileInfo(file);
+                                // Abs makes a creation time in the future count as old once it is more
+                                // than 3 minutes away, for example after a clock change.
+                                if (System.Math.Abs((DateTime.Now - info.CreationTime).TotalMinutes) > 3)
+                                {
+                                    info.Delete();
+                                    // Pausing after each delete and each folder keeps the sweep from
+                                    // loading the disk; 20 old files take at least 20 seconds.
+                                    Thread.Sleep(1000);
+                                }
+                            }
+                            Thread.Sleep(1000);
+                        }
+                        ProxyAppConfig.ClearDirectory();
                     }
-                    ProxyAppConfig.ClearDirectory();
+                    catch
+                    {
+                        // A file in use or a folder removed meanwhile is left for the next sweep.
+                    }
                     Thread.Sleep(1000);
                 }
             });

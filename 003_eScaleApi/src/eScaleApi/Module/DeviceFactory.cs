@@ -133,8 +133,8 @@ namespace eScaleApi.Module
         /// <returns></returns>
         public Task SendPluDataAsync()
         {
-            // Stays false if no scale is online or no goods are fetched, because those paths
-            // return without resetting it.
+            // Every path below, including no scale online, no goods and a failed goods fetch, ends
+            // by setting it back to true and raising OnExecutionComplete.
             IsTaskComplete = false;
             return Task.Factory.StartNew(() =>
              {
@@ -143,21 +143,39 @@ namespace eScaleApi.Module
                  var devOnlineList = GetOnlineDevs();
                  //没有电子秤IP地址在线。
                  if (devOnlineList.Count == 0)
+                 {
+                     IsTaskComplete = true;
+                     OnExecutionComplete?.Invoke(_sendGoods);
                      return;
+                 }
 
 
 
                  #region 1获取价格信息，调用下传
 
-                 // The callback gets (total, page); page 2 of 4 shows 50.00%. A total of 0 throws
-                 // DivideByZeroException and fails the task.
-                 _sendGoods = _getGoodsFunc.Invoke((total, page) =>
+                 // The callback gets (total, page); page 2 of 4 shows 50.00%, and a total of 0
+                 // shows 100.00%. A failed fetch fails the online scales with its message.
+                 try
+                 {
+                     _sendGoods = _getGoodsFunc.Invoke((total, page) =>
+                     {
+                         foreach (var item in devOnlineList)
+                         {
+                             item.Status.Message = "获取门店价格:" + (total == 0 ? 100m : (decimal)page / total * 100).ToString("f2") + "%";
+                         }
+                     });
+                 }
+                 catch (Exception e)
                  {
                      foreach (var item in devOnlineList)
                      {
-                         item.Status.Message = "获取门店价格:" + ((decimal)page / total * 100).ToString("f2") + "%";
+                         item.Status.Status = SacleDevice.SendStatus.Fail;
+                         item.Status.Message = e.Message;
                      }
-                 });
+                     IsTaskComplete = true;
+                     OnExecutionComplete?.Invoke(_sendGoods);
+                     return;
+                 }
                  Thread.Sleep(1);
                  //更新显示要发送的商品信息总条数
                  foreach (var item in devOnlineList)
@@ -180,6 +198,9 @@ namespace eScaleApi.Module
                  {
                      //按门店品牌分组,执行发送
                      var m_IPBrand = from row in devOnlineList group row by row.Brand;
+                     // Threads of an earlier send on this factory are dropped, so Stop and the
+                     // wait below act on this send's threads only.
+                     _threads.Clear();
                      foreach (var item in m_IPBrand)
                      {
                          // Picks every driver registered for this brand and runs them in
@@ -202,7 +223,11 @@ namespace eScaleApi.Module
                                      using (var action = Activator.CreateInstance(_scaleType[scaleType],
                                          _config, _sendGoods, item.ToList()) as BaseScale)
                                      {
-                                         baseScales.Add(action);
+                                         // Brand threads run at once, so the shared list is locked.
+                                         lock (baseScales)
+                                         {
+                                             baseScales.Add(action);
+                                         }
                                          action.OnSendDescriptionBefore += OnSendDescriptionBefore;
                                          action.OnSendDescriptionAfter += OnSendDescriptionAfter;
                                          // Runs synchronously on this brand's thread, so the next
@@ -214,6 +239,11 @@ namespace eScaleApi.Module
                                  }
 
 
+                             }
+                             catch (ThreadAbortException)
+                             {
+                                 // Stop aborted the send; it marks the unfinished scales as
+                                 // cancelled.
                              }
                              catch (Exception e)
                              {
@@ -228,8 +258,6 @@ namespace eScaleApi.Module
                              }
                          })
                          { IsBackground = true };
-                         // The list is never cleared, so a second send on the same factory joins
-                         // and aborts threads from earlier runs too.
                          _threads.Add(thread);
                          thread.Start();
                      }
@@ -240,12 +268,12 @@ namespace eScaleApi.Module
                      {
                          thread.Join();
                      }
-
-                     IsTaskComplete = true;
-                     // Called on the worker thread; a form handler must marshal back to the UI
-                     // thread.
-                     OnExecutionComplete?.Invoke(_sendGoods);
                  }
+
+                 IsTaskComplete = true;
+                 // Called on the worker thread; a form handler must marshal back to the UI
+                 // thread.
+                 OnExecutionComplete?.Invoke(_sendGoods);
                  #endregion
 
 
@@ -298,11 +326,12 @@ namespace eScaleApi.Module
             {
                 foreach (var thread in _threads)
                 {
-                    // Only threads seen in the Running state are aborted; one that is sleeping,
-                    // waiting or blocked keeps going.
-                    if (thread.ThreadState == ThreadState.Running)
+                    // A send thread is a background thread and mostly sleeping or waiting, so
+                    // every one still alive is aborted, and waited for.
+                    if (thread.IsAlive)
                     {
                         thread.Abort();
+                        thread.Join();
                     }
                 }
             }

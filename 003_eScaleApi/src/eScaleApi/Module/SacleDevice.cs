@@ -38,24 +38,35 @@ namespace eScaleApi.Module
         public string ClassCode { get; set; }
         public IPStatus PingStatus { get; private set; } = IPStatus.Unknown;
 
-        private DeviceStatus _status = new DeviceStatus();
+        public SacleDevice()
+        {
+            Status = new DeviceStatus();
+        }
+
+        private DeviceStatus _status;
         public DeviceStatus Status
         {
             // Null is accepted, and then nothing is forwarded. Each instance assigned here has its
-            // Status changes re-raised as this device's StateChanged, always named "Status".
+            // Status changes re-raised as this device's StateChanged, always named "Status", until
+            // another instance replaces it.
             get => _status; set
             {
+                if (_status != null)
+                {
+                    _status.StateChanged -= Status_StateChanged;
+                }
                 _status = value;
                 if (_status != null)
                 {
-                    _status.StateChanged += (s, e) =>
-                    {
-                        StateChanged?.Invoke(this, new PropertyChangedEventArgs("Status"));
-
-                    };
+                    _status.StateChanged += Status_StateChanged;
                 }
                 NotifyPropertyChanged("Status");
             }
+        }
+
+        private void Status_StateChanged(object sender, PropertyChangedEventArgs e)
+        {
+            StateChanged?.Invoke(this, new PropertyChangedEventArgs("Status"));
         }
 
         public event PropertyChangedEventHandler StateChanged;
@@ -75,9 +86,11 @@ namespace eScaleApi.Module
 
             try
             {
-                Ping ping = new Ping();
-                PingReply reply = ping.Send(Address);
-                return reply.Status;
+                using (Ping ping = new Ping())
+                {
+                    PingReply reply = ping.Send(Address);
+                    return reply.Status;
+                }
             }
             catch
             {
@@ -96,10 +109,12 @@ namespace eScaleApi.Module
                 try
                 {
 
-                    Ping ping = new Ping();
-                    PingReply reply = ping.Send(Address);
-                    PingStatus = reply.Status;
-                    return reply.Status;
+                    using (Ping ping = new Ping())
+                    {
+                        PingReply reply = ping.Send(Address);
+                        PingStatus = reply.Status;
+                        return reply.Status;
+                    }
                 }
                 catch
                 {

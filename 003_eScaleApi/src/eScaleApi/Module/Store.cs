@@ -30,24 +30,36 @@ namespace eScaleApi.Module
         public string fzr { get; set; }
         public string mobile { get; set; }
         public string esl_pp { get; set; }
-        private DeviceStatus _status = new DeviceStatus();
+        public Store()
+        {
+            Status = new DeviceStatus();
+        }
+
+        private DeviceStatus _status;
         public DeviceStatus Status
         {
             get => _status;
             // Null is accepted and forwards nothing. An assigned instance's StateChanged is
-            // re-raised here, always named "Status", even when DevProgress triggered it.
+            // re-raised here, always named "Status", even when DevProgress triggered it, until
+            // another instance replaces it.
             set
             {
+                if (_status != null)
+                {
+                    _status.StateChanged -= Status_StateChanged;
+                }
                 _status = value;
                 if (_status != null)
                 {
-                    _status.StateChanged += (s, e) =>
-                    {
-                        StateChanged?.Invoke(this, new PropertyChangedEventArgs("Status"));
-                    };
+                    _status.StateChanged += Status_StateChanged;
                 }
                 NotifyPropertyChanged("Status");
             }
+        }
+
+        private void Status_StateChanged(object sender, PropertyChangedEventArgs e)
+        {
+            StateChanged?.Invoke(this, new PropertyChangedEventArgs("Status"));
         }
 
         public event PropertyChangedEventHandler StateChanged;

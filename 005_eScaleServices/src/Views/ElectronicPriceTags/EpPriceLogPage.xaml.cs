@@ -134,8 +134,8 @@ namespace eScaleServices.Views.ElectronicPriceTags
             this._qrApp.spbm = ((HandyControl.Controls.TextBox)this.textGoodsSpbm).Text;
             // Every new query starts again from the first page.
             this._qrApp.currentPage = 1;
-            this._qrApp.sdate = dateTimePickerStart.SelectedDateTime.Value;
-            this._qrApp.edate = dateTimePickerEnd.SelectedDateTime.Value;
+            this._qrApp.sdate = dateTimePickerStart.SelectedDateTime;
+            this._qrApp.edate = dateTimePickerEnd.SelectedDateTime;
             // A store node without a device filters by CWBM, and the "-1" node becomes an empty
             // string; a device node filters by dev_id instead, and no selection clears both
             // filters.

@@ -112,6 +112,8 @@ namespace eScaleServices.Views.ElectronicPriceTags
             {
                 this._sendGoodsAll.Clear();
                 this._sendGoodsShow.Clear();
+                // Goods added next start again on page 1.
+                this.pagination.PageIndex = 1;
                 // Hides the pager along with the cleared list so no stale page count stays
                 // visible.
                 this.pagination_row.Height = new GridLength(0);
@@ -191,8 +193,8 @@ namespace eScaleServices.Views.ElectronicPriceTags
         private void onDownData(object sender, RoutedEventArgs e)
         {
             // Only the direct children of the first root node are read as stores; deeper levels
-            // are not read here.
-            TreeNode[] list = (this.trSelectList.ItemsSource as TreeNode[])[0].Children.Where(o => o.IsSelected).ToArray();
+            // are not read here. A tree not loaded yet, or whose load failed, gives none.
+            TreeNode[] list = (this.trSelectList.ItemsSource as TreeNode[])?[0].Children.Where(o => o.IsSelected).ToArray() ?? new TreeNode[0];
             if (list.Count() == 0)
             {
                 MessageBox.Show("请勾选门店");

@@ -100,7 +100,8 @@ namespace eScaleServices.Views.SideMenuPages
         private void onDownData(object sender, RoutedEventArgs e)
         {
             // Index 0 is the root node; the ticked devices are collected from all of its children.
-            var selectDevs = (trSelectList.ItemsSource as TreeNode[])[0].Children.SelectMany(row => row.GetSelectDevList()).ToArray();
+            // A tree not loaded yet, or whose load failed, gives none.
+            var selectDevs = (trSelectList.ItemsSource as TreeNode[])?[0].Children.SelectMany(row => row.GetSelectDevList()).ToArray() ?? new TreeNode[0];
             if (selectDevs.Length == 0)
             {
                 MessageBox.Show("请勾选设备");
@@ -119,8 +120,8 @@ namespace eScaleServices.Views.SideMenuPages
         private void onScaleClassDownData(object sender, RoutedEventArgs e)
         {
             //1、拿到选择的设备
-            TreeNode[] selectDevs = (trSelectList.ItemsSource as TreeNode[])[0]
-                .Children.SelectMany(row => row.GetSelectDevList()).ToArray();
+            TreeNode[] selectDevs = (trSelectList.ItemsSource as TreeNode[])?[0]
+                .Children.SelectMany(row => row.GetSelectDevList()).ToArray() ?? new TreeNode[0];
             if (selectDevs.Length == 0)
             {
                 MessageBox.Show("请勾选设备");
@@ -278,6 +279,8 @@ namespace eScaleServices.Views.SideMenuPages
             {
                 _sendGoodsAll.Clear();
                 _sendGoodsShow.Clear();
+                // Goods added next start again on page 1.
+                pagination.PageIndex = 1;
                 pagination_row.Height = new GridLength(0);
             }
         }

@@ -108,8 +108,8 @@ namespace eScaleServices.Views.SideMenuPages
             _qrApp.user_id = TextHanleUser.Text;
             _qrApp.spbm = textGoodsSpbm.Text;
             _qrApp.currentPage = 1;
-            _qrApp.sdate = dateTimePickerStart.SelectedDateTime.Value;
-            _qrApp.edate = dateTimePickerEnd.SelectedDateTime.Value;
+            _qrApp.sdate = dateTimePickerStart.SelectedDateTime;
+            _qrApp.edate = dateTimePickerEnd.SelectedDateTime;
             // A node without ElectronicScale filters by lsdh from CWBM, with "-1" sent as an empty
             // code. A device node sends only dev_id and a null lsdh. No selection sends both as
             // null.

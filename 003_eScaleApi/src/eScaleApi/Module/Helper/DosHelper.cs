@@ -32,8 +32,8 @@ namespace eScaleApi.Module.Helper
                     startInfo.WorkingDirectory = workingDirectory;
                     startInfo.Arguments = "/C " + command; //“/C”表示执行完命令后马上退出
                     Version version = Environment.OSVersion.Version; //获取操作系统版本 
-                    // Redirection is turned on for every OS version except 5.1; on 5.1 reading
-                    // StandardOutput throws, the catch swallows it, and the result is empty.
+                    // Redirection is turned on for every OS version except 5.1; on 5.1 the output
+                    // is not read and the result is empty.
                     if (version.Major != 5 || version.Minor != 1)//win7
 
                     {
@@ -49,6 +49,9 @@ namespace eScaleApi.Module.Helper
                     {
                         if (process.Start()) //开始进程
                         {
+                            // Output is read while waiting, so a child that fills the output pipe
+                            // does not stall before it exits.
+                            var read = startInfo.RedirectStandardOutput ? process.StandardOutput.ReadToEndAsync() : null;
                             if (seconds == 0)
                             {
                                 // Seconds equal to zero means wait with no time limit.
@@ -56,14 +59,15 @@ namespace eScaleApi.Module.Helper
                             }
                             else
                             {
-                                // WaitForExit takes milliseconds, so a value of 5 waits only 5 ms
-                                // despite the parameter name.
-                                process.WaitForExit(seconds); //等待进程结束，等待时间为指定的毫秒
+                                process.WaitForExit(seconds * 1000); //等待进程结束，等待时间为指定的秒数
                             }
 
-                            // Output is read only after the wait, so a child that fills the output
-                            // pipe can stall before it ever exits.
-                            output = process.StandardOutput.ReadToEnd(); //读取进程的输出
+                            // A child still running after the time limit keeps its output open, so
+                            // its output is not waited for.
+                            if (read != null && process.HasExited)
+                            {
+                                output = read.Result; //读取进程的输出
+                            }
                         }
                     }
                     catch
@@ -107,7 +111,7 @@ namespace eScaleApi.Module.Helper
                     }
                     else
                     {
-                        process.WaitForExit(seconds); //等待进程结束，等待时间为指定的毫秒
+                        process.WaitForExit(seconds * 1000); //等待进程结束，等待时间为指定的秒数
                     }
 
                     output = process.StandardOutput.ReadToEnd(); //读取进程的输出

@@ -165,9 +165,15 @@ namespace eScaleApi.Module.Helper
 
                 if (File.Exists(_taskPathResultFile))
                 {
-                    // Each line must have at least four tab-separated fields (Id, progress, state,
-                    // message); a shorter line throws.
-                    var results = File.ReadAllLines(_taskPathResultFile);
+                    // Each line has four tab-separated fields (Id, progress, state, message). The
+                    // helper may still be writing, so the file is opened with write sharing and a
+                    // last line without its line break is left for the next poll.
+                    string text;
+                    using (var reader = new StreamReader(new FileStream(_taskPathResultFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    {
+                        text = reader.ReadToEnd();
+                    }
+                    var results = text.Substring(0, text.LastIndexOf('\n') + 1).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string s in results)
                     {
                         var items = s.Split('\t');

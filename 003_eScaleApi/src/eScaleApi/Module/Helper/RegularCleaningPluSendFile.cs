@@ -10,8 +10,8 @@ namespace eScaleApi.Module.Helper
     {
         private readonly Timer _timer;
         /// <summary>
-        /// This is the timer interval in milliseconds, one hour; it is also compared with ages
-        /// measured in minutes below.
+        /// This is the timer interval in milliseconds, one hour; files and folders older than it
+        /// are deleted below.
         /// </summary>
         private readonly int DeleteTime = 3600000;
         private readonly System.Collections.Generic.List<string> _clearDataFolders = new System.Collections.Generic.List<string>();
@@ -48,9 +48,7 @@ namespace eScaleApi.Module.Helper
             {
                 var fileInfo = new FileInfo(file);
                 double time = Math.Abs((DateTime.Now - fileInfo.CreationTime).TotalMinutes);
-                // The age in minutes is compared with 3600000, so almost every file matches and is
-                // deleted.
-                if (time < DeleteTime)
+                if (time > TimeSpan.FromMilliseconds(DeleteTime).TotalMinutes)
                 {
                     File.Delete(file);
                 }
@@ -58,11 +56,9 @@ namespace eScaleApi.Module.Helper
             string[] strFolders = Directory.GetDirectories(dir);
             foreach (string strFolder in strFolders)
             {
-                // This reads the creation time of the parent dir, not of strFolder, so every
-                // subfolder is judged by the same age.
-                DirectoryInfo directory = new DirectoryInfo(dir);
+                DirectoryInfo directory = new DirectoryInfo(strFolder);
                 double time = Math.Abs((DateTime.Now - directory.CreationTime).TotalMinutes);
-                if (time < DeleteTime)
+                if (time > TimeSpan.FromMilliseconds(DeleteTime).TotalMinutes)
                 {
                     Directory.Delete(strFolder, true);
                 }

@@ -147,7 +147,7 @@ namespace eScaleApi.Module.PluSendData
             UInt32 DataType,
             string FileName,
             TASSDKOnProgressEvent OnProgress,
-            Pointer lpUserData);
+            IntPtr lpUserData);
 
         /// <summary>
         /// 根据Task文件内容连接电子秤
@@ -376,14 +376,14 @@ namespace eScaleApi.Module.PluSendData
                                 break;
                             default:
                                 item.Status.Status = SacleDevice.SendStatus.Fail;
-                                item.Status.Message = Index + "执行错误";
+                                item.Status.Message = nErrorCode + "执行错误";
                                 break;
                         }
                     };
                     // The delegate is marshalled to a native function pointer; it must stay alive
                     // until the task ends.
                     IntPtr TaskHandle = AclasSDK_ExecTaskA(DeviceInfo.Addr, DeviceInfo.Port,
-                        DeviceInfo.ProtocolType, ASSDK_ProcType_Down, ASSDK_DataType_PLU, GoodsInputPath, progressEvent, null);
+                        DeviceInfo.ProtocolType, ASSDK_ProcType_Down, ASSDK_DataType_PLU, GoodsInputPath, progressEvent, IntPtr.Zero);
                     // Blocks this thread until the native task finishes, so the callback can still
                     // fire until this returns.
                     AclasSDK_WaitForTask(TaskHandle);
@@ -450,8 +450,8 @@ namespace eScaleApi.Module.PluSendData
 
             //写文件
             byte[] data = Encoding.Default.GetBytes(createFile);
-            // OpenOrCreate does not truncate; the name is new for every task.
-            Stream stream = new FileStream(GoodsInputPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            // Create truncates a file left under the same name.
+            Stream stream = new FileStream(GoodsInputPath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
             stream.Write(data, 0, data.Length);
             stream.Close();
         }

@@ -142,9 +142,8 @@ namespace eScaleApi.Module.PluSendData
 
                 builder.Append("1P");
 
-                // Uses the last 4 characters of plu directly; a plu shorter than 4 characters
-                // throws.
-                builder.Append(e.plu.Substring(e.plu.Length - 4, 4));
+                // Last 4 digits of the padded PLU number, so "12" becomes "0012".
+                builder.Append(pluNo.Substring(pluNo.Length - 4, 4));
 
                 builder.Append("A"); //A标志  固定
 
@@ -350,7 +349,7 @@ namespace eScaleApi.Module.PluSendData
                 builder.Append(pluNo.Substring(0, 6));
                 // Six price digits, e.g. 1234.56 gives "123456".
                 builder.Append(pluPrice.Substring(pluPrice.Length - 6, 6));
-                builder.Append(e.sxjjfs);
+                builder.Append(e.sxjjfs == PricingMethodType.Weighing ? "0" : "1");//0是按重量，1是件数
                 builder.Append(bzqs.Substring(bzqs.Length - 3, 3));
                 builder.Append(Config.IdentifierBit);
                 builder.Append("00000");

@@ -118,7 +118,7 @@ namespace eScaleApi.Module.PluSendData
         /// <param name="OnProgress">当SDKExecuteTask函数正在处理且参数的OnProgress参数回调函数不为空时， SDKExecuteTask函数会在处理过程中不断调用此回调函数来通知处理的进度。</param>
         /// <param name="lpUserData">此参数用户在回调函数中获取传入的参数。</param>
         [System.Runtime.InteropServices.DllImport(LibraryName, EntryPoint = "SDK_ExecTaskA")]
-        public static extern IntPtr SDK_ExecTaskA(uint Addr, uint ProcType, uint DataType, string FileName, TASSDKOnProgressEvent OnProgress, System.Reflection.Pointer lpUserData);
+        public static extern IntPtr SDK_ExecTaskA(uint Addr, uint ProcType, uint DataType, string FileName, TASSDKOnProgressEvent OnProgress, IntPtr lpUserData);
         #endregion
 
         #region 下发进度
@@ -192,16 +192,17 @@ namespace eScaleApi.Module.PluSendData
                                 dev.Status.Status = SacleDevice.SendStatus.Fail;
                                 break;
                             default:
-                                // For unlisted codes the message shows the current Index, not the
-                                // error code.
-                                dev.Status.Message = $"{Index}执行错误";
+                                dev.Status.Message = $"{nErrorCode}执行错误";
                                 dev.Status.Status = SacleDevice.SendStatus.Fail;
                                 break;
                         }
                     };
                     // Uses the address returned by the device query rather than SetIP, and the
-                    // file path written by CreateTaskFile.
-                    SDK_WaitForTask(SDK_ExecTaskA(DeviceInfo.Addr, Sync_Action_DownLoad, Sync_DataType_PLU, GoodsInputPath, OnProgress01, null));
+                    // file path written by CreateTaskFile, sent from the PC to the scale.
+                    SDK_WaitForTask(SDK_ExecTaskA(DeviceInfo.Addr, Sync_Action_UpLoad, Sync_DataType_PLU, GoodsInputPath, OnProgress01, IntPtr.Zero));
+                    // Keeps the delegate reachable until the task ends, since native code may still
+                    // call it.
+                    GC.KeepAlive(OnProgress01);
                 }
                 else
                 {
@@ -280,7 +281,7 @@ namespace eScaleApi.Module.PluSendData
             // Encoded with the system ANSI code page, which the native SDK reads for the Chinese
             // names.
             byte[] bytes = Encoding.Default.GetBytes(str);
-            Stream stream = new FileStream(GoodsInputPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            Stream stream = new FileStream(GoodsInputPath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
             stream.Write(bytes, 0, bytes.Length);
             stream.Close();
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Threading;
 using eScaleApi.Module.PluSendData;
 
@@ -48,8 +49,7 @@ namespace eScaleApi.Module.otherSendData
         /// </summary>
         protected override void WriteGoods()
         {
-            // Values are inserted without XML escaping, so an ampersand or angle bracket in a text
-            // field makes the data file invalid XML.
+            // The text fields are XML-escaped, so an ampersand or angle bracket stays text.
             string txt = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + "<Data>";
             foreach (SendGoods optionGoods in SendGoods)
             {
@@ -58,8 +58,8 @@ namespace eScaleApi.Module.otherSendData
                 txt += "<ExtraText>   " +
                          $"<ID>{optionGoods.spbm}</ID>    <DepartmentID>0</DepartmentID>    <Language>zho</Language>    " +
                          $"<ETTexts>        " +
-                        $"<ETText Index=\"0\" FontSize=\"14\">{optionGoods.describe_goods}</ETText>        " +
-                         $"<ETText Index=\"1\" FontSize=\"14\">{optionGoods.bctj}</ETText>    " +
+                        $"<ETText Index=\"0\" FontSize=\"14\">{SecurityElement.Escape(optionGoods.describe_goods)}</ETText>        " +
+                         $"<ETText Index=\"1\" FontSize=\"14\">{SecurityElement.Escape(optionGoods.bctj)}</ETText>    " +
                          "</ETTexts>  " +
                          "</ExtraText>";
             }
