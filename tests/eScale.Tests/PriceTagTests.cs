@@ -52,6 +52,28 @@ namespace eScale.Tests
         }
 
         [Fact]
+        public void FailedGoodsLoadAndStopEndTheSend()
+        {
+            var config = ElectronicPriceTagHelper.GetStoreConfigs("0002").Single(c => c.esl_pp == 2);
+            var failed = new ElectronicPriceTagFactory("价签测试", config, progress => throw new Exception("价格获取失败"));
+            failed.SendDataAsync();
+            Assert.True(Office.WaitFor(() => failed.IsTaskComplete));
+            Assert.Equal(SendStatus.Fail, config.Status.Status);
+            Assert.Equal("价格获取失败", config.Status.Message);
+
+            // 分页推送中停止：推送线程被中止，不再被推送成功覆盖
+            var goods = SendScaleHelper.GetGoodsList(new[] { "100002" }).ToElectronicPriceTagGoods("0002", null);
+            var many = Enumerable.Repeat(goods[0], 10000).ToList();
+            var sending = new ElectronicPriceTagFactory("价签测试", config, progress => many);
+            sending.SendDataAsync();
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => config.Status.Progress > 0, 60000));
+            sending.Stop();
+            Assert.True(Office.WaitFor(() => sending.IsTaskComplete));
+            Assert.Equal("用户取消", config.Status.Message);
+            Assert.True(config.Status.Progress < many.Count);
+        }
+
+        [Fact]
         public void VendorRefusalsReachStatusMessage()
         {
             var configs = ElectronicPriceTagHelper.GetStoreConfigs("0001", "0002");

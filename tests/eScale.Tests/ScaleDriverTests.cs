@@ -52,15 +52,19 @@ namespace eScale.Tests
         {
             var tmbz5 = Scale("dh1", "127.0.0.2", "0012", "TMBZ-5位单价");
             var tma07 = Scale("dh2", "127.0.0.3", "大华", "TMA07");
-            Send(Goods(), tmbz5, tma07);
+            var goods = Goods();
+            goods[1].plu = "12";
+            Send(goods, tmbz5, tma07);
 
             Assert.All(new[] { tmbz5, tma07 }, s => Assert.True(s.Status.Status == SacleDevice.SendStatus.Success, s.Status.Message));
             Assert.Equal(2m, tmbz5.Status.Progress);
             // TMBZ-5：PLU后4位+前6位、5位单价、计价方式（称重0/计件1）、3位保质期
             var tmbz5Data = Received("127.0.0.2", "dhsend.txt");
             Assert.Contains("1001000000012500007", tmbz5Data);
-            Assert.Contains("1002000000006001003", tmbz5Data);
+            Assert.Contains("0012000000006001003", tmbz5Data);
+            // TMA07：不足4位的PLU补零
             Assert.StartsWith("1P1001A0001001001250", Received("127.0.0.3", "dhsend.txt"));
+            Assert.Contains("1P0012A0000012000600", Received("127.0.0.3", "dhsend.txt"));
         }
 
         [Fact]
@@ -90,14 +94,55 @@ namespace eScale.Tests
             Assert.Equal(SacleDevice.SendStatus.Fail, expensive.Status.Status);
             Assert.Equal("1001:10000价格异常", expensive.Status.Message);
             Assert.Null(Received("127.0.0.6", "plu_import.csv"));
+
+            // 工具没有写出结果日志就退出（缺少模板）：任务结束，秤以失败返回
+            var noResult = Scale("dg4", "127.0.0.8", "Digicon", "SM-5300");
+            var taskId = Guid.NewGuid().ToString("N");
+            var helper = new ProxyAppHelper<eScaleApi.Module.PluSendData.SDDigicon>(taskId, new List<SacleDevice> { noResult }, Goods(), Config);
+            File.Delete(Path.Combine(Application.StartupPath, "ProxyAppTask", taskId, "plu_template.json"));
+            helper.Start();
+            Assert.True(System.Threading.Tasks.Task.Run(() => helper.Query()).Wait(TimeSpan.FromMinutes(1)), "查询未结束");
+            Assert.Equal(SacleDevice.SendStatus.Fail, noResult.Status.Status);
+            Assert.Equal("Digicon程序未返回发送结果", noResult.Status.Message);
+        }
+
+        [Fact]
+        public void DeviceFactory_EndsWithoutOnlineScaleOrGoods_AndStopCancelsSend()
+        {
+            var offline = Scale("off", null, "0010");
+            var noGoods = Scale("ng", "127.0.0.21", "0010");
+            foreach (var run in new[] { new { scale = offline, goods = Goods() }, new { scale = noGoods, goods = new List<SendGoods>() } })
+            {
+                var factory = new DeviceFactory(Config, new List<SacleDevice> { run.scale }, progress => run.goods);
+                var completed = false;
+                factory.OnExecutionComplete += g => completed = true;
+                Assert.True(factory.SendPluDataAsync().Wait(TimeSpan.FromMinutes(1)));
+                Assert.True(factory.IsTaskComplete && completed);
+                Assert.Equal(SacleDevice.SendStatus.Fail, run.scale.Status.Status);
+            }
+            Assert.Equal("电子秤连接错误", offline.Status.Message);
+            Assert.Equal("分店信息无商品", noGoods.Status.Message);
+
+            // 经代理程序发送时停止：发送线程被中止，秤显示用户取消，不再被结果覆盖
+            var scale = Scale("dg5", "127.0.0.9", "Digicon", "SM-5300");
+            var sending = new DeviceFactory(Config, new List<SacleDevice> { scale }, progress => Goods());
+            var task = sending.SendPluDataAsync();
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => scale.Status.CurrentRunMethod != null, 30000));
+            sending.Stop();
+            Assert.True(task.Wait(TimeSpan.FromMinutes(1)));
+            Assert.Equal(SacleDevice.SendStatus.Fail, scale.Status.Status);
+            Assert.Equal("用户取消", scale.Status.Message);
         }
 
         [Fact]
         public void Aclas_SendsTaskFileToScale()
         {
             var scale = Scale("ac1", "127.0.0.21", "0010");
+            var changes = 0;
+            scale.StateChanged += (s, e) => changes++;
             Send(Goods(), scale);
             Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.True(changes > 0);
             Assert.Equal(2m, scale.Status.Progress);
             var rows = Received("127.0.0.21", "AclasSDK.txt", Encoding.Default).Split(new[] { "\r\n" }, StringSplitOptions.None);
             Assert.StartsWith("ID\tItemCode\t", rows[0]);
@@ -125,10 +170,13 @@ namespace eScale.Tests
         public void MettlerToledo_SendsDescriptionsThenGoods()
         {
             var scale = Scale("mt1", "127.0.0.23", "0001", "bPlus");
-            Send(Goods(), scale);
+            var goods = Goods();
+            goods[0].bctj = "冷藏<4℃&避光";
+            Send(goods, scale);
             Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
             Assert.Equal("成功", scale.Status.Message);
-            Assert.Contains("<ETText Index=\"0\" FontSize=\"14\">红富士</ETText>", Received("127.0.0.23", "ExtraText.xml"));
+            var texts = System.Xml.Linq.XDocument.Parse(Received("127.0.0.23", "ExtraText.xml")).Descendants("ETText").Select(t => t.Value);
+            Assert.Equal(new[] { "红富士", "冷藏<4℃&避光" }, texts.Take(2));
             Assert.Contains("<PLU>1002</PLU>", Received("127.0.0.23", "Item.xml"));
             // 任务结果写到该任务的 Output 目录
             var data = new DirectoryInfo(Path.Combine(Application.StartupPath, "ScaleModule", "SDMettlerToledo", "Data"));

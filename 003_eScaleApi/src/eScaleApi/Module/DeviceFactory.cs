@@ -240,13 +240,12 @@ namespace eScaleApi.Module
 
 
                              }
-                             catch (ThreadAbortException)
-                             {
-                                 // Stop aborted the send; it marks the unfinished scales as
-                                 // cancelled.
-                             }
                              catch (Exception e)
                              {
+                                 // Stop aborted the send, maybe inside a driver's constructor; it
+                                 // marks the unfinished scales as cancelled itself.
+                                 if (Thread.CurrentThread.ThreadState.HasFlag(ThreadState.AbortRequested))
+                                     return;
                                  // An exception from any driver stops the remaining drivers for
                                  // this brand and marks all its scales as failed with that
                                  // message.
