@@ -50,7 +50,7 @@ namespace eElectronicPriceTag.Module.Helper
         {
             string par = string.Empty;
             foreach (KeyValuePair<string, string> kv in pars)
-                par += kv.Key + "=" + Uri.EscapeDataString(kv.Value) + "&";
+                par += kv.Key + "=" + WebUtility.UrlEncode(kv.Value) + "&";
 
             // Drops the trailing '&': {a=1,b=2} gives "a=1&b=2". Empty pars still adds a bare "?".
             if (pars.Count > 0)
@@ -69,7 +69,7 @@ namespace eElectronicPriceTag.Module.Helper
         {
             string par = string.Empty;
             foreach (KeyValuePair<string, string> kv in pars)
-                par += kv.Key + "=" + Uri.EscapeDataString(kv.Value) + "&";
+                par += kv.Key + "=" + WebUtility.UrlEncode(kv.Value) + "&";
 
             if (pars.Count > 0)
                 par = par.Remove(par.Length - 1, 1);
@@ -88,7 +88,7 @@ namespace eElectronicPriceTag.Module.Helper
         {
             string par = string.Empty;
             foreach (KeyValuePair<string, string> kv in pars)
-                par += kv.Key + "=" + Uri.EscapeDataString(kv.Value) + "&";
+                par += kv.Key + "=" + WebUtility.UrlEncode(kv.Value) + "&";
 
             if (pars.Count > 0)
                 par = par.Remove(par.Length - 1, 1);

@@ -265,6 +265,7 @@ namespace eScaleApi.ProxyApp.PluSendData
                         startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                         startInfo.UseShellExecute = false;
                         startInfo.RedirectStandardOutput = true;
+                        startInfo.CreateNoWindow = true;
                         process.StartInfo = startInfo;
 
 
