@@ -17,7 +17,7 @@ namespace DALRIRIA.Utils.Utils
             {
                 return default(T);
             }
-            DataRow _row = table.Rows[0];
+            DataRow row = table.Rows[0];
             Type type = typeof(T);
             object t = Activator.CreateInstance(type);
             foreach (var info in type.GetProperties())
@@ -26,7 +26,7 @@ namespace DALRIRIA.Utils.Utils
                 {
                     // DBNull is set as null, which reflection turns into the default value for a
                     // value-type property.
-                    if (_row[info.Name] is DBNull)
+                    if (row[info.Name] is DBNull)
                     {
                         info.SetValue(t, null, null);
                     }
@@ -36,7 +36,7 @@ namespace DALRIRIA.Utils.Utils
                         // property at its default while the rest still fill.
                         try
                         {
-                            info.SetValue(t, _row[info.Name], null);
+                            info.SetValue(t, row[info.Name], null);
                         }
                         catch { }
                     }
@@ -56,14 +56,14 @@ namespace DALRIRIA.Utils.Utils
             {
                 return default(T);
             }
-            DataRow _row = table.Rows[indexRow];
+            DataRow row = table.Rows[indexRow];
             Type type = typeof(T);
             object t = Activator.CreateInstance(type);
             foreach (var info in type.GetProperties())
             {
                 if (table.Columns.Contains(info.Name))
                 {
-                    if (_row[info.Name] is DBNull)
+                    if (row[info.Name] is DBNull)
                     {
                         info.SetValue(t, null, null);
                     }
@@ -71,7 +71,7 @@ namespace DALRIRIA.Utils.Utils
                     {
                         // Unlike FirstToObject, there is no catch here, so a value whose type does
                         // not fit the property throws.
-                        info.SetValue(t, _row[info.Name], null);
+                        info.SetValue(t, row[info.Name], null);
                     }
                 }
             }
@@ -90,7 +90,7 @@ namespace DALRIRIA.Utils.Utils
 
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                DataRow _row = table.Rows[i];
+                DataRow row = table.Rows[i];
                 var t = Activator.CreateInstance(type);
                 foreach (var info in type.GetProperties())
                 {
@@ -101,12 +101,12 @@ namespace DALRIRIA.Utils.Utils
                         // and null dates become empty text.
                         if (table.Columns[info.Name].DataType.Name.Contains("DateTime"))
                         {
-                            info.SetValue(t, _row[info.Name] == DBNull.Value ? "" : Convert.ToDateTime(_row[info.Name]).ToString("yyyy-MM-dd HH:mm:ss"), null);
+                            info.SetValue(t, row[info.Name] == DBNull.Value ? "" : Convert.ToDateTime(row[info.Name]).ToString("yyyy-MM-dd HH:mm:ss"), null);
                         }
                         else
                         {
                             // Convert.ToString turns DBNull into empty text, never null.
-                            info.SetValue(t, Convert.ToString(_row[info.Name]), null);
+                            info.SetValue(t, Convert.ToString(row[info.Name]), null);
                         }
                     }
                 }
@@ -119,35 +119,35 @@ namespace DALRIRIA.Utils.Utils
 
         public static Newtonsoft.Json.Linq.JArray ToJArray(this DataTable table)
         {
-            Newtonsoft.Json.Linq.JArray Vs = new Newtonsoft.Json.Linq.JArray();
+            Newtonsoft.Json.Linq.JArray array = new Newtonsoft.Json.Linq.JArray();
             // An empty table gives an empty array, not null.
             if (table.Rows.Count <= 0)
             {
-                return Vs;
+                return array;
             }
             else
             {
                 foreach (DataRow row in table.Rows)
                 {
-                    Newtonsoft.Json.Linq.JObject temp_V = new Newtonsoft.Json.Linq.JObject();
+                    Newtonsoft.Json.Linq.JObject obj = new Newtonsoft.Json.Linq.JObject();
                     foreach (DataColumn col in table.Columns)
                     {
                         if (table.Columns[col.ColumnName].DataType.Name.Contains("DateTime"))
                         {
                             // Keys are upper-cased. JObject.Add throws if two column names become
                             // equal after upper-casing.
-                            temp_V.Add(col.ColumnName.ToUpper(), row[col.ColumnName] != DBNull.Value ? Convert.ToDateTime(row[col.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss") : "");
+                            obj.Add(col.ColumnName.ToUpper(), row[col.ColumnName] != DBNull.Value ? Convert.ToDateTime(row[col.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss") : "");
                         }
                         else
                         {
-                            temp_V.Add(col.ColumnName.ToUpper(), Convert.ToString(row[col.ColumnName]));
+                            obj.Add(col.ColumnName.ToUpper(), Convert.ToString(row[col.ColumnName]));
                         }
                     }
-                    Vs.Add(temp_V);
+                    array.Add(obj);
                 }
             }
 
-            return Vs;
+            return array;
         }
 
         public static Newtonsoft.Json.Linq.JObject DataToJObject(this DataTable table)
@@ -160,66 +160,66 @@ namespace DALRIRIA.Utils.Utils
             else
             {
                 DataRow row = table.Rows[0];
-                Newtonsoft.Json.Linq.JObject temp_V = new Newtonsoft.Json.Linq.JObject();
+                Newtonsoft.Json.Linq.JObject obj = new Newtonsoft.Json.Linq.JObject();
                 foreach (DataColumn col in table.Columns)
                 {
                     if (table.Columns[col.ColumnName].DataType.Name.Contains("DateTime"))
                     {
                         // Keys keep the column's own casing here, unlike the upper-cased variants.
-                        temp_V.Add(col.ColumnName, row[col.ColumnName] == DBNull.Value ? "" : Convert.ToDateTime(row[col.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss"));
+                        obj.Add(col.ColumnName, row[col.ColumnName] == DBNull.Value ? "" : Convert.ToDateTime(row[col.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss"));
                     }
                     else
                     {
-                        temp_V.Add(col.ColumnName, Convert.ToString(row[col.ColumnName]));
+                        obj.Add(col.ColumnName, Convert.ToString(row[col.ColumnName]));
                     }
                 }
 
-                return temp_V;
+                return obj;
             }
         }
 
         public static Newtonsoft.Json.Linq.JObject ToJObject(this DataRow row)
         {
             DataTable table = row.Table;
-            Newtonsoft.Json.Linq.JObject temp_V = new Newtonsoft.Json.Linq.JObject();
+            Newtonsoft.Json.Linq.JObject obj = new Newtonsoft.Json.Linq.JObject();
             foreach (DataColumn col in table.Columns)
             {
                 if (table.Columns[col.ColumnName].DataType.Name.Contains("DateTime"))
                 {
-                    temp_V.Add(col.ColumnName.ToUpper(), row[col.ColumnName] == DBNull.Value ? "" : Convert.ToDateTime(row[col.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss"));
+                    obj.Add(col.ColumnName.ToUpper(), row[col.ColumnName] == DBNull.Value ? "" : Convert.ToDateTime(row[col.ColumnName]).ToString("yyyy-MM-dd HH:mm:ss"));
                 }
                 else
                 {
-                    temp_V.Add(col.ColumnName.ToUpper(), Convert.ToString(row[col.ColumnName]));
+                    obj.Add(col.ColumnName.ToUpper(), Convert.ToString(row[col.ColumnName]));
                 }
             }
 
-            return temp_V;
+            return obj;
         }
 
         public static Newtonsoft.Json.Linq.JArray DataToJArrayU(this DataTable table)
         {
-            Newtonsoft.Json.Linq.JArray Vs = new Newtonsoft.Json.Linq.JArray();
+            Newtonsoft.Json.Linq.JArray array = new Newtonsoft.Json.Linq.JArray();
             if (table.Rows.Count <= 0)
             {
-                return Vs;
+                return array;
             }
             else
             {
                 foreach (DataRow row in table.Rows)
                 {
-                    Newtonsoft.Json.Linq.JObject temp_V = new Newtonsoft.Json.Linq.JObject();
+                    Newtonsoft.Json.Linq.JObject obj = new Newtonsoft.Json.Linq.JObject();
                     foreach (DataColumn col in table.Columns)
                     {
                         // There is no date formatting here, so date values are written in the
                         // current culture's default text form.
-                        temp_V.Add(col.ColumnName.ToUpper(), Convert.ToString(row[col.ColumnName]));
+                        obj.Add(col.ColumnName.ToUpper(), Convert.ToString(row[col.ColumnName]));
                     }
-                    Vs.Add(temp_V);
+                    array.Add(obj);
                 }
             }
 
-            return Vs;
+            return array;
         }
 
         public static Newtonsoft.Json.Linq.JObject DataToJObject(this DataTable table, int indexRow)
@@ -229,14 +229,14 @@ namespace DALRIRIA.Utils.Utils
                 return null;
             }
             DataRow row = table.Rows[indexRow];
-            Newtonsoft.Json.Linq.JObject temp_V = new Newtonsoft.Json.Linq.JObject();
+            Newtonsoft.Json.Linq.JObject obj = new Newtonsoft.Json.Linq.JObject();
             foreach (DataColumn col in table.Columns)
             {
                 // Keys are lower-cased, and dates are not formatted.
-                temp_V.Add(col.ColumnName.ToLower(), Convert.ToString(row[col.ColumnName]));
+                obj.Add(col.ColumnName.ToLower(), Convert.ToString(row[col.ColumnName]));
             }
 
-            return temp_V;
+            return obj;
         }
 
     }
