@@ -88,7 +88,7 @@ namespace eElectronicPriceTag.Module.Brands
                 };
                 return t;
             }).ToList();
-            var ruquest = new HanShuoPushRuquest()
+            var request = new HanShuoPushRuquest()
             {
                 items = items.ToArray(),
                 batchSize = items.Count.ToString(),
@@ -96,22 +96,22 @@ namespace eElectronicPriceTag.Module.Brands
                 customerStoreCode = Config.userid,
                 storeCode = string.IsNullOrEmpty(Config.dsfcwbm) ? Config.cwbm : Config.dsfcwbm,
             };
-            return ruquest;
+            return request;
         }
 
-        public override ESLResponseResult SendHttpRequest(HanShuoPushRuquest rquest)
+        public override ESLResponseResult SendHttpRequest(HanShuoPushRuquest request)
         {
             // Relies on Initialize having set certPath; app_secret serves as the certificate
             // password.
             var certFile = this.certPath;
             var pwd = this.Config.app_secret;
-            using (X509Certificate2 collection = new X509Certificate2(certFile, pwd, X509KeyStorageFlags.MachineKeySet))
-            using (var wb = new CertificateWebClient(collection))
+            using (X509Certificate2 certificate = new X509Certificate2(certFile, pwd, X509KeyStorageFlags.MachineKeySet))
+            using (var wb = new CertificateWebClient(certificate))
             {
                 wb.Headers.Add("Content-Type", "application/json;charset=utf-8");
                 // The store code is appended directly to the host, so hs_host must end where the
                 // code belongs in the path.
-                Byte[] inArray = wb.UploadData(Config.hs_host+(string.IsNullOrEmpty(Config.dsfcwbm) ? Config.cwbm : Config.dsfcwbm), "POST", Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(rquest)));
+                Byte[] inArray = wb.UploadData(Config.hs_host+(string.IsNullOrEmpty(Config.dsfcwbm) ? Config.cwbm : Config.dsfcwbm), "POST", Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(request)));
                 var data = Encoding.UTF8.GetString(inArray);
                 var result = JsonConvert.DeserializeObject<JObject>(data);
                 // Only result code 1001 counts as success.

@@ -65,7 +65,7 @@ namespace eElectronicPriceTag.Module.Helper
         /// <summary>
         /// Sends form-encoded fields and parses the reply as JSON of type T.
         /// </summary>
-        public static T PostFrom<T>(string url,Dictionary<string,string> pars)
+        public static T PostForm<T>(string url,Dictionary<string,string> pars)
         {
             string par = string.Empty;
             foreach (KeyValuePair<string, string> kv in pars)
@@ -74,8 +74,8 @@ namespace eElectronicPriceTag.Module.Helper
             if (pars.Count > 0)
                 par = par.Remove(par.Length - 1, 1);
 
-            string userJson= Post(url,null,par, "application/x-www-form-urlencoded");
-            return JsonConvert.DeserializeObject<T>(userJson);
+            string json= Post(url,null,par, "application/x-www-form-urlencoded");
+            return JsonConvert.DeserializeObject<T>(json);
         }
         /// <summary>
         /// POST接口，仅限接收、发送都是XML，且返回值也为XML的接口
@@ -95,26 +95,26 @@ namespace eElectronicPriceTag.Module.Helper
 
             // The reply is expected to be JSON wrapped in an XML element. Text up to and including
             // the first "\">" is cut, and so are the last 9 characters.
-            string userJson = Post(url, null, par, "application/x-www-form-urlencoded");
+            string json = Post(url, null, par, "application/x-www-form-urlencoded");
             //对结果进行处理
-            var jsonStartIndex = userJson.IndexOf("\">");
-            userJson = userJson.Remove(0, jsonStartIndex + 2);
+            var jsonStartIndex = json.IndexOf("\">");
+            json = json.Remove(0, jsonStartIndex + 2);
             // 9 is the length of a closing tag such as "</string>"; a reply that ends differently
             // gives a broken string.
-            userJson = userJson.Substring(0, userJson.Length - 9);
-            return JsonConvert.DeserializeObject<T>(userJson);
+            json = json.Substring(0, json.Length - 9);
+            return JsonConvert.DeserializeObject<T>(json);
         }
 
         public static T PostJson<T>(string url,object data)
         {
-            string userJson = Post(url,null,JsonConvert.SerializeObject(data), "application/json");
-            return JsonConvert.DeserializeObject<T>(userJson);
+            string json = Post(url,null,JsonConvert.SerializeObject(data), "application/json");
+            return JsonConvert.DeserializeObject<T>(json);
         }
 
         public static T PostJson<T>(string url, Dictionary<string, string> header, object data)
         {
-            string userJson = Post(url, header, JsonConvert.SerializeObject(data), "application/json");
-            return JsonConvert.DeserializeObject<T>(userJson);
+            string json = Post(url, header, JsonConvert.SerializeObject(data), "application/json");
+            return JsonConvert.DeserializeObject<T>(json);
         }
 
         /// <summary>
@@ -167,22 +167,22 @@ namespace eElectronicPriceTag.Module.Helper
                     // then stays 0.
                     double total = Convert.ToDouble(client.ResponseHeaders["content-length"]);
                     double current = 0.00d;
-                    double num2 = 0.00d;
+                    double percent = 0.00d;
                     byte[] buffer = new byte[1024];
 
-                    int num = input.Read(buffer, 0, buffer.Length);
+                    int count = input.Read(buffer, 0, buffer.Length);
 
-                    while (num > 0)
+                    while (count > 0)
                     {
-                        current = num + current;
-                        fstream.Write(buffer, 0, num);
+                        current = count + current;
+                        fstream.Write(buffer, 0, count);
                         //获取下次下载的长度
-                        num = input.Read(buffer, 0, buffer.Length);
+                        count = input.Read(buffer, 0, buffer.Length);
                         //当前进度
-                        num2 = total > 0 ? ((current / total) * 100) : 0;
+                        percent = total > 0 ? ((current / total) * 100) : 0;
                         // Called once per chunk after a read; the final call has the count for the
                         // last chunk.
-                        action(num2);
+                        action(percent);
                     }
                 }
             }

@@ -6,8 +6,8 @@ namespace eElectronicPriceTag.Module
     /// <summary>
     /// 电子价签基础类，请继承该抽象类实现和该功能对接
     /// </summary>
-    /// <typeparam name="TRquest">向服务器发送的请求格式</typeparam>
-    public abstract class ElectronicPriceTagBase<TRquest> : ElectronicPriceTagPushFunction
+    /// <typeparam name="TRequest">向服务器发送的请求格式</typeparam>
+    public abstract class ElectronicPriceTagBase<TRequest> : ElectronicPriceTagPushFunction
     {
 
         /// <summary>
@@ -25,14 +25,14 @@ namespace eElectronicPriceTag.Module
         /// </summary>
         /// <param name="electronicPriceTagCommodities"></param>
         /// <returns></returns>
-        public abstract TRquest CommodityConvert(ElectronicPriceTagCommodity[] electronicPriceTagCommodities);
+        public abstract TRequest CommodityConvert(ElectronicPriceTagCommodity[] electronicPriceTagCommodities);
 
         /// <summary>
         /// 发送HTTP请求接口图片
         /// </summary>
-        /// <param name="rquest"></param>
+        /// <param name="request"></param>
         /// <returns></returns>
-        public abstract ESLResponseResult SendHttpRequest(TRquest rquest);
+        public abstract ESLResponseResult SendHttpRequest(TRequest request);
 
         /// <summary>
         /// 构造函数
@@ -59,7 +59,7 @@ namespace eElectronicPriceTag.Module
                 //初始化操作
                 Initialize();
                 //填充发送对象
-                TRquest request =CommodityConvert(commodities);
+                TRequest request =CommodityConvert(commodities);
                 //发送请求
                 ESLResponseResult result = SendHttpRequest(request);
 

@@ -24,7 +24,7 @@ namespace eElectronicPriceTag.Module.Brands
             throw new NotImplementedException("暂不支持客户端推送电子价签");
         }
 
-        public override ESLResponseResult SendHttpRequest(object rquest)
+        public override ESLResponseResult SendHttpRequest(object request)
         {
             throw new NotImplementedException();
         }

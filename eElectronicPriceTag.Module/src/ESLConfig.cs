@@ -44,10 +44,10 @@ namespace eElectronicPriceTag.Module
             set
             {
                 this._esl_pp = value;
-                // Looks up the model name among the factory's scale-type keys whose Id converts to
+                // Looks up the model name among the factory's price-tag type keys whose Id converts to
                 // this number. If none matches, the name becomes null. An Id that is not numeric
                 // text throws during the lookup.
-                esl_pp_name = ElectronicPriceTagFactory._scaleType.Keys.FirstOrDefault(row => Convert.ToInt32(row.Id) == value)?.Name;
+                esl_pp_name = ElectronicPriceTagFactory._priceTagType.Keys.FirstOrDefault(row => Convert.ToInt32(row.Id) == value)?.Name;
                 NotifyPropertyChanged("esl_pp_name");
             }
         }

@@ -98,10 +98,10 @@ namespace eElectronicPriceTag.Module.Brands
             return eTicket;
         }
 
-        public override ESLResponseResult SendHttpRequest(BaoZhiRequest rquest)
+        public override ESLResponseResult SendHttpRequest(BaoZhiRequest request)
         {
             // Success is read from the boolean "state" field, and the failure text from "message".
-            var rp = HttpClientHelper.PostJson<JObject>(Config.hs_host, rquest);
+            var rp = HttpClientHelper.PostJson<JObject>(Config.hs_host, request);
             return new ESLResponseResult()
             {
                 IsSuccess = rp.Value<bool>("state"),

@@ -88,11 +88,11 @@ namespace eElectronicPriceTag.Module.Brands
             return request;
         }
 
-        public override ESLResponseResult SendHttpRequest(YTLRequestCommodity rquest)
+        public override ESLResponseResult SendHttpRequest(YTLRequestCommodity request)
         {
             // The token call must succeed, or it throws and the push is skipped.
-            rquest.Token = GetRequestToken();
-            var rp = HttpClientHelper.PostJson<JObject>(Config.hs_host + "/manage_goods", rquest);
+            request.Token = GetRequestToken();
+            var rp = HttpClientHelper.PostJson<JObject>(Config.hs_host + "/manage_goods", request);
             return new ESLResponseResult()
             {
                 IsSuccess = rp.Value<string>("RspCode") == "0",

@@ -19,7 +19,7 @@ namespace eElectronicPriceTag.Module
         /// <summary>
         /// Key is the attribute instance, so lookups by vendor id scan Keys and compare Id.
         /// </summary>
-        internal static readonly Dictionary<ElectronicPriceTagTypeAttribute, Type> _scaleType;
+        internal static readonly Dictionary<ElectronicPriceTagTypeAttribute, Type> _priceTagType;
         private Thread _thread;
         private readonly ESLConfig _eSLConfig;
         private readonly string _operationalSource;
@@ -31,7 +31,7 @@ namespace eElectronicPriceTag.Module
         /// </summary>
         static ElectronicPriceTagFactory()
         {
-            _scaleType = new Dictionary<ElectronicPriceTagTypeAttribute, Type>();
+            _priceTagType = new Dictionary<ElectronicPriceTagTypeAttribute, Type>();
             string dllName = "eElectronicPriceTag.Module.dll";
             string dllPath = Path.Combine(Application.StartupPath, dllName);
             // A missing assembly leaves the map empty, and every later send then reports the
@@ -61,7 +61,7 @@ namespace eElectronicPriceTag.Module
                             // Two classes declaring the same attribute values are separate keys
                             // unless the attribute type defines equality, so the id lookup takes
                             // whichever comes first.
-                            _scaleType.Add(arr, item);
+                            _priceTagType.Add(arr, item);
                         }
                     }
                 }
@@ -99,7 +99,7 @@ namespace eElectronicPriceTag.Module
 
                 List<ElectronicPriceTagCommodity> _sendGoods;
                 // The vendor value in config is matched by its ToString against the attribute Id.
-                ElectronicPriceTagTypeAttribute esl_pp = _scaleType.Keys.Where(row => row.Id == this._eSLConfig.esl_pp.ToString()).FirstOrDefault();
+                ElectronicPriceTagTypeAttribute esl_pp = _priceTagType.Keys.Where(row => row.Id == this._eSLConfig.esl_pp.ToString()).FirstOrDefault();
                 if (esl_pp == null)
                 {
                     this._eSLConfig.Status.Message = "暂不支持该品牌";
@@ -146,14 +146,14 @@ namespace eElectronicPriceTag.Module
                     try
                     {
                         ESLResponseResult result = null;
-                        var useType = _scaleType[esl_pp];
+                        var useType = _priceTagType[esl_pp];
 
                         // Each adapter must have a public constructor taking a single ESLConfig.
-                        ElectronicPriceTagPushFunction scaleFunction = Activator.CreateInstance(useType, new object[]
+                        ElectronicPriceTagPushFunction pushFunction = Activator.CreateInstance(useType, new object[]
                             {
                                 this._eSLConfig
                             }) as ElectronicPriceTagPushFunction;
-                        if (scaleFunction != null)
+                        if (pushFunction != null)
                         {
                             // Kept as a double so the last partial page is sent: 4500 goods at
                             // 2000 per page gives 2.25, so i runs 0, 1, 2.
@@ -164,7 +164,7 @@ namespace eElectronicPriceTag.Module
 
                                 // The first failed page stops the loop, and later pages are not
                                 // sent.
-                                result = scaleFunction.SendGoods(rows);
+                                result = pushFunction.SendGoods(rows);
                                 if (result.IsSuccess == false)
                                 {
                                     this._eSLConfig.Status.Message = result.Message;
