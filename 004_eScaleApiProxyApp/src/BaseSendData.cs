@@ -56,9 +56,9 @@ namespace eScaleApi.ProxyApp
         /// 读取电子秤信息
         /// </summary>
         /// <returns></returns>
-        public List<SacleDevice> ReadDevs()
+        public List<ScaleDevice> ReadDevs()
         {
-            var list = new List<SacleDevice>() { };
+            var list = new List<ScaleDevice>() { };
 
             var lines = File.ReadAllLines(_devPath);
 
@@ -73,7 +73,7 @@ namespace eScaleApi.ProxyApp
                 var brand = Tlines[4];
                 var model = Tlines[5];
 
-                var device = new SacleDevice
+                var device = new ScaleDevice
                 {
                     Id = id,
                     Address = address,

@@ -24,8 +24,8 @@ namespace eScale.Tests
             new SendGoods { plu = "1002", spbm = "200002", spmc = "面包", PushPrice = 6m, bzqts = 3, sxjjfs = PricingMethodType.PieceCounting, bzgg = "个", describe_goods = "全麦", bctj = "常温" },
         };
 
-        internal static SacleDevice Scale(string id, string ip, string brand, string model = "") =>
-            new SacleDevice { Id = id, Name = "秤" + id, Address = ip, Port = 4001, Brand = brand, Model = model, CWBM = "0001" };
+        internal static ScaleDevice Scale(string id, string ip, string brand, string model = "") =>
+            new ScaleDevice { Id = id, Name = "秤" + id, Address = ip, Port = 4001, Brand = brand, Model = model, CWBM = "0001" };
 
         /// <summary>
         /// 秤的替身收到的文件；每次发送前清空该秤的目录
@@ -36,7 +36,7 @@ namespace eScale.Tests
             return File.Exists(path) ? File.ReadAllText(path, encoding ?? Encoding.UTF8) : null;
         }
 
-        internal static void Send(List<SendGoods> goods, params SacleDevice[] scales)
+        internal static void Send(List<SendGoods> goods, params ScaleDevice[] scales)
         {
             foreach (var scale in scales)
             {
@@ -56,7 +56,7 @@ namespace eScale.Tests
             goods[1].plu = "12";
             Send(goods, tmbz5, tma07);
 
-            Assert.All(new[] { tmbz5, tma07 }, s => Assert.True(s.Status.Status == SacleDevice.SendStatus.Success, s.Status.Message));
+            Assert.All(new[] { tmbz5, tma07 }, s => Assert.True(s.Status.Status == ScaleDevice.SendStatus.Success, s.Status.Message));
             Assert.Equal(2m, tmbz5.Status.Progress);
             // TMBZ-5：PLU后4位+前6位、5位单价、计价方式（称重0/计件1）、3位保质期
             var tmbz5Data = Received("127.0.0.2", "dhsend.txt");
@@ -73,7 +73,7 @@ namespace eScale.Tests
             var scale = Scale("hh1", "127.0.0.4", "汇宏");
             Send(Goods(), scale);
 
-            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.True(scale.Status.Status == ScaleDevice.SendStatus.Success, scale.Status.Message);
             var rows = Received("127.0.0.4", "Plu_HuiHong.txt", Encoding.Default).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] { "1001", "0000000001001", "0", "0", "苹果", "12.50", "0" }, rows[0].Split(',').Take(7));
             Assert.Equal("1", rows[1].Split(',')[13]);
@@ -84,25 +84,25 @@ namespace eScale.Tests
         {
             var scale = Scale("dg1", "127.0.0.5", "Digicon", "SM-5300");
             Send(Goods(), scale);
-            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.True(scale.Status.Status == ScaleDevice.SendStatus.Success, scale.Status.Message);
             var csv = Received("127.0.0.5", "plu_import.csv", Encoding.GetEncoding("gbk"));
             Assert.StartsWith("1001,1001,苹果,苹果,,,12.5,0,2,13,7,", csv);
 
             // 代理程序抛出的异常写入 error.txt，每台秤都以该消息失败
             var expensive = Scale("dg2", "127.0.0.6", "Digicon", "SM-5300");
             Send(Goods(10000m), expensive);
-            Assert.Equal(SacleDevice.SendStatus.Fail, expensive.Status.Status);
+            Assert.Equal(ScaleDevice.SendStatus.Fail, expensive.Status.Status);
             Assert.Equal("1001:10000价格异常", expensive.Status.Message);
             Assert.Null(Received("127.0.0.6", "plu_import.csv"));
 
             // 工具没有写出结果日志就退出（缺少模板）：任务结束，秤以失败返回
             var noResult = Scale("dg4", "127.0.0.8", "Digicon", "SM-5300");
             var taskId = Guid.NewGuid().ToString("N");
-            var helper = new ProxyAppHelper<eScaleApi.Module.PluSendData.SDDigicon>(taskId, new List<SacleDevice> { noResult }, Goods(), Config);
+            var helper = new ProxyAppHelper<eScaleApi.Module.PluSendData.SDDigicon>(taskId, new List<ScaleDevice> { noResult }, Goods(), Config);
             File.Delete(Path.Combine(Application.StartupPath, "ProxyAppTask", taskId, "plu_template.json"));
             helper.Start();
             Assert.True(System.Threading.Tasks.Task.Run(() => helper.Query()).Wait(TimeSpan.FromMinutes(1)), "查询未结束");
-            Assert.Equal(SacleDevice.SendStatus.Fail, noResult.Status.Status);
+            Assert.Equal(ScaleDevice.SendStatus.Fail, noResult.Status.Status);
             Assert.Equal("Digicon程序未返回发送结果", noResult.Status.Message);
         }
 
@@ -113,24 +113,24 @@ namespace eScale.Tests
             var noGoods = Scale("ng", "127.0.0.21", "0010");
             foreach (var run in new[] { new { scale = offline, goods = Goods() }, new { scale = noGoods, goods = new List<SendGoods>() } })
             {
-                var factory = new DeviceFactory(Config, new List<SacleDevice> { run.scale }, progress => run.goods);
+                var factory = new DeviceFactory(Config, new List<ScaleDevice> { run.scale }, progress => run.goods);
                 var completed = false;
                 factory.OnExecutionComplete += g => completed = true;
                 Assert.True(factory.SendPluDataAsync().Wait(TimeSpan.FromMinutes(1)));
                 Assert.True(factory.IsTaskComplete && completed);
-                Assert.Equal(SacleDevice.SendStatus.Fail, run.scale.Status.Status);
+                Assert.Equal(ScaleDevice.SendStatus.Fail, run.scale.Status.Status);
             }
             Assert.Equal("电子秤连接错误", offline.Status.Message);
             Assert.Equal("分店信息无商品", noGoods.Status.Message);
 
             // 经代理程序发送时停止：发送线程被中止，秤显示用户取消，不再被结果覆盖
             var scale = Scale("dg5", "127.0.0.9", "Digicon", "SM-5300");
-            var sending = new DeviceFactory(Config, new List<SacleDevice> { scale }, progress => Goods());
+            var sending = new DeviceFactory(Config, new List<ScaleDevice> { scale }, progress => Goods());
             var task = sending.SendPluDataAsync();
             Assert.True(System.Threading.SpinWait.SpinUntil(() => scale.Status.CurrentRunMethod != null, 30000));
             sending.Stop();
             Assert.True(task.Wait(TimeSpan.FromMinutes(1)));
-            Assert.Equal(SacleDevice.SendStatus.Fail, scale.Status.Status);
+            Assert.Equal(ScaleDevice.SendStatus.Fail, scale.Status.Status);
             Assert.Equal("用户取消", scale.Status.Message);
         }
 
@@ -141,7 +141,7 @@ namespace eScale.Tests
             var changes = 0;
             scale.StateChanged += (s, e) => changes++;
             Send(Goods(), scale);
-            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.True(scale.Status.Status == ScaleDevice.SendStatus.Success, scale.Status.Message);
             Assert.True(changes > 0);
             Assert.Equal(2m, scale.Status.Progress);
             var rows = Received("127.0.0.21", "AclasSDK.txt", Encoding.Default).Split(new[] { "\r\n" }, StringSplitOptions.None);
@@ -155,14 +155,14 @@ namespace eScale.Tests
         {
             var scale = Scale("yj1", "127.0.0.22", "0013");
             Send(Goods(), scale);
-            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.True(scale.Status.Status == ScaleDevice.SendStatus.Success, scale.Status.Message);
             Assert.StartsWith("1001\t1001\t1\t苹果\t", Received("127.0.0.22", "SyncSDK.txt", Encoding.Default).Split('\n')[1]);
 
             var bad = Scale("yj2", "127.0.0.24", "壹佳一");
             var goods = Goods();
             goods[0].plu = "A1";
             Send(goods, bad);
-            Assert.Equal(SacleDevice.SendStatus.Fail, bad.Status.Status);
+            Assert.Equal(ScaleDevice.SendStatus.Fail, bad.Status.Status);
             Assert.Null(Received("127.0.0.24", "SyncSDK.txt"));
         }
 
@@ -173,7 +173,7 @@ namespace eScale.Tests
             var goods = Goods();
             goods[0].bctj = "冷藏<4℃&避光";
             Send(goods, scale);
-            Assert.True(scale.Status.Status == SacleDevice.SendStatus.Success, scale.Status.Message);
+            Assert.True(scale.Status.Status == ScaleDevice.SendStatus.Success, scale.Status.Message);
             Assert.Equal("成功", scale.Status.Message);
             var texts = System.Xml.Linq.XDocument.Parse(Received("127.0.0.23", "ExtraText.xml")).Descendants("ETText").Select(t => t.Value);
             Assert.Equal(new[] { "红富士", "冷藏<4℃&避光" }, texts.Take(2));
@@ -187,7 +187,7 @@ namespace eScale.Tests
         public void ProxyAppTaskFiles_KeepEveryColumn()
         {
             var taskId = Guid.NewGuid().ToString("N");
-            new ProxyAppHelper<eScaleApi.Module.PluSendData.SDDigicon>(taskId, new List<SacleDevice> { Scale("dg3", "127.0.0.7", "Digicon", "SM-120") }, Goods(), Config);
+            new ProxyAppHelper<eScaleApi.Module.PluSendData.SDDigicon>(taskId, new List<ScaleDevice> { Scale("dg3", "127.0.0.7", "Digicon", "SM-120") }, Goods(), Config);
             var proxy = new Proxy.SDDigicon(Path.Combine(Application.StartupPath, "ProxyAppTask", taskId));
 
             var goods = proxy.ReadGoods();

@@ -56,7 +56,7 @@ namespace eScale.Tests
         [Fact]
         public void HttpHost_BindsQueryAndBody_AndWrapsErrors()
         {
-            var progress = HttpClientUtil.Get<ResultApiData<List<SacleDevice>>>(Host + "QueryProgress?taskId=none", null);
+            var progress = HttpClientUtil.Get<ResultApiData<List<ScaleDevice>>>(Host + "QueryProgress?taskId=none", null);
             Assert.True(progress.success);
             Assert.Empty(progress.data);
 
@@ -79,11 +79,11 @@ namespace eScale.Tests
             var request = new NSSendElectronicScaleDto { taskId = "t-send", source = "测试", devIdList = new List<string> { "5", "6", "5" }, goodsCodeList = new List<string> { "100001", "300002" } };
             Assert.True(HttpClientUtil.PostJson<ResultApiData<bool>>(Host + "SendElectronicScale", request).data);
 
-            List<SacleDevice> devs = null;
+            List<ScaleDevice> devs = null;
             Assert.True(Office.WaitFor(() =>
             {
-                devs = HttpClientUtil.Get<ResultApiData<List<SacleDevice>>>(Host + "QueryProgress?taskId=t-send", null).data;
-                return devs.All(d => d.Status.Status == SacleDevice.SendStatus.Success);
+                devs = HttpClientUtil.Get<ResultApiData<List<ScaleDevice>>>(Host + "QueryProgress?taskId=t-send", null).data;
+                return devs.All(d => d.Status.Status == ScaleDevice.SendStatus.Success);
             }), string.Join(";", devs.Select(d => d.Status.Message)));
             Assert.Equal(new[] { "5", "6" }, devs.Select(d => d.Id));
             Assert.Contains("红富士苹果", Received("127.0.0.15", "Plu_HuiHong.txt"));
@@ -109,11 +109,11 @@ namespace eScale.Tests
         public void AutoSendScale_GroupWithoutSuccessDoesNotStopLaterGroups()
         {
             ClearScale("127.0.0.15");
-            var noDriver = new SacleDevice { Id = "90", Name = "无驱动", Address = "127.0.0.90", Brand = "无驱动", CWBM = "0002" };
-            var huiHong = new SacleDevice { Id = "5", Name = "汇宏秤1", Address = "127.0.0.15", Brand = "汇宏", CWBM = "0002", ClassCode = "01" };
-            SendScaleHelper.AutoSendScale("0002", new List<SacleDevice> { noDriver, huiHong }, SendScaleHelper.GetGoodsList(new[] { "100001", "300002" }, true), "测试补传", false, true, true);
+            var noDriver = new ScaleDevice { Id = "90", Name = "无驱动", Address = "127.0.0.90", Brand = "无驱动", CWBM = "0002" };
+            var huiHong = new ScaleDevice { Id = "5", Name = "汇宏秤1", Address = "127.0.0.15", Brand = "汇宏", CWBM = "0002", ClassCode = "01" };
+            SendScaleHelper.AutoSendScale("0002", new List<ScaleDevice> { noDriver, huiHong }, SendScaleHelper.GetGoodsList(new[] { "100001", "300002" }, true), "测试补传", false, true, true);
 
-            Assert.Equal(SacleDevice.SendStatus.Success, huiHong.Status.Status);
+            Assert.Equal(ScaleDevice.SendStatus.Success, huiHong.Status.Status);
             Assert.Contains("红富士苹果", Received("127.0.0.15", "Plu_HuiHong.txt"));
             Assert.DoesNotContain("卤牛肉", Received("127.0.0.15", "Plu_HuiHong.txt"));
         }

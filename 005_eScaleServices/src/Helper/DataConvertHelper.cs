@@ -67,7 +67,7 @@ namespace eScaleServices.Helper
             return re;
         }
 
-        public static IEnumerable<SacleDevice> ToScaleDevs(ElectronicScaleInfoDto[] electronicScales)
+        public static IEnumerable<ScaleDevice> ToScaleDevs(ElectronicScaleInfoDto[] electronicScales)
         {
             return electronicScales.Select(ToScaleDevs);
         }
@@ -75,9 +75,9 @@ namespace eScaleServices.Helper
         /// <summary>
         /// 电子秤的门店号即门店编码
         /// </summary>
-        public static SacleDevice ToScaleDevs(ElectronicScaleInfoDto electronicScale)
+        public static ScaleDevice ToScaleDevs(ElectronicScaleInfoDto electronicScale)
         {
-            return new SacleDevice()
+            return new ScaleDevice()
             {
                 Id = electronicScale.id,
                 Name = electronicScale.name,

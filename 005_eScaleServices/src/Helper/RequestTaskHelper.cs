@@ -21,9 +21,9 @@ namespace eScaleServices.Helper
     {
         /// <summary>
         /// 任务池字段
-        /// 例String:GUID值 List<SacleDevice>:电子秤列表
+        /// 例String:GUID值 List<ScaleDevice>:电子秤列表
         /// </summary>
-        public static readonly Dictionary<string, List<SacleDevice>> TASK_DEVS = new Dictionary<string, List<SacleDevice>>();
+        public static readonly Dictionary<string, List<ScaleDevice>> TASK_DEVS = new Dictionary<string, List<ScaleDevice>>();
 
         /// <summary>
         /// Keyed like TASK_DEVS by task GUID, holding store lists instead of scales.
@@ -181,7 +181,7 @@ namespace eScaleServices.Helper
             SQLiteHelper.ExecuteNonQuery("DELETE FROM REQUEST_TASK", new SQLiteParameter[0]);
         }
 
-        private static void BackServer(List<SacleDevice> sacleDevices)
+        private static void BackServer(List<ScaleDevice> scaleDevices)
         {
             Task.Factory.StartNew(() =>
             {
@@ -189,7 +189,7 @@ namespace eScaleServices.Helper
                 {
                     // The post runs on a background task and any exception is only reported, so
                     // the caller never learns whether the result arrived.
-                    var respone = HttpClientUtil.PostJson<ResultApiData<PageDataDto<ElectronicScaleInfoDto>>>(WebApiConfig.SERVER_HOST + "/ElectronicScale/ClientApi/TaskResult", Session.UserInfo.GetHeaderAuthorization(), sacleDevices);
+                    var respone = HttpClientUtil.PostJson<ResultApiData<PageDataDto<ElectronicScaleInfoDto>>>(WebApiConfig.SERVER_HOST + "/ElectronicScale/ClientApi/TaskResult", Session.UserInfo.GetHeaderAuthorization(), scaleDevices);
                     respone.IsSuccess();
                 }
                 catch (Exception ex)

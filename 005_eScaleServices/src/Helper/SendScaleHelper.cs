@@ -66,7 +66,7 @@ namespace eScaleServices.Helper
         /// <param name="isSynchcLocal">是否上传到本地</param>
         /// <param name="isSynchcServer">是否上传到服务器</param>
         /// <param name="successfulSynch">上传成功的记录</param>
-        internal static void AutoSendScale(string cwbm, List<SacleDevice> devs, GoodsInfoDto[] goodsInfoDtos, string source, bool isSynchcLocal, bool isSynchcServer, bool successfulSynch)
+        internal static void AutoSendScale(string cwbm, List<ScaleDevice> devs, GoodsInfoDto[] goodsInfoDtos, string source, bool isSynchcLocal, bool isSynchcServer, bool successfulSynch)
         {
 
             // Empty input returns before any scale status is touched.
@@ -84,7 +84,7 @@ namespace eScaleServices.Helper
             {
                 foreach (var dev in devs)
                 {
-                    dev.Status.Status = SacleDevice.SendStatus.Fail;
+                    dev.Status.Status = ScaleDevice.SendStatus.Fail;
                     dev.Status.Message = "分店信息无商品";
                 }
             }
@@ -149,7 +149,7 @@ namespace eScaleServices.Helper
 
         }
 
-        internal static DeviceFactory SendScaleAsync(string cwbm, List<SacleDevice> devs, GoodsInfoDto[] goodsInfoDtos, string source)
+        internal static DeviceFactory SendScaleAsync(string cwbm, List<ScaleDevice> devs, GoodsInfoDto[] goodsInfoDtos, string source)
         {
             // Empty input returns null and nothing starts, so callers must check for null.
             if (goodsInfoDtos.Length == 0) return null;
@@ -191,18 +191,18 @@ namespace eScaleServices.Helper
         /// <param name="devs"></param>
         /// <param name="goodsInfoDtos"></param>
         /// <returns></returns>
-        public static Dictionary<SendGoods[], List<SacleDevice>> ScreeningDevGoods(List<SacleDevice> devs, SendGoods[] goodsInfoDtos)
+        public static Dictionary<SendGoods[], List<ScaleDevice>> ScreeningDevGoods(List<ScaleDevice> devs, SendGoods[] goodsInfoDtos)
         {
             // Array keys compare by reference, so the dictionary cannot find a matching group by
             // itself. Matching is done by the linear SequenceEqual scan below.
-            Dictionary<SendGoods[], List<SacleDevice>> result = new Dictionary<SendGoods[], List<SacleDevice>>();
+            Dictionary<SendGoods[], List<ScaleDevice>> result = new Dictionary<SendGoods[], List<ScaleDevice>>();
 
             foreach (var dev in devs)
             {
                 var dev_goods = dev.GetDevClassGoods(goodsInfoDtos);
                 if (dev_goods.Length == 0)
                 {
-                    dev.Status.Status = SacleDevice.SendStatus.Fail;
+                    dev.Status.Status = ScaleDevice.SendStatus.Fail;
                     dev.Status.Message = "根据类别筛选无商品下发";
                     continue;
                 }
@@ -214,7 +214,7 @@ namespace eScaleServices.Helper
 
                 if (row.Key == null)
                 {
-                    result.Add(dev_goods, new List<SacleDevice>() { dev });
+                    result.Add(dev_goods, new List<ScaleDevice>() { dev });
                 }
                 else
                 {
@@ -231,16 +231,16 @@ namespace eScaleServices.Helper
         /// <param name="devs"></param>
         /// <param name="goodsInfoDtos"></param>
         /// <returns></returns>
-        public static Dictionary<GoodsInfoDto[], List<SacleDevice>> ScreeningDevGoods(List<SacleDevice> devs, GoodsInfoDto[] goodsInfoDtos)
+        public static Dictionary<GoodsInfoDto[], List<ScaleDevice>> ScreeningDevGoods(List<ScaleDevice> devs, GoodsInfoDto[] goodsInfoDtos)
         {
-            Dictionary<GoodsInfoDto[], List<SacleDevice>> result = new Dictionary<GoodsInfoDto[], List<SacleDevice>>();
+            Dictionary<GoodsInfoDto[], List<ScaleDevice>> result = new Dictionary<GoodsInfoDto[], List<ScaleDevice>>();
 
             foreach (var dev in devs)
             {
                 var dev_goods = dev.GetDevClassGoods(goodsInfoDtos);
                 if (dev_goods.Length == 0)
                 {
-                    dev.Status.Status = SacleDevice.SendStatus.Fail;
+                    dev.Status.Status = ScaleDevice.SendStatus.Fail;
                     dev.Status.Message = "根据类别筛选无商品下发";
                     continue;
                 }
@@ -251,7 +251,7 @@ namespace eScaleServices.Helper
 
                 if (row.Key == null)
                 {
-                    result.Add(dev_goods, new List<SacleDevice>() { dev });
+                    result.Add(dev_goods, new List<ScaleDevice>() { dev });
                 }
                 else
                 {
@@ -262,7 +262,7 @@ namespace eScaleServices.Helper
             return result;
         }
 
-        public static IEnumerable<SacleDevice> ToSacleDevice(this TreeNode[] treeNodes)
+        public static IEnumerable<ScaleDevice> ToScaleDevice(this TreeNode[] treeNodes)
         {
             // LineNumber is 1-based in input order. The sequence is lazy, so each device is built
             // only when it is enumerated.
@@ -270,7 +270,7 @@ namespace eScaleServices.Helper
             foreach (var item in treeNodes)
             {
                 var node = treeNodes[treeNodesIndex];
-                SacleDevice sacleDevice = new SacleDevice()
+                ScaleDevice scaleDevice = new ScaleDevice()
                 {
                     LineNumber = treeNodesIndex + 1,
                     Address = node.ElectronicScale.address,
@@ -281,16 +281,16 @@ namespace eScaleServices.Helper
                     Model = node.ElectronicScale.model,
                     Name = node.Name,
                     Port = node.ElectronicScale.port,
-                    Status = new SacleDevice.DeviceStatus()
+                    Status = new ScaleDevice.DeviceStatus()
                     {
-                        Status = SacleDevice.SendStatus.DownData,
+                        Status = ScaleDevice.SendStatus.DownData,
                         Message = "获取数据中...",
                         GoodsCount = "0"
                     },
 
                 };
 
-                yield return sacleDevice;
+                yield return scaleDevice;
                 treeNodesIndex++;
             }
         }
@@ -335,7 +335,7 @@ namespace eScaleServices.Helper
         /// <param name="devs"></param>
         /// <param name="source"></param>
         /// <returns></returns>
-        public static IEnumerable<PluLogDto> ConvertToDevResult(string guid, long execution_time, List<SacleDevice> devs, string source)
+        public static IEnumerable<PluLogDto> ConvertToDevResult(string guid, long execution_time, List<ScaleDevice> devs, string source)
         {
 
             // xh is a 1-based row number. Convert.ToInt32 throws if a scale Id is not numeric.
@@ -351,7 +351,7 @@ namespace eScaleServices.Helper
                     message_type = MessageType.AutoTransmission,
                     mdtime = DateTime.Now,
                     oper_source = source,
-                    status = row.Status.Status == SacleDevice.SendStatus.Success ? Status.Success : Status.Fail,
+                    status = row.Status.Status == ScaleDevice.SendStatus.Success ? Status.Success : Status.Fail,
                     cwbm = row.CWBM,
                     dev_id = Convert.ToInt32(row.Id),
                     dev_name = row.Name,
@@ -410,7 +410,7 @@ namespace eScaleServices.Helper
         /// </summary>
         /// <param name="cwbm"></param>
         /// <returns></returns>
-        internal static List<SacleDevice> GetElectronicScale(string cwbm, string dev_id = "")
+        internal static List<ScaleDevice> GetElectronicScale(string cwbm, string dev_id = "")
         {
             // A page size of 99999 fetches every enabled scale (r_state "1") in one request. An
             // empty dev_id leaves the filter to the server.
@@ -448,7 +448,7 @@ namespace eScaleServices.Helper
         /// 获取设备需要筛选的类型商品
         /// </summary>
         /// <returns></returns>
-        internal static GoodsInfoDto[] GetDevClassGoods(this SacleDevice dev, GoodsInfoDto[] goodsInfoDtos)
+        internal static GoodsInfoDto[] GetDevClassGoods(this ScaleDevice dev, GoodsInfoDto[] goodsInfoDtos)
         {
             // An empty class code means the scale takes every good, unfiltered.
             if (string.IsNullOrEmpty(dev.ClassCode))
@@ -472,7 +472,7 @@ namespace eScaleServices.Helper
         /// 获取设备需要筛选的类型商品
         /// </summary>
         /// <returns></returns>
-        internal static SendGoods[] GetDevClassGoods(this SacleDevice dev, SendGoods[] goodsInfoDtos)
+        internal static SendGoods[] GetDevClassGoods(this ScaleDevice dev, SendGoods[] goodsInfoDtos)
         {
             // Same rules as the GoodsInfoDto overload: an empty code means all goods, and
             // '|'-separated prefixes filter the rest.
@@ -536,7 +536,7 @@ namespace eScaleServices.Helper
         /// <param name="sender"></param>
         /// <param name="sendGoods"></param>
         /// <param name="devs"></param>
-        public static void SendDescriptionAfter(string sender, SendGoods[] sendGoods, params SacleDevice[] devs)
+        public static void SendDescriptionAfter(string sender, SendGoods[] sendGoods, params ScaleDevice[] devs)
         {
             try
             {
@@ -544,7 +544,7 @@ namespace eScaleServices.Helper
                 {
                     // Only scales whose send succeeded are cached. A failed scale gets the
                     // description again on the next run.
-                    if (dev.Status.Status != SacleDevice.SendStatus.Success) continue;
+                    if (dev.Status.Status != ScaleDevice.SendStatus.Success) continue;
 
                     foreach (var row in sendGoods)
                     {
@@ -628,7 +628,7 @@ namespace eScaleServices.Helper
 
 
         static readonly ConcurrentBag<SendGoods> _SendGoods = new ConcurrentBag<SendGoods>();
-        public static void SendDescriptionBefore(string sender, eScaleApi.Module.BaseScale.SacleSendDescriptionHandle descriptionHandle)
+        public static void SendDescriptionBefore(string sender, eScaleApi.Module.BaseScale.ScaleSendDescriptionHandle descriptionHandle)
         {
             List<SendGoods> sendGoods = new List<SendGoods>();
             foreach (var item in descriptionHandle.SendGoods)

@@ -144,10 +144,10 @@ namespace eScaleServices.LocalServices
             if (goodsList.Length != 0)
             {
                 //开始下发
-                SendScaleHelper.AutoSendScale(cwbm, new List<SacleDevice> { devs }, goodsList, oper_source, false, true, true);
+                SendScaleHelper.AutoSendScale(cwbm, new List<ScaleDevice> { devs }, goodsList, oper_source, false, true, true);
                 // Success is read from the device status set by AutoSendScale, not from a return
                 // value.
-                return devs.Status.Status == SacleDevice.SendStatus.Success;
+                return devs.Status.Status == ScaleDevice.SendStatus.Success;
             }
             // No goods left after the category filter counts as done: a warning log is sent to the
             // server and the retry row is removed.

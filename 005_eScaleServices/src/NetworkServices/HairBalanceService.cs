@@ -30,16 +30,16 @@ namespace eScaleServices.NetworkServices
 
             // Duplicate device ids are collapsed so each scale is sent to once.
             electronicScaleDto.devIdList = electronicScaleDto.devIdList.GroupBy(row => row).Select(row => row.Key).ToList();
-            List<SacleDevice> devList;
+            List<ScaleDevice> devList;
             // With several ids, all scales are fetched once and filtered here; ids with no
             // matching scale are skipped without error.
             if (electronicScaleDto.devIdList.Count > 1)
             {
-                devList = new List<SacleDevice>();
-                List<SacleDevice> elecList = SendScaleHelper.GetElectronicScale("", "");
+                devList = new List<ScaleDevice>();
+                List<ScaleDevice> elecList = SendScaleHelper.GetElectronicScale("", "");
                 foreach (string devid in electronicScaleDto.devIdList)
                 {
-                    SacleDevice dev = elecList.FirstOrDefault(row => row.Id == devid);
+                    ScaleDevice dev = elecList.FirstOrDefault(row => row.Id == devid);
                     if (null == dev)
                     {
                         continue;
@@ -57,7 +57,7 @@ namespace eScaleServices.NetworkServices
                 throw new Exception("未找到设备信息！");
             }
             // Devices are grouped by their CWBM value so each group is sent by its own task.
-            IGrouping<string, SacleDevice>[] storeGroup = devList.GroupBy(row => row.CWBM).ToArray();
+            IGrouping<string, ScaleDevice>[] storeGroup = devList.GroupBy(row => row.CWBM).ToArray();
 
             GoodsInfoDto[] goodsInfo = SendScaleHelper.GetGoodsList(electronicScaleDto.goodsCodeList.ToArray(), true);
             if (goodsInfo.Length == 0)
@@ -75,7 +75,7 @@ namespace eScaleServices.NetworkServices
                 System.Threading.Tasks.Task[] tasks = new System.Threading.Tasks.Task[storeGroup.Count()];
                 for (int i = 0; i < storeGroup.Count(); i++)
                 {
-                    IGrouping<string, SacleDevice> item = storeGroup[i];
+                    IGrouping<string, ScaleDevice> item = storeGroup[i];
                     System.Threading.Tasks.Task asks = System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
                         try
@@ -84,17 +84,17 @@ namespace eScaleServices.NetworkServices
                         }
                         catch (System.Net.WebException ex)
                         {
-                            foreach (SacleDevice dev in item)
+                            foreach (ScaleDevice dev in item)
                             {
-                                dev.Status.Status = SacleDevice.SendStatus.Fail;
+                                dev.Status.Status = ScaleDevice.SendStatus.Fail;
                                 dev.Status.Message = "网络请求失败：" + ex.Message;
                             }
                         }
                         catch (Exception ex)
                         {
-                            foreach (SacleDevice dev in item)
+                            foreach (ScaleDevice dev in item)
                             {
-                                dev.Status.Status = SacleDevice.SendStatus.Fail;
+                                dev.Status.Status = ScaleDevice.SendStatus.Fail;
                                 dev.Status.Message = "系统异常:" + ex.Message;
                             }
                         }
@@ -115,14 +115,14 @@ namespace eScaleServices.NetworkServices
 
         [CHttpPost]
         [CHttpGet]
-        public List<SacleDevice> QueryProgress([CQueryString] string taskId)
+        public List<ScaleDevice> QueryProgress([CQueryString] string taskId)
         {
             // Unknown or expired task ids give an empty list rather than an error.
             if (RequestTaskHelper.TASK_DEVS.ContainsKey(taskId))
             {
                 return RequestTaskHelper.TASK_DEVS[taskId];
             }
-            return new List<SacleDevice>();
+            return new List<ScaleDevice>();
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace eScaleServices.Views
         private readonly GoodsInfoDto[] _sendGoods;
         private readonly List<DeviceFactory> _deviceFactory = new List<DeviceFactory>();
         private readonly bool _isDevClassSend = false;
-        private readonly ObservableCollection<SacleDevice> _devsList = new ObservableCollection<SacleDevice>();
+        private readonly ObservableCollection<ScaleDevice> _devsList = new ObservableCollection<ScaleDevice>();
         public UserTranResultWindow(GoodsInfoDto[] sendGoods, TreeNode[] treeNodes, bool isDevClassSend = false)
         {
             _treeNodes = treeNodes;
@@ -37,7 +37,7 @@ namespace eScaleServices.Views
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            var devsList = SendScaleHelper.ToSacleDevice(_treeNodes);
+            var devsList = SendScaleHelper.ToScaleDevice(_treeNodes);
             foreach (var row in devsList)
             {
                 _devsList.Add(row);
@@ -95,7 +95,7 @@ namespace eScaleServices.Views
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (_devsList.Any(row => row.Status.Status == SacleDevice.SendStatus.DownData || row.Status.Status == SacleDevice.SendStatus.InProgress))
+            if (_devsList.Any(row => row.Status.Status == ScaleDevice.SendStatus.DownData || row.Status.Status == ScaleDevice.SendStatus.InProgress))
             {
                 if (MessageBox.Show("任务正在进行中,确定退出？", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 {
@@ -126,7 +126,7 @@ namespace eScaleServices.Views
                     {
                         try
                         {
-                            if (!_devsList.Any(row => row.Status.Status == SacleDevice.SendStatus.DownData || row.Status.Status == SacleDevice.SendStatus.InProgress))
+                            if (!_devsList.Any(row => row.Status.Status == ScaleDevice.SendStatus.DownData || row.Status.Status == ScaleDevice.SendStatus.InProgress))
                             {
                                 watch.Stop();
                                 break;

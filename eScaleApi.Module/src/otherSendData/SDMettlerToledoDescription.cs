@@ -16,8 +16,8 @@ namespace eScaleApi.Module.otherSendData
     public class SDMettlerToledoDescription : SDMettlerToledo
     {
         public SDMettlerToledoDescription(DevParConfig devParConfig, List<SendGoods> sendGoods,
-            List<SacleDevice> sacleDevices)
-            : base(devParConfig, sendGoods, sacleDevices)
+            List<ScaleDevice> scaleDevices)
+            : base(devParConfig, sendGoods, scaleDevices)
         {
             this.SendType = SendType.Description;
         }
@@ -26,16 +26,16 @@ namespace eScaleApi.Module.otherSendData
         {
             // Only goods carrying a description or extra text are worth a send; if none do, the
             // task is marked finished at once without touching the scales.
-            var comd = SendGoods.Where(goods => !string.IsNullOrEmpty(goods.bctj) || !string.IsNullOrEmpty(goods.describe_goods)).ToList();
-            if (!comd.Any())
+            var descriptionGoods = SendGoods.Where(goods => !string.IsNullOrEmpty(goods.bctj) || !string.IsNullOrEmpty(goods.describe_goods)).ToList();
+            if (!descriptionGoods.Any())
             {
                 IsExecutionCompleted = true;
                 return;
             }
             // Every scale in this task shows the description message before the base send begins.
-            foreach (var sacleDevice in SacleDevices)
+            foreach (var scaleDevice in ScaleDevices)
             {
-                sacleDevice.Status.Message = "下发描述中";
+                scaleDevice.Status.Message = "下发描述中";
             }
 
             Thread.Sleep(1);

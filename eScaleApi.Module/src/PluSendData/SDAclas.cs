@@ -181,7 +181,7 @@ namespace eScaleApi.Module.PluSendData
 
         private String GoodsInputPath;
 
-        public SDAclas(DevParConfig devParConfig, List<SendGoods> sendGoods, List<SacleDevice> sacleDevices) : base(devParConfig, sendGoods, sacleDevices)
+        public SDAclas(DevParConfig devParConfig, List<SendGoods> sendGoods, List<ScaleDevice> scaleDevices) : base(devParConfig, sendGoods, scaleDevices)
         {
 
         }
@@ -203,7 +203,7 @@ namespace eScaleApi.Module.PluSendData
             List<Thread> threads = new List<Thread>();
             // One background thread per scale, so a scale still hanging does not keep the process
             // alive on exit.
-            foreach (SacleDevice item in SacleDevices)
+            foreach (ScaleDevice item in ScaleDevices)
             {
                 // In C# 5 and later each foreach iteration has its own item, so each thread sends
                 // to its own scale.
@@ -217,7 +217,7 @@ namespace eScaleApi.Module.PluSendData
             // DownData this loop never ends.
             while (true)
             {
-                if (SacleDevices.All(row => row.Status.Status != SacleDevice.SendStatus.InProgress && row.Status.Status != SacleDevice.SendStatus.DownData))
+                if (ScaleDevices.All(row => row.Status.Status != ScaleDevice.SendStatus.InProgress && row.Status.Status != ScaleDevice.SendStatus.DownData))
                     break;
                 Thread.Sleep(1);
             }
@@ -253,8 +253,8 @@ namespace eScaleApi.Module.PluSendData
                 int tag8 = 0;//独立单品
                 // The tags are bit values summed into one mask: 1 + 4 + 8 + 16 = 29, written as
                 // binary "11101" in Flag1.
-                int num = tag1 + tag2 + tag3 + tag4 + tag5 + tag6 + tag7 + tag8;
-                string binaryValue = Convert.ToString(num, 2);
+                int mask = tag1 + tag2 + tag3 + tag4 + tag5 + tag6 + tag7 + tag8;
+                string binaryValue = Convert.ToString(mask, 2);
                 // Values are strings because CreateTaskFile writes each property as text into a
                 // tab-separated file.
                 MAclasSendData maclasSendData = new MAclasSendData()
@@ -342,7 +342,7 @@ namespace eScaleApi.Module.PluSendData
 
         // Runs on its own thread per scale; all outcomes are reported through item.Status, and
         // exceptions never leave this method.
-        protected void SendDev(SacleDevice item)
+        protected void SendDev(ScaleDevice item)
         {
             try
             {
@@ -362,7 +362,7 @@ namespace eScaleApi.Module.PluSendData
                         switch (nErrorCode)
                         {
                             case 0: //代表成功
-                                item.Status.Status = SacleDevice.SendStatus.Success;
+                                item.Status.Status = ScaleDevice.SendStatus.Success;
                                 item.Status.Message = "成功";
                                 break;
                             case 1://进度值
@@ -371,11 +371,11 @@ namespace eScaleApi.Module.PluSendData
                                 OnProgress?.Invoke(GetType().Name, new[] { item });
                                 break;
                             case 2:
-                                item.Status.Status = SacleDevice.SendStatus.Fail;
+                                item.Status.Status = ScaleDevice.SendStatus.Fail;
                                 item.Status.Message = "执行停止";
                                 break;
                             default:
-                                item.Status.Status = SacleDevice.SendStatus.Fail;
+                                item.Status.Status = ScaleDevice.SendStatus.Fail;
                                 item.Status.Message = nErrorCode + "执行错误";
                                 break;
                         }
@@ -393,13 +393,13 @@ namespace eScaleApi.Module.PluSendData
                 }
                 else
                 {
-                    item.Status.Status = SacleDevice.SendStatus.Fail;
+                    item.Status.Status = ScaleDevice.SendStatus.Fail;
                     item.Status.Message = "电子秤连接错误";
                 }
             }
             catch (Exception ex)
             {
-                item.Status.Status = SacleDevice.SendStatus.Fail;
+                item.Status.Status = ScaleDevice.SendStatus.Fail;
                 item.Status.Message = ex.Message;
             }
         }

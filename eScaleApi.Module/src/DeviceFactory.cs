@@ -41,7 +41,7 @@ namespace eScaleApi.Module
         /// <summary>
         /// 电子秤集
         /// </summary>
-        private List<SacleDevice> _sacleDevices;
+        private List<ScaleDevice> _scaleDevices;
 
         /// <summary>
         /// Scans eScaleApi.Module.dll next to the executable once, mapping every ScaleTypeAttribute
@@ -117,14 +117,14 @@ namespace eScaleApi.Module
         ///构造函数
         /// </summary>
         /// <param name="config">dev类配置信息</param>
-        /// <param name="sacleDevices">电子秤集</param>
+        /// <param name="scaleDevices">电子秤集</param>
         /// <param name="getGoodsFunc">获取商品信息的函数方法[分页]</param>
-        public DeviceFactory(DevParConfig config, List<SacleDevice> sacleDevices,
+        public DeviceFactory(DevParConfig config, List<ScaleDevice> scaleDevices,
             Func<Action<int, int>, List<SendGoods>> getGoodsFunc)
         {
             _config = config;
             _getGoodsFunc = getGoodsFunc;
-            _sacleDevices = sacleDevices;
+            _scaleDevices = scaleDevices;
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace eScaleApi.Module
                  {
                      foreach (var item in devOnlineList)
                      {
-                         item.Status.Status = SacleDevice.SendStatus.Fail;
+                         item.Status.Status = ScaleDevice.SendStatus.Fail;
                          item.Status.Message = e.Message;
                      }
                      IsTaskComplete = true;
@@ -188,20 +188,20 @@ namespace eScaleApi.Module
                  if (_sendGoods.Count == 0)
                  {
                      // Marks every configured scale, offline ones included, as failed.
-                     foreach (var item in _sacleDevices)
+                     foreach (var item in _scaleDevices)
                      {
-                         item.Status.Status = SacleDevice.SendStatus.Fail;
+                         item.Status.Status = ScaleDevice.SendStatus.Fail;
                          item.Status.Message = "分店信息无商品";
                      }
                  }
                  else
                  {
                      //按门店品牌分组,执行发送
-                     var m_IPBrand = from row in devOnlineList group row by row.Brand;
+                     var brandGroups = from row in devOnlineList group row by row.Brand;
                      // Threads of an earlier send on this factory are dropped, so Stop and the
                      // wait below act on this send's threads only.
                      _threads.Clear();
-                     foreach (var item in m_IPBrand)
+                     foreach (var item in brandGroups)
                      {
                          // Picks every driver registered for this brand and runs them in
                          // ExecutionSequence order, lowest first; a brand with no driver does
@@ -251,7 +251,7 @@ namespace eScaleApi.Module
                                  // message.
                                  foreach (var groupItem in item)
                                  {
-                                     groupItem.Status.Status = SacleDevice.SendStatus.Fail;
+                                     groupItem.Status.Status = ScaleDevice.SendStatus.Fail;
                                      groupItem.Status.Message = e.Message;
                                  }
                              }
@@ -283,19 +283,19 @@ namespace eScaleApi.Module
         /// 获取在线设备
         /// </summary>
         /// <returns></returns>
-        private List<SacleDevice> GetOnlineDevs()
+        private List<ScaleDevice> GetOnlineDevs()
         {
             try
             {
                 var tasks = new List<Task>();
-                foreach (var item in _sacleDevices)
+                foreach (var item in _scaleDevices)
                 {
                     tasks.Add(item.PingAsync());
                 }
                 // Pings all scales at once and waits for every reply before sorting them.
                 Task.WaitAll(tasks.ToArray());
-                List<SacleDevice> list = new List<SacleDevice>();
-                foreach (var item in _sacleDevices)
+                List<ScaleDevice> list = new List<ScaleDevice>();
+                foreach (var item in _scaleDevices)
                 {
                     if (item.PingStatus == IPStatus.Success)
                     {
@@ -303,7 +303,7 @@ namespace eScaleApi.Module
                     }
                     else
                     {
-                        item.Status.Status = SacleDevice.SendStatus.Fail;
+                        item.Status.Status = ScaleDevice.SendStatus.Fail;
                         item.Status.Message = "电子秤连接错误";
                     }
                 }
@@ -312,7 +312,7 @@ namespace eScaleApi.Module
             catch (Exception exception)
             {
                 // If the pings throw, every scale is treated as online.
-                return _sacleDevices;
+                return _scaleDevices;
             }
         }
 
@@ -338,13 +338,13 @@ namespace eScaleApi.Module
             {
             }
 
-            foreach (var item in _sacleDevices)
+            foreach (var item in _scaleDevices)
             {
                 // Scales already finished keep their result; every other scale is reported as
                 // cancelled.
-                if (item.Status.Status != SacleDevice.SendStatus.Success && item.Status.Status != SacleDevice.SendStatus.Fail)
+                if (item.Status.Status != ScaleDevice.SendStatus.Success && item.Status.Status != ScaleDevice.SendStatus.Fail)
                 {
-                    item.Status.Status = SacleDevice.SendStatus.Fail;
+                    item.Status.Status = ScaleDevice.SendStatus.Fail;
                     item.Status.Message = "用户取消";
                 }
             }

@@ -26,8 +26,8 @@ namespace eScaleApi.Module.PluSendData
         protected string ComdInputPath;
         protected SendType SendType = SendType.Goods;
 
-        public SDMettlerToledo(DevParConfig devParConfig, List<SendGoods> sendGoods, List<SacleDevice> sacleDevices)
-            : base(devParConfig, sendGoods, sacleDevices)
+        public SDMettlerToledo(DevParConfig devParConfig, List<SendGoods> sendGoods, List<ScaleDevice> scaleDevices)
+            : base(devParConfig, sendGoods, scaleDevices)
         {
 
         }
@@ -54,12 +54,12 @@ namespace eScaleApi.Module.PluSendData
             get
             {
                 var inputPath = Application.StartupPath + "\\ScaleModule\\SDMettlerToledo\\Data";
-                var inputPath2 = $"{inputPath}\\{_taskId}\\Input";
-                if (!Directory.Exists(inputPath2))
+                var taskInputPath = $"{inputPath}\\{_taskId}\\Input";
+                if (!Directory.Exists(taskInputPath))
                 {
-                    Directory.CreateDirectory(inputPath2);
+                    Directory.CreateDirectory(taskInputPath);
                 }
-                return inputPath2;
+                return taskInputPath;
             }
         }
 
@@ -114,8 +114,8 @@ namespace eScaleApi.Module.PluSendData
                 var queryTask = QueryTask(queryStr);
                 // The string is copied into managed memory before Free releases the native buffer,
                 // so the buffer is not read after it is freed.
-                var ToStr = Marshal.PtrToStringAnsi(queryTask);
-                taskResult = XmlHelper.Deserializer<TaskResult>(ToStr);
+                var resultXml = Marshal.PtrToStringAnsi(queryTask);
+                taskResult = XmlHelper.Deserializer<TaskResult>(resultXml);
                 Free(queryTask);
                 // Any Complete or Error status ends polling. There is no delay between queries.
                 if (taskResult.TaskStatus == "Complete" || (taskResult.TaskStatus == "Error" && taskResult.ReturnCode != "UnexpectedStopError"))
@@ -136,7 +136,7 @@ namespace eScaleApi.Module.PluSendData
                         {
                             // Results are matched on DeviceID, which WriteDevice writes as
                             // device.Id. Unknown ids are ignored.
-                            var dev = SacleDevices.FirstOrDefault(d => d.Id == item.DeviceID);
+                            var dev = ScaleDevices.FirstOrDefault(d => d.Id == item.DeviceID);
                             if (dev == null) continue;
                             if (item.CommandResults != null)
                             {
@@ -150,7 +150,7 @@ namespace eScaleApi.Module.PluSendData
                             }
 
                         }
-                        OnProgress?.Invoke(this.GetType().Name, SacleDevices.ToArray());
+                        OnProgress?.Invoke(this.GetType().Name, ScaleDevices.ToArray());
                     }
                 }
             }
@@ -158,7 +158,7 @@ namespace eScaleApi.Module.PluSendData
             {
                 foreach (var item in taskResult.ScaleResults.ScaleResult)
                 {
-                    var dev = SacleDevices.FirstOrDefault(d => d.Id == item.DeviceID);
+                    var dev = ScaleDevices.FirstOrDefault(d => d.Id == item.DeviceID);
                     if (dev == null) continue;
                     // ReturnCode arrives as an enum name. Known names are shown by their
                     // description, and unknown ones are shown as the raw text.
@@ -176,7 +176,7 @@ namespace eScaleApi.Module.PluSendData
                                 break;
                             }
                             dev.Status.Progress = Convert.ToDecimal(item.CommandResults.ScaleResult[0].Succeeded);
-                            dev.Status.Status = item.TaskStatus.Equals("Complete") ? SacleDevice.SendStatus.Success : SacleDevice.SendStatus.Fail;
+                            dev.Status.Status = item.TaskStatus.Equals("Complete") ? ScaleDevice.SendStatus.Success : ScaleDevice.SendStatus.Fail;
                             dev.Status.Message = parsed ? EnumHelper.GetEnumDescription(type) : item.ReturnCode;
                         }
                     }
@@ -184,12 +184,12 @@ namespace eScaleApi.Module.PluSendData
                     {
                         // A scale with no command results is counted as failed and keeps whatever
                         // progress it had.
-                        dev.Status.Status = SacleDevice.SendStatus.Fail;
+                        dev.Status.Status = ScaleDevice.SendStatus.Fail;
                         dev.Status.Message = parsed ? EnumHelper.GetEnumDescription(type) : item.ReturnCode;
                     }
                 }
             }
-            OnProgress?.Invoke(this.GetType().Name, SacleDevices.ToArray());
+            OnProgress?.Invoke(this.GetType().Name, ScaleDevices.ToArray());
         }
 
 
@@ -345,7 +345,7 @@ namespace eScaleApi.Module.PluSendData
                 throw new Exception("命令文件未生成");
             }
             var str = $@"<?xml version=""1.0"" encoding=""utf-8""?><Devices>";
-            foreach (var device in SacleDevices)
+            foreach (var device in ScaleDevices)
             {
                 str += $"  <Scale>" +
                     $"    <DeviceID>{device.Id}</DeviceID>" +

@@ -11,9 +11,9 @@ namespace eScaleApi.Module.PluSendData
     {
         readonly ProxyAppHelper<SDHuiHong> _proxyAppHelper;
 
-        public SDHuiHong(DevParConfig devParConfig, List<SendGoods> sendGoods, List<SacleDevice> sacleDevices) : base(devParConfig, sendGoods, sacleDevices)
+        public SDHuiHong(DevParConfig devParConfig, List<SendGoods> sendGoods, List<ScaleDevice> scaleDevices) : base(devParConfig, sendGoods, scaleDevices)
         {
-            _proxyAppHelper = new ProxyAppHelper<SDHuiHong>(_taskId, sacleDevices, sendGoods, devParConfig);
+            _proxyAppHelper = new ProxyAppHelper<SDHuiHong>(_taskId, scaleDevices, sendGoods, devParConfig);
         }
 
         /// <summary>

@@ -1,16 +1,13 @@
-using System;
-using System.Threading.Tasks;
-using System.Net.NetworkInformation;
 using System.ComponentModel;
 
 namespace eScaleApi.Module
 {
     /// <summary>
-    /// Row model for one scale or label device. LineNumber and Status raise PropertyChanged so
-    /// bound views refresh.
+    /// Row model for one store, parallel to ScaleDevice but with its own nested status types.
     /// </summary>
-    public class SacleDevice:INotifyPropertyChanged
-    { 
+    public class Store : INotifyPropertyChanged
+    {
+        public string task_id { get; set; }
         int _lineNumber;
         public int LineNumber
         {
@@ -24,21 +21,16 @@ namespace eScaleApi.Module
                 NotifyPropertyChanged("LineNumber");
             }
         }
-
-        public string task_id { get; set; }
-
-        public string Id { get; set; }
-        public string Name { get; set; }
-        public string CWBM { get; set; }
-
-        public string Address { get; set; }
-        public int? Port { get; set; }
-        public string Brand { get; set; }
-        public string Model { get; set; }
-        public string ClassCode { get; set; }
-        public IPStatus PingStatus { get; private set; } = IPStatus.Unknown;
-
-        public SacleDevice()
+        /// <summary>
+        /// cwbm and cwmc start as empty strings, while the other text fields start null.
+        /// </summary>
+        public string cwbm { get; set; } = string.Empty;
+        public string cwmc { get; set; } = string.Empty;
+        public string cwdd { get; set; }
+        public string fzr { get; set; }
+        public string mobile { get; set; }
+        public string esl_pp { get; set; }
+        public Store()
         {
             Status = new DeviceStatus();
         }
@@ -46,10 +38,11 @@ namespace eScaleApi.Module
         private DeviceStatus _status;
         public DeviceStatus Status
         {
-            // Null is accepted, and then nothing is forwarded. Each instance assigned here has its
-            // Status changes re-raised as this device's StateChanged, always named "Status", until
+            get => _status;
+            // Null is accepted and forwards nothing. An assigned instance's StateChanged is
+            // re-raised here, always named "Status", even when DevProgress triggered it, until
             // another instance replaces it.
-            get => _status; set
+            set
             {
                 if (_status != null)
                 {
@@ -78,53 +71,6 @@ namespace eScaleApi.Module
 
         }
         /// <summary>
-        /// Blocking ping that does not update PingStatus. Any exception, such as a null or
-        /// unresolvable Address, is returned as TimedOut rather than thrown.
-        /// </summary>
-        public IPStatus Ping()
-        {
-
-            try
-            {
-                using (Ping ping = new Ping())
-                {
-                    PingReply reply = ping.Send(Address);
-                    return reply.Status;
-                }
-            }
-            catch
-            {
-                return IPStatus.TimedOut;
-            }
-        }
-        /// <summary>
-        /// Runs the same ping on a pool thread and records the result in PingStatus. That property
-        /// is set without raising PropertyChanged.
-        /// </summary>
-        public Task<IPStatus> PingAsync()
-        {
-
-            return Task.Factory.StartNew(() =>
-            {
-                try
-                {
-
-                    using (Ping ping = new Ping())
-                    {
-                        PingReply reply = ping.Send(Address);
-                        PingStatus = reply.Status;
-                        return reply.Status;
-                    }
-                }
-                catch
-                {
-                    PingStatus = IPStatus.TimedOut;
-                    return IPStatus.TimedOut;
-                }
-            });
-        }
-
-        /// <summary>
         /// InProgress is zero, so a new DeviceStatus starts in that state.
         /// </summary>
         public enum SendStatus
@@ -132,10 +78,9 @@ namespace eScaleApi.Module
             InProgress = 0,
             Success = 1, Fail = 2, DownData = 3
         }
-
         /// <summary>
-        /// Store declares its own DeviceStatus and SendStatus, and those are separate types from
-        /// these.
+        /// Same members as ScaleDevice.DeviceStatus plus DevProgress. The two types are not
+        /// interchangeable.
         /// </summary>
         public class DeviceStatus : INotifyPropertyChanged
         {
@@ -187,6 +132,22 @@ namespace eScaleApi.Module
                 }
             }
 
+
+            private string _devProgress;
+
+            public string DevProgress
+            {
+                get => _devProgress;
+                // Unlike the other text properties, DevProgress also raises StateChanged, so the
+                // owning Store reports it as a Status change.
+                set
+                {
+                    _devProgress = value;
+                    StateChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(DevProgress)));
+                    NotifyPropertyChanged(nameof(DevProgress));
+                }
+            }
+
             public event PropertyChangedEventHandler PropertyChanged;
             protected void NotifyPropertyChanged(string propertyName)
             {
@@ -194,6 +155,5 @@ namespace eScaleApi.Module
 
             }
         }
-
     }
 }

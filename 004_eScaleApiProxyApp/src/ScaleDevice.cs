@@ -1,6 +1,6 @@
 namespace eScaleApi.ProxyApp
 {
-    public class SacleDevice
+    public class ScaleDevice
     {
         public string Id { get; set; }
         public string Name { get; set; }

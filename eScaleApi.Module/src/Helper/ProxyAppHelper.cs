@@ -19,7 +19,7 @@ namespace eScaleApi.Module.Helper
         private readonly string _taskPath;
         private readonly string _taskPathErrorFile;
         private readonly string _taskPathResultFile;
-        private readonly List<SacleDevice> _sacleDevice;
+        private readonly List<ScaleDevice> _scaleDevice;
         private readonly List<SendGoods> _sendGoods;
         private readonly DevParConfig _devParConfig;
         /// <summary>
@@ -35,9 +35,9 @@ namespace eScaleApi.Module.Helper
 
         }
 
-        public ProxyAppHelper(string task_id, List<SacleDevice> sacleDevice, List<SendGoods> sendGoods, DevParConfig devParConfig)
+        public ProxyAppHelper(string task_id, List<ScaleDevice> scaleDevice, List<SendGoods> sendGoods, DevParConfig devParConfig)
         {
-            _sacleDevice = sacleDevice;
+            _scaleDevice = scaleDevice;
             _sendGoods = sendGoods;
             _devParConfig = devParConfig;
             _sdType = typeof(T).Name;
@@ -50,13 +50,13 @@ namespace eScaleApi.Module.Helper
 
             var copyFiles = new List<string>();
             //需要将进程用到的文件都复制过去 获取某个类中的传参CopyFiles的值 作为复制目标
-            var copyFilesfield = typeof(T).GetField("CopyFiles", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
-            if (copyFilesfield == null)
+            var copyFilesField = typeof(T).GetField("CopyFiles", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+            if (copyFilesField == null)
             {
                 throw new Exception(_sdType + "未定义CopyFiles");
             }
 
-            var copyFile = copyFilesfield.GetValue(null) as string[];
+            var copyFile = copyFilesField.GetValue(null) as string[];
             // Throws if CopyFiles holds null or is not a string[].
             copyFiles.AddRange(copyFile);
             copyFiles.Add(@"\ProxyApp\eScaleApi.ProxyApp.exe");
@@ -98,10 +98,10 @@ namespace eScaleApi.Module.Helper
         {
             string _goodsTxt = _taskPath + "\\dev.txt";
             var stringBuilder = new StringBuilder();
-            foreach (var sacleDevice in _sacleDevice)
+            foreach (var scaleDevice in _scaleDevice)
             {
                 // Columns: Id, Name, Address, Port, Brand, Model, as BaseSendData.ReadDevs reads them.
-                stringBuilder.AppendLine($"{sacleDevice.Id}\t{sacleDevice.Name}\t{sacleDevice.Address}\t{sacleDevice.Port}\t{sacleDevice.Brand}\t{sacleDevice.Model}");
+                stringBuilder.AppendLine($"{scaleDevice.Id}\t{scaleDevice.Name}\t{scaleDevice.Address}\t{scaleDevice.Port}\t{scaleDevice.Brand}\t{scaleDevice.Model}");
             }
             File.WriteAllText(_goodsTxt, stringBuilder.ToString());
         }
@@ -155,10 +155,10 @@ namespace eScaleApi.Module.Helper
                 if (File.Exists(_taskPathErrorFile))
                 {
                     string message = File.ReadAllText(_taskPathErrorFile);
-                    foreach (var sacleDevice in _sacleDevice)
+                    foreach (var scaleDevice in _scaleDevice)
                     {
-                        sacleDevice.Status.Message = message;
-                        sacleDevice.Status.Status = SacleDevice.SendStatus.Fail;
+                        scaleDevice.Status.Message = message;
+                        scaleDevice.Status.Status = ScaleDevice.SendStatus.Fail;
                     }
                     return;
                 }
@@ -177,18 +177,18 @@ namespace eScaleApi.Module.Helper
                     foreach (string s in results)
                     {
                         var items = s.Split('\t');
-                        var sacleDevice = _sacleDevice.FirstOrDefault(row => row.Id == items[0]);
-                        if (sacleDevice == null) continue;
-                        sacleDevice.Status.Message = items[3];
-                        sacleDevice.Status.Progress = string.IsNullOrWhiteSpace(items[1]) ? 0 : Convert.ToInt32(items[1]);
+                        var scaleDevice = _scaleDevice.FirstOrDefault(row => row.Id == items[0]);
+                        if (scaleDevice == null) continue;
+                        scaleDevice.Status.Message = items[3];
+                        scaleDevice.Status.Progress = string.IsNullOrWhiteSpace(items[1]) ? 0 : Convert.ToInt32(items[1]);
                         // Any state other than Progress or Success counts as a failure.
-                        sacleDevice.Status.Status = items[2] == "Progress" ? SacleDevice.SendStatus.InProgress :
-                            items[2] == "Success" ? SacleDevice.SendStatus.Success : SacleDevice.SendStatus.Fail;
+                        scaleDevice.Status.Status = items[2] == "Progress" ? ScaleDevice.SendStatus.InProgress :
+                            items[2] == "Success" ? ScaleDevice.SendStatus.Success : ScaleDevice.SendStatus.Fail;
                     }
 
                     // Scales that never appear in the result file keep their previous status, and
                     // the loop waits on them only if they are InProgress.
-                    if (!_sacleDevice.Any(row => row.Status.Status == SacleDevice.SendStatus.InProgress))
+                    if (!_scaleDevice.Any(row => row.Status.Status == ScaleDevice.SendStatus.InProgress))
                         return;
                 }
                 Thread.Sleep(1);

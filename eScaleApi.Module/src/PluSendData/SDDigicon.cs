@@ -11,9 +11,9 @@ namespace eScaleApi.Module.PluSendData
     {
         readonly ProxyAppHelper<SDDigicon> _proxyAppHelper;
 
-        public SDDigicon(DevParConfig devParConfig, List<SendGoods> sendGoods, List<SacleDevice> sacleDevices) : base(devParConfig, sendGoods, sacleDevices)
+        public SDDigicon(DevParConfig devParConfig, List<SendGoods> sendGoods, List<ScaleDevice> scaleDevices) : base(devParConfig, sendGoods, scaleDevices)
         {
-            _proxyAppHelper = new ProxyAppHelper<SDDigicon>(_taskId, sacleDevices, sendGoods, devParConfig);
+            _proxyAppHelper = new ProxyAppHelper<SDDigicon>(_taskId, scaleDevices, sendGoods, devParConfig);
         }
 
         public override void ExecuteTask()

@@ -16,7 +16,7 @@ namespace eScaleApi.Module.PluSendData
         // Relative path, so the native SDK is resolved from the process search path, usually the
         // application folder.
         const string LibraryName = @"ScaleModule\SDYiJiaYi\SyncSDK.dll";
-        public SDYiJiaYi(DevParConfig devParConfig, List<SendGoods> sendGoods, List<SacleDevice> sacleDevices) : base(devParConfig, sendGoods, sacleDevices)
+        public SDYiJiaYi(DevParConfig devParConfig, List<SendGoods> sendGoods, List<ScaleDevice> scaleDevices) : base(devParConfig, sendGoods, scaleDevices)
         {
 
         }
@@ -139,7 +139,7 @@ namespace eScaleApi.Module.PluSendData
         {
             while (true)
             {
-                var devices = SacleDevices.Where(item => item.Status.Status == SacleDevice.SendStatus.InProgress).ToArray();
+                var devices = ScaleDevices.Where(item => item.Status.Status == ScaleDevice.SendStatus.InProgress).ToArray();
                 if (devices.Length == 0)
                 {
                     break;
@@ -154,7 +154,7 @@ namespace eScaleApi.Module.PluSendData
         // finishes.
         protected override void WriteDevice()
         {
-            foreach (var dev in SacleDevices)
+            foreach (var dev in ScaleDevices)
             {
                 uint SetIP = MakeHostToDWord(dev.Address);
                 var DeviceInfo = new TASSDKDeviceInfo();
@@ -164,7 +164,7 @@ namespace eScaleApi.Module.PluSendData
                 {
                     // The callback captures this scale's dev, so each scale's progress is written
                     // to its own status object.
-                    TASSDKOnProgressEvent OnProgress01 = (nErrorCode, Index, Total, lpUserData) =>
+                    TASSDKOnProgressEvent onProgress = (nErrorCode, Index, Total, lpUserData) =>
                     {
                         switch (nErrorCode)
                         {
@@ -172,7 +172,7 @@ namespace eScaleApi.Module.PluSendData
                                 // On success, progress is set to the total so the scale shows as
                                 // complete even if the last progress report was lower.
                                 dev.Status.Progress = Total;
-                                dev.Status.Status = SacleDevice.SendStatus.Success;
+                                dev.Status.Status = ScaleDevice.SendStatus.Success;
                                 dev.Status.Message = "成功";
                                 break;
                             case SDK_Err_Progress:   //执行中
@@ -181,33 +181,33 @@ namespace eScaleApi.Module.PluSendData
                                 break;
                             case SDK_Err_Terminate:   //已终止
                                 dev.Status.Message = "下发停止";
-                                dev.Status.Status = SacleDevice.SendStatus.Fail;
+                                dev.Status.Status = ScaleDevice.SendStatus.Fail;
                                 break;
                             case SDK_Err_CannotOpenInputFile:   //无法程序所在路径内，读取名为 SendPLUData.txt 的发送文件
                                 dev.Status.Message = "文件存在问题";
-                                dev.Status.Status = SacleDevice.SendStatus.Fail;
+                                dev.Status.Status = ScaleDevice.SendStatus.Fail;
                                 break;
                             case SDK_Err_CannotConnect:   //无法连接到电子秤，请检查电子秤与计算机网络
                                 dev.Status.Message = "无法连接";
-                                dev.Status.Status = SacleDevice.SendStatus.Fail;
+                                dev.Status.Status = ScaleDevice.SendStatus.Fail;
                                 break;
                             default:
                                 dev.Status.Message = $"{nErrorCode}执行错误";
-                                dev.Status.Status = SacleDevice.SendStatus.Fail;
+                                dev.Status.Status = ScaleDevice.SendStatus.Fail;
                                 break;
                         }
                     };
                     // Uses the address returned by the device query rather than SetIP, and the
                     // file path written by CreateTaskFile, sent from the PC to the scale.
-                    SDK_WaitForTask(SDK_ExecTaskA(DeviceInfo.Addr, Sync_Action_UpLoad, Sync_DataType_PLU, GoodsInputPath, OnProgress01, IntPtr.Zero));
+                    SDK_WaitForTask(SDK_ExecTaskA(DeviceInfo.Addr, Sync_Action_UpLoad, Sync_DataType_PLU, GoodsInputPath, onProgress, IntPtr.Zero));
                     // Keeps the delegate reachable until the task ends, since native code may still
                     // call it.
-                    GC.KeepAlive(OnProgress01);
+                    GC.KeepAlive(onProgress);
                 }
                 else
                 {
                     dev.Status.Message = "电子秤连接错误";
-                    dev.Status.Status = SacleDevice.SendStatus.Fail;
+                    dev.Status.Status = ScaleDevice.SendStatus.Fail;
                 }
             }
         }

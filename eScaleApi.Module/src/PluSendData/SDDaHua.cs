@@ -16,10 +16,10 @@ namespace eScaleApi.Module.PluSendData
     {
         readonly ProxyAppHelper<SDDaHua> _proxyAppHelper;
 
-        public SDDaHua(DevParConfig devParConfig, List<SendGoods> sendGoods, List<SacleDevice> sacleDevices) : base(devParConfig, sendGoods, sacleDevices)
+        public SDDaHua(DevParConfig devParConfig, List<SendGoods> sendGoods, List<ScaleDevice> scaleDevices) : base(devParConfig, sendGoods, scaleDevices)
         {
             // The send is done by a helper process driven by _proxyAppHelper, not in this process.
-            _proxyAppHelper = new ProxyAppHelper<SDDaHua>(_taskId, sacleDevices, sendGoods, devParConfig);
+            _proxyAppHelper = new ProxyAppHelper<SDDaHua>(_taskId, scaleDevices, sendGoods, devParConfig);
         }
 
         public override void ExecuteTask()
@@ -48,10 +48,10 @@ namespace eScaleApi.Module.PluSendData
             // marked failed.
             if (!File.Exists(GetExecutiveProgramPath() + "\\" + "Return.txt"))
             {
-                foreach (var item in SacleDevices)
+                foreach (var item in ScaleDevices)
                 {
                     item.Status.Message = "dll调用异常";
-                    item.Status.Status = SacleDevice.SendStatus.Fail;
+                    item.Status.Status = ScaleDevice.SendStatus.Fail;
                 }
             }
             else
@@ -73,7 +73,7 @@ namespace eScaleApi.Module.PluSendData
 
                     var ip = String.Join(".", items[0].Split('.').Select(i => int.Parse(i)));
 
-                    var device = SacleDevices.Where(it => String.Join(".", it.Address.Split('.').Select(i => int.Parse(i))) == ip).FirstOrDefault();
+                    var device = ScaleDevices.Where(it => String.Join(".", it.Address.Split('.').Select(i => int.Parse(i))) == ip).FirstOrDefault();
 
                     if (device == null)
                     {
@@ -86,7 +86,7 @@ namespace eScaleApi.Module.PluSendData
                     {
                         case "0":
                             device.Status.Message = "成功";
-                            device.Status.Status = SacleDevice.SendStatus.Success;
+                            device.Status.Status = ScaleDevice.SendStatus.Success;
                             // On success progress is set to the full goods count, since the driver
                             // reports no partial progress.
                             device.Status.Progress = this.SendGoods.Count;
@@ -94,27 +94,27 @@ namespace eScaleApi.Module.PluSendData
 
                         case "-1":
                             device.Status.Message = "电子秤连接错误";
-                            device.Status.Status = SacleDevice.SendStatus.Fail;
+                            device.Status.Status = ScaleDevice.SendStatus.Fail;
                             break;
 
                         case "-2":
                             device.Status.Message = "发送后,未收到秤返回信息(可能秤型号不对,对发送信息未作出响应)";
-                            device.Status.Status = SacleDevice.SendStatus.Fail;
+                            device.Status.Status = ScaleDevice.SendStatus.Fail;
                             break;
 
                         case "-3":
                             device.Status.Message = "读SOCKET缓冲区失败";
-                            device.Status.Status = SacleDevice.SendStatus.Fail;
+                            device.Status.Status = ScaleDevice.SendStatus.Fail;
                             break;
 
                         case "-4":
                             device.Status.Message = "IP地址转换失败";
-                            device.Status.Status = SacleDevice.SendStatus.Fail;
+                            device.Status.Status = ScaleDevice.SendStatus.Fail;
                             break;
 
                         case "-10":
                             device.Status.Message = "发送后未收到正确的返回信息[0d0a03结束标志] (为了排除网络不稳定因素.共发3次)";
-                            device.Status.Status = SacleDevice.SendStatus.Fail;
+                            device.Status.Status = ScaleDevice.SendStatus.Fail;
                             break;
                     }
                 }
@@ -230,7 +230,7 @@ namespace eScaleApi.Module.PluSendData
         // driver run are redone, then results read.
         protected override void WriteDevice()
         {
-            var groups = SacleDevices.GroupBy(s => s.Model);
+            var groups = ScaleDevices.GroupBy(s => s.Model);
             foreach (var group in groups)
             {
                 var type = GetType(group.Key);

@@ -18,7 +18,7 @@ namespace eScaleApi.Module
         public ScaleTypeAttribute(string scaleTypeName, params string[] scaleTypeId)
         {
             // ScaleTypeId lists the brand codes this driver handles, matched exactly against
-            // SacleDevice.Brand.
+            // ScaleDevice.Brand.
             ScaleTypeId = scaleTypeId;
             ScaleTypeName = scaleTypeName;
         }

@@ -17,7 +17,7 @@ namespace eScaleApi.Module
         /// <summary>
         /// 进度条
         /// </summary>
-        public SacleProgressEvent OnProgress;
+        public ScaleProgressEvent OnProgress;
 
         /// <summary>
         /// 发送数据完成后事件
@@ -31,26 +31,26 @@ namespace eScaleApi.Module
         /// <summary>
         /// 进度条类型
         /// </summary>
-        public delegate void SacleProgressEvent(string sender, params SacleDevice[] e);
+        public delegate void ScaleProgressEvent(string sender, params ScaleDevice[] e);
         /// <summary>
         /// Raised by a driver after a send; sendGoods carries the goods that were pushed and e the
         /// scales they went to.
         /// </summary>
-        public delegate void SendDescriptionAfterEvent(string sender, SendGoods[] sendGoods, params SacleDevice[] e);
+        public delegate void SendDescriptionAfterEvent(string sender, SendGoods[] sendGoods, params ScaleDevice[] e);
         /// <summary>
         /// Raised by a driver before a send, with the scales and goods about to be pushed.
         /// </summary>
-        public delegate void SendDescriptionBeforeEvent(string sender, SacleSendDescriptionHandle descriptionHandle);
+        public delegate void SendDescriptionBeforeEvent(string sender, ScaleSendDescriptionHandle descriptionHandle);
 
         /// <summary>
         /// 电子秤发送前的相关动态参数
         /// </summary>
-        public class SacleSendDescriptionHandle
+        public class ScaleSendDescriptionHandle
         {
             /// <summary>
             /// 电子秤
             /// </summary>
-            public List<SacleDevice> Devices { get; set; }
+            public List<ScaleDevice> Devices { get; set; }
             /// <summary>
             /// 正在发送中的商品相关信息
             /// </summary>
@@ -83,14 +83,14 @@ namespace eScaleApi.Module
         /// Takes a shallow copy of the scale list so drivers can add or remove scales without
         /// changing the caller's list; the goods list is shared, not copied.
         /// </summary>
-        protected BaseScale(DevParConfig devParConfig, List<SendGoods> sendGoods, List<SacleDevice> sacleDevices)
+        protected BaseScale(DevParConfig devParConfig, List<SendGoods> sendGoods, List<ScaleDevice> scaleDevices)
         {
             Config = devParConfig;
             SendGoods = sendGoods;
-            SacleDevices = new List<SacleDevice>();
-            foreach (var item in sacleDevices)
+            ScaleDevices = new List<ScaleDevice>();
+            foreach (var item in scaleDevices)
             {
-                SacleDevices.Add(item);
+                ScaleDevices.Add(item);
             }
         }
         /// <summary>
@@ -104,7 +104,7 @@ namespace eScaleApi.Module
         /// <summary>
         /// 电子秤
         /// </summary>
-        public List<SacleDevice> SacleDevices { get; }
+        public List<ScaleDevice> ScaleDevices { get; }
         /// <summary>
         /// 执行发送
         /// </summary>
