@@ -8,36 +8,34 @@ namespace eScaleApi.ProxyApp
     static class Program
     {
         [STAThread]
-        private static void Main(string[] pars)
+        private static void Main(string[] args)
         {
             Application.VisualStyleState = System.Windows.Forms.VisualStyles.VisualStyleState.NoneEnabled;
-            if (pars.Length <= 1)
+            if (args.Length <= 1)
             {
                 return;
             }
-            var typeName = pars[0];
+            var typeName = args[0];
 
 
 
-            var AppDomain = Application.StartupPath;
+            var startupPath = Application.StartupPath;
 
             try
             {
                 var type = Type.GetType("eScaleApi.ProxyApp.PluSendData." + typeName);
 
-                var instances = Activator.CreateInstance(type, AppDomain);
+                var sendData = Activator.CreateInstance(type, startupPath) as BaseSendData;
 
-                var ClassTo = instances as BaseSendData;
-
-                ClassTo.ExecuteTask();
+                sendData.ExecuteTask();
             }
             catch (Exception e)
             {
                 try
                 {
                     //先写临时文件再改名，查询方看到 error.txt 时内容已完整
-                    File.WriteAllText(AppDomain + "\\error.tmp", e.Message);
-                    File.Move(AppDomain + "\\error.tmp", AppDomain + "\\error.txt");
+                    File.WriteAllText(startupPath + "\\error.tmp", e.Message);
+                    File.Move(startupPath + "\\error.tmp", startupPath + "\\error.txt");
                 }
                 catch
                 {

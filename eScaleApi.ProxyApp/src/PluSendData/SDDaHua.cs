@@ -61,31 +61,31 @@ namespace eScaleApi.ProxyApp.PluSendData
 
 
                 //get ips
-                var value = ReadDevs().Where(it => string.Join(".", it.Address.Split('.').Select(i => int.Parse(i))) == ip).FirstOrDefault();
+                var device = ReadDevs().Where(it => string.Join(".", it.Address.Split('.').Select(i => int.Parse(i))) == ip).FirstOrDefault();
 
-                if (value == null)
+                if (device == null)
                 {
                     continue;
                 }
                 switch (lines[1])
                 {
                     case "0":
-                        sb.AppendLine($"{value.Id}\t{ReadGoods().Count}\tSuccess\t成功");
+                        sb.AppendLine($"{device.Id}\t{ReadGoods().Count}\tSuccess\t成功");
                         break;
                     case "-1":
-                        sb.AppendLine($"{value.Id}\t{0}\tFail\t电子秤连接错误");
+                        sb.AppendLine($"{device.Id}\t{0}\tFail\t电子秤连接错误");
                         break;
                     case "-2":
-                        sb.AppendLine($"{value.Id}\t{0}\tFail\t发送后,未收到秤返回信息(可能秤型号不对,对发送信息未作出响应)");
+                        sb.AppendLine($"{device.Id}\t{0}\tFail\t发送后,未收到秤返回信息(可能秤型号不对,对发送信息未作出响应)");
                         break;
                     case "-3":
-                        sb.AppendLine($"{value.Id}\t{0}\tFail\t读SOCKET缓冲区失败");
+                        sb.AppendLine($"{device.Id}\t{0}\tFail\t读SOCKET缓冲区失败");
                         break;
                     case "-4":
-                        sb.AppendLine($"{value.Id}\t{0}\tFail\tIP地址转换失败");
+                        sb.AppendLine($"{device.Id}\t{0}\tFail\tIP地址转换失败");
                         break;
                     case "-10":
-                        sb.AppendLine($"{value.Id}\t{0}\tFail\t发送后未收到正确的返回信息[0d0a03结束标志] (为了排除网络不稳定因素.共发3次)");
+                        sb.AppendLine($"{device.Id}\t{0}\tFail\t发送后未收到正确的返回信息[0d0a03结束标志] (为了排除网络不稳定因素.共发3次)");
 
                         break;
                 }
@@ -111,16 +111,16 @@ namespace eScaleApi.ProxyApp.PluSendData
 
                 var type = GetType(item.Key);
 
-                var pars = item.ToArray();
+                var devices = item.ToArray();
                 //写入电子称
-                var sb1 = new StringBuilder();
-                sb1.Append("IP地址\t称型\r\n");
+                var sb = new StringBuilder();
+                sb.Append("IP地址\t称型\r\n");
 
-                foreach (var par in pars)
-                    sb1.Append(par.Address + "\t" + GetType(par.Model) + "\r\n");
+                foreach (var dev in devices)
+                    sb.Append(dev.Address + "\t" + GetType(dev.Model) + "\r\n");
 
 
-                File.WriteAllText(GetExecutiveProgramPath() + "\\dhip.ini", sb1.ToString());
+                File.WriteAllText(GetExecutiveProgramPath() + "\\dhip.ini", sb.ToString());
 
 
                 switch (type)

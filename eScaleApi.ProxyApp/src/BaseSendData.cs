@@ -35,18 +35,17 @@ namespace eScaleApi.ProxyApp
 
             foreach (var item in lines)
             {
-                var tlines = item.Split('\t');
-                string cwbm = tlines[0];
-                var IdentifierBit = tlines[1];
-                string barcodeFormatCode = tlines[2];
+                var fields = item.Split('\t');
+                string cwbm = fields[0];
+                var identifierBit = fields[1];
+                string barcodeFormatCode = fields[2];
 
-                var DevParConfig = new DevParConfig
+                return new DevParConfig
                 {
                     barcodeFormatCode = barcodeFormatCode,
                     cwbm = cwbm,
-                    IdentifierBit = IdentifierBit
+                    IdentifierBit = identifierBit
                 };
-                return DevParConfig;
             }
             return null;
         }
@@ -64,14 +63,14 @@ namespace eScaleApi.ProxyApp
 
             foreach (var item in lines)
             {
-                var Tlines = item.Split('\t');
+                var fields = item.Split('\t');
 
-                var id = Tlines[0];
-                var name = Tlines[1];
-                var address = Tlines[2];
-                var port = Tlines[3];
-                var brand = Tlines[4];
-                var model = Tlines[5];
+                var id = fields[0];
+                var name = fields[1];
+                var address = fields[2];
+                var port = fields[3];
+                var brand = fields[4];
+                var model = fields[5];
 
                 var device = new ScaleDevice
                 {
@@ -101,23 +100,23 @@ namespace eScaleApi.ProxyApp
 
             foreach (var item in lines)
             {
-                var Tlines = item.Split('\t');
+                var fields = item.Split('\t');
 
-                var plu = Tlines[0];
+                var plu = fields[0];
                 //商品名称
-                var spmc = Tlines[1];
+                var spmc = fields[1];
                 //商品价格
-                var sale_price = Tlines[2];
+                var sale_price = fields[2];
                 //保质期天数
-                var bzqts = Tlines[3];
+                var bzqts = fields[3];
                 /// 包装规格
-                var bzgg = Tlines[4];
+                var bzgg = fields[4];
                 /// 商品描述
-                var describe_goods = Tlines[5];
+                var describe_goods = fields[5];
                 ///保存条件
-                var bctj = Tlines[6];
+                var bctj = fields[6];
                 //称重计价方式
-                var sxjjfs = Tlines[7];
+                var sxjjfs = fields[7];
 
 
                 var goods = new SendGoods

@@ -29,7 +29,7 @@ namespace eScaleApi.ProxyApp.PluSendData
             var idsList = string.Join(",", ReadDevs().Select(item => item.Id));
 
 
-            var r = SendDataToScale(idsList, 1207, GetExecutiveProgramPath() + "\\Plu_HuiHong.txt", 0);
+            SendDataToScale(idsList, 1207, GetExecutiveProgramPath() + "\\Plu_HuiHong.txt", 0);
 
             QueryStatus();
         }
@@ -37,7 +37,7 @@ namespace eScaleApi.ProxyApp.PluSendData
         public void QueryStatus()
         {
 
-            var i = new Dictionary<string, string> { };
+            var results = new Dictionary<string, string> { };
 
             var filePath = GetExecutiveProgramPath() + "\\ScaleAddress.ini";
 
@@ -45,26 +45,26 @@ namespace eScaleApi.ProxyApp.PluSendData
 
             var key = string.Empty;
 
-            foreach (var dev in lines)
+            foreach (var line in lines)
             {
-                if (dev == "")
+                if (line == "")
                 {
                     continue;
                 }
 
-                if (dev.Trim() == "[CONFIG]")
+                if (line.Trim() == "[CONFIG]")
                     continue;
 
-                if (dev.Substring(0, 1) == "[" && dev.Substring(dev.Length - 1, 1) == "]")
+                if (line.Substring(0, 1) == "[" && line.Substring(line.Length - 1, 1) == "]")
                 {
-                    var val = dev.Replace("[", "").Replace("]", "");
-                    i.Add(val, "");
+                    var val = line.Replace("[", "").Replace("]", "");
+                    results.Add(val, "");
                     key = val;
                 }
                 else
                 {
-                    if (dev.StartsWith("RESULT=") && !string.IsNullOrEmpty(key))
-                        i[key] = dev.Replace("RESULT=", "");
+                    if (line.StartsWith("RESULT=") && !string.IsNullOrEmpty(key))
+                        results[key] = line.Replace("RESULT=", "");
                 }
             }
 
@@ -73,7 +73,7 @@ namespace eScaleApi.ProxyApp.PluSendData
 
             var buffer = new StringBuilder();
 
-            foreach (var item in i)
+            foreach (var item in results)
             {
                 var device = list.FirstOrDefault(row => row.Id == item.Key);
 
