@@ -51,7 +51,7 @@ namespace AutoUpdate
                 //校验参数配置是否正确
                 if (CurrentSoftware.SoftwareConfig.VerifyUpdate())
                 {
-                    SoftwareVersioInfo info = CurrentSoftware.SoftwareConfig.GetSoftwareServerVersion();
+                    SoftwareVersionInfo info = CurrentSoftware.SoftwareConfig.GetSoftwareServerVersion();
                     //需要强制更新
                     if (info.IsForce)
                     {

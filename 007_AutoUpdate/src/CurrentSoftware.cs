@@ -22,7 +22,7 @@ namespace AutoUpdate
             return new Version(GetSoftwareServerVersion().version) > new Version(CommandLineArgsHelper.Version);
         }
 
-        public SoftwareVersioInfo GetSoftwareServerVersion()
+        public SoftwareVersionInfo GetSoftwareServerVersion()
         {
             return UpdateVerHelper.GetServerVersion();
         }

@@ -8,7 +8,7 @@ namespace DALRIRIA.Utils.Utils
         /// <summary>
         /// 同名进程的个数（含当前进程）
         /// </summary>
-        public static int IsRuningCount(string processName)
+        public static int IsRunningCount(string processName)
         {
             return Process.GetProcessesByName(processName).Length;
         }

@@ -15,7 +15,7 @@ namespace eElectronicPriceTag.Module.Brands
     /// 汉朔
     /// </summary>
     [ElectronicPriceTagType("0", "汉朔")]
-    public class HangShuoElectronicPriceTag : ElectronicPriceTagBase<HanShuoPushRuquest>
+    public class HangShuoElectronicPriceTag : ElectronicPriceTagBase<HanShuoPushRequest>
     {
         private string certPath = string.Empty;
         public HangShuoElectronicPriceTag(ESLConfig config) : base(config)
@@ -61,7 +61,7 @@ namespace eElectronicPriceTag.Module.Brands
 
         }
 
-        public override HanShuoPushRuquest CommodityConvert(ElectronicPriceTagCommodity[] electronicPriceTagCommodities)
+        public override HanShuoPushRequest CommodityConvert(ElectronicPriceTagCommodity[] electronicPriceTagCommodities)
         {
             var items = electronicPriceTagCommodities.Select(goods =>
             {
@@ -88,7 +88,7 @@ namespace eElectronicPriceTag.Module.Brands
                 };
                 return t;
             }).ToList();
-            var request = new HanShuoPushRuquest()
+            var request = new HanShuoPushRequest()
             {
                 items = items.ToArray(),
                 batchSize = items.Count.ToString(),
@@ -99,7 +99,7 @@ namespace eElectronicPriceTag.Module.Brands
             return request;
         }
 
-        public override ESLResponseResult SendHttpRequest(HanShuoPushRuquest request)
+        public override ESLResponseResult SendHttpRequest(HanShuoPushRequest request)
         {
             // Relies on Initialize having set certPath; app_secret serves as the certificate
             // password.

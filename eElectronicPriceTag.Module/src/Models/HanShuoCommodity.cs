@@ -33,7 +33,7 @@ namespace eElectronicPriceTag.Module.Models
     /// batchSize and batchNo are strings, so page numbers must be converted before they are
     /// assigned.
     /// </summary>
-    public class HanShuoPushRuquest
+    public class HanShuoPushRequest
     {
         public string storeCode { get; set; }
         public string customerStoreCode { get; set; } // : "", 

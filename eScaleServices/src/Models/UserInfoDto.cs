@@ -37,13 +37,13 @@ namespace eScaleServices.Models
         /// <summary>
         /// 读取本地保存的登录，没有时为 null
         /// </summary>
-        public static UserInfoDto GetLoaclSessionUser()
+        public static UserInfoDto GetLocalSessionUser()
         {
             if (!File.Exists(SessionUserPath)) return null;
             return SerializeCls.Deserialize<UserInfoDto>(SessionUserPath);
         }
 
-        public static void SetLoaclSessionUser(UserInfoDto userInfo)
+        public static void SetLocalSessionUser(UserInfoDto userInfo)
         {
             Directory.CreateDirectory(AppConfigSettings.SessionConfigPath);
             SerializeCls.Serialize(userInfo, SessionUserPath);

@@ -24,25 +24,25 @@ namespace eScaleServices.Helper
             // Configs for every code in the list are gathered into one array; the first code whose
             // reply is not a success throws, and configs already fetched for earlier codes are
             // dropped.
-            var re = new List<ESLConfig>();
+            var configs = new List<ESLConfig>();
             foreach (var item in list)
             {
-                var respone = HttpClientUtil.Get<ResultApiData<ESLConfig[]>>($"{WebApiConfig.SERVER_HOST}/ElectronicPriceTag/GetStoreESLConfig?lsdh={item}", Session.UserInfo.GetHeaderAuthorization());
-                if (respone.success)
+                var response = HttpClientUtil.Get<ResultApiData<ESLConfig[]>>($"{WebApiConfig.SERVER_HOST}/ElectronicPriceTag/GetStoreESLConfig?lsdh={item}", Session.UserInfo.GetHeaderAuthorization());
+                if (response.success)
                 {
                     // A successful reply with no data adds nothing, so an unknown code yields no
                     // config rather than an error.
-                    if (respone.data != null)
+                    if (response.data != null)
                     {
-                        re.AddRange(respone.data);
+                        configs.AddRange(response.data);
                     }
                 }
                 else
                 {
-                    throw new Exception($"接口响应：{respone.msg}");
+                    throw new Exception($"接口响应：{response.msg}");
                 }
             }
-            return re.ToArray();
+            return configs.ToArray();
         }
 
         /// <summary>
@@ -233,16 +233,16 @@ namespace eScaleServices.Helper
                     break;
                 // Progress is reported before each request as (total pages, 1-based current page).
                 pageAction?.Invoke(total, i + 1);
-                var respone = HttpClientUtil.PostJson<ResultApiData<PageDataDto<SCommodityPriceDto>>>($"{WebApiConfig.SERVER_HOST}/store_commodity/PriceInventory/List", Session.UserInfo.GetHeaderAuthorization(), new SQRCommodityPriceDto()
+                var response = HttpClientUtil.PostJson<ResultApiData<PageDataDto<SCommodityPriceDto>>>($"{WebApiConfig.SERVER_HOST}/store_commodity/PriceInventory/List", Session.UserInfo.GetHeaderAuthorization(), new SQRCommodityPriceDto()
                 {
                     currentPage = 1,
                     pageSize = 1000,
                     cwbm = cwbm,
                     spbmList = take
                 });
-                if (respone.IsSuccess())
+                if (response.IsSuccess())
                 {
-                    foreach (var item in respone.data.rows)
+                    foreach (var item in response.data.rows)
                     {
                         // Each returned row is matched back to its input goods by spbm with a
                         // linear search, and rows that match nothing are skipped; with duplicate
@@ -287,7 +287,7 @@ namespace eScaleServices.Helper
                     }
                 }
                 else
-                    throw new Exception($"接口请求：{respone.msg}");
+                    throw new Exception($"接口请求：{response.msg}");
 
                 i++;
             }

@@ -76,7 +76,7 @@ namespace eScaleServices.Views
                     });
                     if (res.success)
                     {
-                        UserInfoDto lastUser = UserInfoDto.GetLoaclSessionUser();
+                        UserInfoDto lastUser = UserInfoDto.GetLocalSessionUser();
 
                         this.Dispatcher.Invoke(() =>
                         {
@@ -103,7 +103,7 @@ namespace eScaleServices.Views
                                 });
 
                                 Session.UserInfo = res.data;
-                                UserInfoDto.SetLoaclSessionUser(res.data);
+                                UserInfoDto.SetLocalSessionUser(res.data);
 
                                 if (lastUser != null)
                                 {

@@ -3,7 +3,7 @@ namespace eScaleServices.Models
     /// <summary>
     /// 商户后台登记的本软件的最新版本
     /// </summary>
-    public class SoftwareVersioInfo
+    public class SoftwareVersionInfo
     {
         public string version { get; set; }
         /// <summary>

@@ -3,7 +3,7 @@ using System.IO.Pipes;
 namespace eScaleServices.Helper
 {
     //命名管道服务器端监听线程
-    public class NamedPipeServerStreamHelepr
+    public class NamedPipeServerStreamHelper
     {
         protected void OnStart()
         {

@@ -397,7 +397,7 @@ namespace eScaleServices.Helper
             // An empty store list returns null, not an empty list.
             if (result.data.Count > 0)
             {
-                return DataConvertHelper.ToPirceDevs(result.data).ToList();
+                return DataConvertHelper.ToPriceDevs(result.data).ToList();
             }
             else return null;
         }

@@ -10,7 +10,7 @@ namespace eScaleServices.Helper
         internal class SerializeObj
         {
             public object myObject = null;
-            public string abc = null;
+            public string key = null;
             public string filepath = null;
             public int rett = 0;//0:无返回，1：成功；-1：异常；
             public string err = "";
@@ -19,13 +19,13 @@ namespace eScaleServices.Helper
         internal class DeserializeObj
         {
             public object myObject = null;
-            public string abc = null;
+            public string key = null;
             public string filepath = null;
             public int rett = 0;//0:无返回，1：成功；-1：异常；
             public string err = "";
         }
 
-        private const string STR_DESABC = "CHANGEME";
+        private const string STR_DESKEY = "CHANGEME";
         /// <summary>
         /// 序列化对象
         /// </summary>
@@ -34,7 +34,7 @@ namespace eScaleServices.Helper
             SerializeObj SerializeObj = new SerializeObj();
             SerializeObj.myObject = myObj;
             SerializeObj.filepath = path;
-            SerializeObj.abc = STR_DESABC;
+            SerializeObj.key = STR_DESKEY;
 
             SerializeObj.rett = 0;
             SerializeObj.err = "";
@@ -60,7 +60,7 @@ namespace eScaleServices.Helper
             SerializeObj SerializeObj = new SerializeObj();
             SerializeObj.myObject = myObj;
             SerializeObj.filepath = path;
-            SerializeObj.abc = STR_DESABC;
+            SerializeObj.key = STR_DESKEY;
 
             SerializeObj.rett = 0;
             SerializeObj.err = "";
@@ -92,8 +92,8 @@ namespace eScaleServices.Helper
                 using (FileStream fs = File.Create(SerializeObj.filepath))
                 {
                     DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-                    des.Key = System.Text.ASCIIEncoding.ASCII.GetBytes(SerializeObj.abc);
-                    des.IV = System.Text.ASCIIEncoding.ASCII.GetBytes(SerializeObj.abc);
+                    des.Key = System.Text.ASCIIEncoding.ASCII.GetBytes(SerializeObj.key);
+                    des.IV = System.Text.ASCIIEncoding.ASCII.GetBytes(SerializeObj.key);
                     CryptoStream encStream = new CryptoStream(fs, des.CreateEncryptor(), CryptoStreamMode.Write);
                     ProtoBuf.Serializer.Serialize<T>(encStream, myObj);
                     encStream.Close();
@@ -116,7 +116,7 @@ namespace eScaleServices.Helper
             DeserializeObj DeserializeObj = new DeserializeObj();
             DeserializeObj.myObject = null;
             DeserializeObj.filepath = path;
-            DeserializeObj.abc = STR_DESABC;
+            DeserializeObj.key = STR_DESKEY;
 
             DeserializeObj.rett = 0;
             DeserializeObj.err = "";
@@ -142,7 +142,7 @@ namespace eScaleServices.Helper
             DeserializeObj DeserializeObj = new DeserializeObj();
             DeserializeObj.myObject = null;
             DeserializeObj.filepath = path;
-            DeserializeObj.abc = STR_DESABC;
+            DeserializeObj.key = STR_DESKEY;
 
             DeserializeObj.rett = 0;
             DeserializeObj.err = "";
@@ -173,8 +173,8 @@ namespace eScaleServices.Helper
                 using (FileStream fs = File.OpenRead(DeserializeObj.filepath))
                 {
                     DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-                    des.Key = System.Text.ASCIIEncoding.ASCII.GetBytes(DeserializeObj.abc);
-                    des.IV = System.Text.ASCIIEncoding.ASCII.GetBytes(DeserializeObj.abc);
+                    des.Key = System.Text.ASCIIEncoding.ASCII.GetBytes(DeserializeObj.key);
+                    des.IV = System.Text.ASCIIEncoding.ASCII.GetBytes(DeserializeObj.key);
                     CryptoStream decStream = new CryptoStream(fs, des.CreateDecryptor(), CryptoStreamMode.Read);
                     DeserializeObj.myObject = ProtoBuf.Serializer.Deserialize<T>(decStream);
                     decStream.Close();

@@ -37,12 +37,12 @@ namespace eScaleServices.ServiceChange.Changes
             ESLConfig[] configs = ElectronicPriceTagHelper.GetStoreConfigs(storeList);
             if (configs.Length > 0)
             {
-                var factorys = ElectronicPriceTagHelper.Send(_source, configs, carts, true);
-                if (factorys.Count > 0)
+                var factories = ElectronicPriceTagHelper.Send(_source, configs, carts, true);
+                if (factories.Count > 0)
                 {
                     // Waits for all label tasks before returning, so progress is saved only after
                     // labels finish.
-                    while (!factorys.All(row => row.IsTaskComplete))
+                    while (!factories.All(row => row.IsTaskComplete))
                     {
                         System.Threading.Thread.Sleep(100);
                     }

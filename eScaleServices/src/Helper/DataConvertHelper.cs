@@ -26,15 +26,15 @@ namespace eScaleServices.Helper
             {
                 pageAction?.Invoke(total, i + 1);
                 var take = goodsInfoDtos.Skip(1000 * i).Take(1000).ToArray();
-                var respone = HttpClientUtil.PostJson<ResultApiData<PageDataDto<SCommodityPriceDto>>>($"{WebApiConfig.SERVER_HOST}/store_commodity/PriceInventory/List", Session.UserInfo.GetHeaderAuthorization(), new SQRCommodityPriceDto()
+                var response = HttpClientUtil.PostJson<ResultApiData<PageDataDto<SCommodityPriceDto>>>($"{WebApiConfig.SERVER_HOST}/store_commodity/PriceInventory/List", Session.UserInfo.GetHeaderAuthorization(), new SQRCommodityPriceDto()
                 {
                     currentPage = 1,
                     pageSize = 1000,
                     cwbm = cwbm,
                     spbmList = take.Select(g => g.spbm).ToArray()
                 });
-                respone.IsSuccess();
-                foreach (var price in respone.data.rows)
+                response.IsSuccess();
+                foreach (var price in response.data.rows)
                 {
                     var goods = take.FirstOrDefault(row => row.spbm == price.spbm);
                     if (goods == null)
@@ -90,7 +90,7 @@ namespace eScaleServices.Helper
             };
         }
 
-        public static IEnumerable<Store> ToPirceDevs(List<StoreDto> stores)
+        public static IEnumerable<Store> ToPriceDevs(List<StoreDto> stores)
         {
             return stores.Select((row, i) => new Store()
             {

@@ -36,7 +36,7 @@ namespace eScaleServices
 
                 // The count includes this process, so more than one means another copy is already
                 // running in the tray.
-                if (ProcessUtil.IsRuningCount("eScaleServicesClient") > 1)
+                if (ProcessUtil.IsRunningCount("eScaleServicesClient") > 1)
                 {
                     MessageBox.Show("请在任务栏托盘处打开程序!");
                     Application.Current.Shutdown();

@@ -29,7 +29,7 @@ namespace Ql.WinService
         {
             Tables.SynchronizationTable();
             InitialConfig.WindowsServiceInitial();
-            Session.UserInfo = UserInfoDto.GetLoaclSessionUser();
+            Session.UserInfo = UserInfoDto.GetLocalSessionUser();
             // 客户端未登录过，没有可用的登录，什么都不启动
             if (Session.UserInfo == null)
             {

@@ -189,8 +189,8 @@ namespace eScaleServices.Helper
                 {
                     // The post runs on a background task and any exception is only reported, so
                     // the caller never learns whether the result arrived.
-                    var respone = HttpClientUtil.PostJson<ResultApiData<PageDataDto<ElectronicScaleInfoDto>>>(WebApiConfig.SERVER_HOST + "/ElectronicScale/ClientApi/TaskResult", Session.UserInfo.GetHeaderAuthorization(), scaleDevices);
-                    respone.IsSuccess();
+                    var response = HttpClientUtil.PostJson<ResultApiData<PageDataDto<ElectronicScaleInfoDto>>>(WebApiConfig.SERVER_HOST + "/ElectronicScale/ClientApi/TaskResult", Session.UserInfo.GetHeaderAuthorization(), scaleDevices);
+                    response.IsSuccess();
                 }
                 catch (Exception ex)
                 {

@@ -3,7 +3,7 @@ namespace eScaleServices.Models
     /// <summary>
     /// Push request grouping goods by store codes with batch size and number sent as strings.
     /// </summary>
-    public class HanShuoPushRuquest
+    public class HanShuoPushRequest
     {
         public string storeCode { get; set; }
         public string customerStoreCode { get; set; }

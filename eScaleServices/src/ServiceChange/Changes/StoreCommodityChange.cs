@@ -54,11 +54,11 @@ namespace eScaleServices.ServiceChange.Changes
                         ESLConfig[] configs = ElectronicPriceTagHelper.GetStoreConfigs(new string[] { cwbm.Key });
                         if (configs.Length > 0)
                         {
-                            var factorys = ElectronicPriceTagHelper.Send(_source, configs, carts, true);
-                            if (factorys.Count > 0)
+                            var factories = ElectronicPriceTagHelper.Send(_source, configs, carts, true);
+                            if (factories.Count > 0)
                             {
                                 // Waits for this store's label tasks so WaitAll covers them too.
-                                while (!factorys.All(row => row.IsTaskComplete))
+                                while (!factories.All(row => row.IsTaskComplete))
                                 {
                                     System.Threading.Thread.Sleep(100);
                                 }

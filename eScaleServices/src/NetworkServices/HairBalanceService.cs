@@ -171,8 +171,8 @@ namespace eScaleServices.NetworkServices
                     {
                         try
                         {
-                            var factorys = ElectronicPriceTagHelper.Send(electronicPriceDto.source, item.Select(row => row.cwbm).ToArray(), goodsInfo);
-                            while (!factorys.All(row => row.IsTaskComplete))
+                            var factories = ElectronicPriceTagHelper.Send(electronicPriceDto.source, item.Select(row => row.cwbm).ToArray(), goodsInfo);
+                            while (!factories.All(row => row.IsTaskComplete))
                             {
                                 System.Threading.Thread.Sleep(100);
                             }

@@ -31,9 +31,9 @@ namespace eScaleServices.Helper
         /// <summary>
         /// 商户后台登记的最新版本
         /// </summary>
-        public static SoftwareVersioInfo GetServerVersion()
+        public static SoftwareVersionInfo GetServerVersion()
         {
-            var result = HttpClientUtil.Get<ResultApiData<SoftwareVersioInfo>>($"{WebApiConfig.SERVER_HOST}/SoftwareVersion/Get?project_id={PROJECT_ID}", null);
+            var result = HttpClientUtil.Get<ResultApiData<SoftwareVersionInfo>>($"{WebApiConfig.SERVER_HOST}/SoftwareVersion/Get?project_id={PROJECT_ID}", null);
             result.IsSuccess();
             return result.data;
         }

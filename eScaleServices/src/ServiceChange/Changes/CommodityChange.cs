@@ -31,12 +31,12 @@ namespace eScaleServices.ServiceChange.Changes
             ESLConfig[] configs = ElectronicPriceTagHelper.GetStoreConfigs(cwbmList);
             if (configs.Length > 0)
             {
-                var factorys = ElectronicPriceTagHelper.Send(_source, configs, datas, true);
-                if (factorys.Count > 0)
+                var factories = ElectronicPriceTagHelper.Send(_source, configs, datas, true);
+                if (factories.Count > 0)
                 {
                     // Blocks until every label task finishes, so the max id is saved only after
                     // labels are updated.
-                    while (!factorys.All(row => row.IsTaskComplete))
+                    while (!factories.All(row => row.IsTaskComplete))
                     {
                         Thread.Sleep(100);
                     }
