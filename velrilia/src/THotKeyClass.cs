@@ -1,0 +1,73 @@
+#pragma warning disable 1591
+
+namespace velrilia
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Same COM member layout and DispIds as ReceiptClass. Only the class Guid and the event source
+    /// interface differ.
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    [Guid("F8A50300-9C31-47AC-AB38-C7FF89FDB8C7")]
+    [ComSourceInterfaces("velrilia.ITHotKeyEvents\0\0")]
+    [ComImport]
+    public class THotKeyClass : ITHotKey, THotKey, ITHotKeyEvents_Event
+    {
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(91013)]
+        public virtual extern void Clear();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(91014)]
+        public virtual extern void Add();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(91015)]
+        public virtual extern void First();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(91016)]
+        public virtual extern void Next([In] int idx);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(91017)]
+        public virtual extern bool Write();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(91019)]
+        public virtual extern bool Read([In] int Count);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(920024)]
+        public virtual extern void AddDevice([In] [MarshalAs(UnmanagedType.BStr)] string MacId);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(920025)]
+        public virtual extern bool CheckStatus([In] [MarshalAs(UnmanagedType.BStr)] string MacId);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(920026)]
+        public virtual extern bool UpDate();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(920027)]
+        public virtual extern bool Ping();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(920028)]
+        public virtual extern void Abort();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(920029)]
+        public virtual extern bool SyncDateTime();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(920030)]
+        public virtual extern bool ClearPLU();
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnProgress(ITHotKeyEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnProgress(ITHotKeyEvents_OnProgressEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnComplete(ITHotKeyEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnComplete(ITHotKeyEvents_OnCompleteEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnError(ITHotKeyEvents_OnErrorEventHandler d);
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnError(ITHotKeyEvents_OnErrorEventHandler d);
+    }
+}
