@@ -14,7 +14,7 @@ namespace AutoUpdate
             CommandLineArgsHelper.Version = e.Args.Length > 1 ? e.Args[1] : UpdateVerHelper.GetVersion();
             if (e.Args.Length > 0 && e.Args[0] == "check")
             {
-                new CheckVerSionWindow().Show();
+                new CheckVersionWindow().Show();
             }
             else
             {

@@ -8,11 +8,11 @@ using eScaleServices.Models;
 namespace AutoUpdate
 {
     /// <summary>
-    /// CheckVerSionWindow.xaml 的交互逻辑
+    /// CheckVersionWindow.xaml 的交互逻辑
     /// </summary>
-    public partial class CheckVerSionWindow : Window
+    public partial class CheckVersionWindow : Window
     {
-        public CheckVerSionWindow()
+        public CheckVersionWindow()
         {
             InitializeComponent();
         }
@@ -25,7 +25,7 @@ namespace AutoUpdate
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            GetServerVerSion();
+            GetServerVersion();
         }
 
         private void Label_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -35,8 +35,8 @@ namespace AutoUpdate
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var temp = (System.Windows.Controls.Button)e.OriginalSource;
-            if (temp.Content.ToString() == "立即更新")
+            var button = (System.Windows.Controls.Button)e.OriginalSource;
+            if (button.Content.ToString() == "立即更新")
             {
                 UpdateWindow ud = new UpdateWindow();
                 ud.Show();
@@ -44,7 +44,7 @@ namespace AutoUpdate
             this.Close();
         }
 
-        private void GetServerVerSion()
+        private void GetServerVersion()
         {
             try
             {
@@ -66,18 +66,18 @@ namespace AutoUpdate
                         else
                         {
                             //以管理员的身份重新启动一个检查实例
-                            ProcessStartInfo info1 = new ProcessStartInfo();
+                            ProcessStartInfo startInfo = new ProcessStartInfo();
                             // BaseDirectory normally ends with a path separator, so the file name
                             // is appended directly.
-                            info1.FileName = AppDomain.CurrentDomain.BaseDirectory + @"AutoUpdate.exe";
-                            info1.Verb = "runas";
-                            info1.Arguments = @"check " + CommandLineArgsHelper.Version + "";
+                            startInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + @"AutoUpdate.exe";
+                            startInfo.Verb = "runas";
+                            startInfo.Arguments = @"check " + CommandLineArgsHelper.Version;
                             // The checker restarts itself elevated with the "check" argument and
                             // the current version, so the new instance repeats this check with
                             // administrator rights. If the elevation prompt is declined,
                             // Process.Start throws and the general handler below shows the error
                             // and shuts down. Once it has started, this unelevated instance exits.
-                            Process.Start(info1);
+                            Process.Start(startInfo);
                             App.Current.Shutdown();
                         }
                         #endregion

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace AutoUpdate
 {
     /// <summary>
-    /// 已是最新版本；按钮的 Click 由 CheckVerSionWindow.Button_Click 处理
+    /// 已是最新版本；按钮的 Click 由 CheckVersionWindow.Button_Click 处理
     /// </summary>
     public partial class NoneVersionPage : Page
     {
