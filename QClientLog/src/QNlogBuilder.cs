@@ -81,7 +81,7 @@ namespace QClientLog
         /// 添加控制台记录
         /// </summary>
         /// <param name="consoleLog">控制台Log配置</param>
-        public QNlogBuilder AddConolseLog(QConsoleLog consoleLog)
+        public QNlogBuilder AddConsoleLog(QConsoleLog consoleLog)
         {
             var consoleTarget = new ColoredConsoleTarget();
             _configuration.AddTarget(consoleLog.Name, consoleTarget);
@@ -96,11 +96,11 @@ namespace QClientLog
         /// <summary>
         /// 批量添加控制台记录
         /// </summary>
-        public QNlogBuilder AddConolseLogs(IEnumerable<QConsoleLog> logs)
+        public QNlogBuilder AddConsoleLogs(IEnumerable<QConsoleLog> logs)
         {
             foreach (var item in logs)
             {
-                AddConolseLog(item);
+                AddConsoleLog(item);
             }
             return this;
         }
@@ -241,12 +241,12 @@ namespace QClientLog
             var logger = LogManager.GetLogger(logName);
             logger.Error(Message("Error", msg));
         }
-        public void Error(Exception msg, string logName = "*")
+        public void Error(Exception exception, string logName = "*")
         {
             var logger = LogManager.GetLogger(logName);
             // The full ToString output is written, including the stack trace and inner exceptions.
             // A null exception throws here before anything is logged.
-            logger.Error(Message("Error", msg.ToString()));
+            logger.Error(Message("Error", exception.ToString()));
         }
         /// <summary>
         /// 致命
@@ -262,14 +262,14 @@ namespace QClientLog
         /// message. Each line ends in a newline, so with the default ${message} layout an entry is
         /// followed by a blank line. Overriding this changes the text for every level and target.
         /// </summary>
-        protected virtual string Message(string leve, string msg)
+        protected virtual string Message(string level, string msg)
         {
-            var sberror = new StringBuilder();
-            sberror
-                .AppendLine($"等级：{leve}")
+            var sb = new StringBuilder();
+            sb
+                .AppendLine($"等级：{level}")
                 .AppendLine($"时间：{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}")
                 .AppendLine($"消息：{msg}");
-            return sberror.ToString();
+            return sb.ToString();
         }
     }
 }
