@@ -61,9 +61,7 @@ namespace eElectronicPriceTag.Module
                 //填充发送对象
                 TRequest request =CommodityConvert(commodities);
                 //发送请求
-                ESLResponseResult result = SendHttpRequest(request);
-
-                return result;
+                return SendHttpRequest(request);
             }
             catch (Exception ex)
             {

@@ -173,7 +173,7 @@ namespace eElectronicPriceTag.Module
                                 }
                                 // Progress counts goods sent so far, not a percentage: the third
                                 // page of 2000 with 500 rows gives 4500.
-                                this._eSLConfig.Status.Progress = (decimal)(i * esl_pp.PageCount + rows.Length);
+                                this._eSLConfig.Status.Progress = i * esl_pp.PageCount + rows.Length;
 
                                 Thread.Sleep(10);
                             }

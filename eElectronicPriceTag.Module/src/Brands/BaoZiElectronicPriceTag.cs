@@ -86,7 +86,7 @@ namespace eElectronicPriceTag.Module.Brands
                     goodslist.Add(goods);
                 }
             }
-            var eTicket = new BaoZhiRequest()
+            return new BaoZhiRequest()
             {
                 storeCodes = string.IsNullOrEmpty(Config.dsfcwbm) ? Config.cwbm : Config.dsfcwbm,
                 requestId = Guid.NewGuid().ToString("N"),
@@ -94,8 +94,6 @@ namespace eElectronicPriceTag.Module.Brands
                 secret = Config.app_secret,
                 data = goodslist.ToArray()
             };
-
-            return eTicket;
         }
 
         public override ESLResponseResult SendHttpRequest(BaoZhiRequest request)

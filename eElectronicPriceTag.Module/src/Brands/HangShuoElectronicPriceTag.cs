@@ -65,7 +65,7 @@ namespace eElectronicPriceTag.Module.Brands
         {
             var items = electronicPriceTagCommodities.Select(goods =>
             {
-                var t = new HanShuoCommodity()
+                return new HanShuoCommodity()
                 {
                     sku = goods.spbm,
                     customerStoreCode = Config.userid,
@@ -86,9 +86,8 @@ namespace eElectronicPriceTag.Module.Brands
                     promoDateTo = goods.promotion_end_time?.ToString("yyyy-MM-dd"),
                     grade = "合格"
                 };
-                return t;
             }).ToList();
-            var request = new HanShuoPushRequest()
+            return new HanShuoPushRequest()
             {
                 items = items.ToArray(),
                 batchSize = items.Count.ToString(),
@@ -96,7 +95,6 @@ namespace eElectronicPriceTag.Module.Brands
                 customerStoreCode = Config.userid,
                 storeCode = string.IsNullOrEmpty(Config.dsfcwbm) ? Config.cwbm : Config.dsfcwbm,
             };
-            return request;
         }
 
         public override ESLResponseResult SendHttpRequest(HanShuoPushRequest request)

@@ -45,7 +45,7 @@ namespace eElectronicPriceTag.Module.Brands
         {
             var goodslist = electronicPriceTagCommodities.Select(goods =>
             {
-                var t = new YTLCommodityItem()
+                return new YTLCommodityItem()
                 {
                     BARCODE = goods.tm,
                     GOODS_ID = goods.spbm,//货号
@@ -62,7 +62,6 @@ namespace eElectronicPriceTag.Module.Brands
                     F_8 = goods.ppmc,
                     SHOP_CODE = string.IsNullOrEmpty(Config.dsfcwbm) ? Config.cwbm : Config.dsfcwbm
                 };
-                return t;
             }).ToList();
 
             // A positive promotion price switches the item to the sale template and shows that
@@ -77,15 +76,13 @@ namespace eElectronicPriceTag.Module.Brands
                 }
             }
 
-            var request = new YTLRequestCommodity()
+            return new YTLRequestCommodity()
             {
                 ClientID = Config.app_id,
                 EntityList = goodslist.ToArray(),
                 Token = "",
                 UserID = Config.userid
             };
-
-            return request;
         }
 
         public override ESLResponseResult SendHttpRequest(YTLRequestCommodity request)
