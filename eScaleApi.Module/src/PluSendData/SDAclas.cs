@@ -367,7 +367,7 @@ namespace eScaleApi.Module.PluSendData
                                 break;
                             case 1://进度值
                                 // Index is the count of records done so far; total is not kept.
-                                item.Status.Progress = (decimal)Index;
+                                item.Status.Progress = Index;
                                 OnProgress?.Invoke(GetType().Name, new[] { item });
                                 break;
                             case 2:
