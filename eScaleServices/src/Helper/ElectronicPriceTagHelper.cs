@@ -220,7 +220,7 @@ namespace eScaleServices.Helper
             var re = new List<ElectronicPriceTagCommodity>();
             // total is the number of 1000-code pages, rounded up: 2500 goods give 3 and 1000 give
             // 1; the decimal division keeps the remainder so Ceiling can round it.
-            var total = (int)Math.Ceiling(goodsInfoDtos.Length / (decimal)1000m);
+            var total = (int)Math.Ceiling(goodsInfoDtos.Length / 1000m);
             var i = 0;
             while (true)
             {
