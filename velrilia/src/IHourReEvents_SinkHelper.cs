@@ -83,3 +83,4 @@ namespace velrilia
         }
     }
 }
+#pragma warning restore 1591

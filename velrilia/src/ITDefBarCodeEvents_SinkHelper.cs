@@ -77,3 +77,4 @@ namespace velrilia
         }
     }
 }
+#pragma warning restore 1591

@@ -78,3 +78,4 @@ namespace velrilia
         public virtual extern void remove_OnError(IReceiptEvents_OnErrorEventHandler d);
     }
 }
+#pragma warning restore 1591

@@ -62,3 +62,4 @@ namespace velrilia
         public virtual extern event ITGroupEvents_OnErrorEventHandler OnError;
     }
 }
+#pragma warning restore 1591

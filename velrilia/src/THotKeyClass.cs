@@ -71,3 +71,4 @@ namespace velrilia
         public virtual extern void remove_OnError(ITHotKeyEvents_OnErrorEventHandler d);
     }
 }
+#pragma warning restore 1591
